@@ -1,0 +1,10 @@
+namespace QuavaTia.Droid.Modules.Commons
+{
+    /// <summary>
+    /// Implemented by whatever should rerun a failed operation.
+    /// </summary>
+    public interface IRetryCallback
+    {
+        void Retry();
+    }
+}

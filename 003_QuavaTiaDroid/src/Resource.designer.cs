@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace QuavaTia.Droid {
+    
+    
+    /// <summary>
+    ///  Clase de recurso, que realiza un seguimiento de los identificadores de recursos incorporados.
+    ///   Los identificadores se exponen como variables estáticas.
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+    public partial class Resource {
+        
+        static Resource() {
+        global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Data.models.Response.Consumption.Retrieve;
+using PropertyChanged;
+using Realms;
+
+namespace Data.models.Home
+{
+    [Preserve(AllMembers = true)]
+    public class HistoricalConsumptionsByYearBR_RIO : RealmObject
+    {
+
+        /// <summary>
+        /// Year is a string, so sorting on it compares text rather than numbers.
+        /// </summary>
+        [DoNotNotify]
+        [Preserve]
+        public string Year { get; set; }
+
+        /// <summary>
+        /// Realm owns this getter-only list; fill it with Add after the object exists.
+        /// </summary>
+        [Preserve]
+        public IList<GetHistoricalConsumptionsListaBR_RIO> ListConsumption { get; }
+    }
+}

@@ -1,0 +1,37 @@
+namespace Data.models.Response.Debt.Update
+{
+    public class SetDebtsParcelOptionsResponseBR_RIO
+    {
+        public Header Header { get; set; }
+        public SetDebtsParcelOptionsBodyBR_RIO Body { get; set; }
+    }
+
+
+    /// <summary>
+    /// Has the same fields as the other Brazilian regional bodies. It is kept as its own type so
+    /// each region can be deserialized on its own terms.
+    /// </summary>
+    public class SetDebtsParcelOptionsBodyBR_RIO
+    {
+        public string CodigoBarras { get; set; }
+        public string CodigoResultado { get; set; }
+
+        public string DescripcionResultado { get; set; }
+
+        public string NumeroConvenio { get; set; }
+
+        public string NumeroProtocolo { get; set; }
+
+        public string UrlContrato { get; set; }
+
+
+        /// <summary>
+        /// The instalment value stays a string, so any formatting or decimal handling happens
+        /// wherever it is shown.
+        /// </summary>
+        public string ValorCuota { get; set; }
+
+    }
+
+
+}
