@@ -6,7 +6,7 @@ using Common.functions.Security;
 using Data.models.Request.Address.Retrieve;
 using Data.models.Response.Address;
 using Data.models.Response.Maps;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Base;
 using Data.services.Delegate;
 using Data.services.Result;

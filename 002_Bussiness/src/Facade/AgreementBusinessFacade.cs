@@ -5,7 +5,7 @@ using Bussiness.Properties;
 using Common.functions.Security;
 using Data.models.Request.Agreement.Retrieve;
 using Data.models.Request.Debt.Retrieve;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Base;
 using Data.services.Delegate;
 using Data.services.Result;

@@ -4,7 +4,7 @@ using Data.models.Request;
 using Data.models.Request.Case.Create;
 using Data.models.Request.Case.Retrieve;
 using Data.models.Request.Case.Update;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Base;
 using Data.services.Delegate;
 using Data.services.Result;

@@ -16,7 +16,7 @@ using Data.services.Result;
 using Data.services.Delegate;
 using Common.functions.Security;
 using Xamarin.Essentials;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 
 #endregion
 

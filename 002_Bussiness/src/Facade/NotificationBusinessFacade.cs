@@ -9,7 +9,7 @@ using Data.services.Base;
 using Data.services.Delegate;
 using Common.functions.Security;
 using Xamarin.Essentials;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 
 namespace Bussiness.Facade
 {

@@ -7,7 +7,7 @@ using Data.models.Request;
 using Data.models.Request.Debt.Create;
 using Data.models.Request.Payment.Create;
 using Data.models.Request.Payment.Retrieve;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Base;
 using Data.services.Delegate;
 using Data.services.Result;

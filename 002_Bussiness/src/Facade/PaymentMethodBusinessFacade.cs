@@ -4,7 +4,7 @@ using Bussiness.Base;
 using Common.functions;
 using Common.functions.Security;
 using Data.models.Request.Payment_method.Retrieve;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Base;
 using Data.services.Delegate;
 using Data.services.Properties;

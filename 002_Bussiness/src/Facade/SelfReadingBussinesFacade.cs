@@ -12,7 +12,7 @@ using Data.models.Request.SelfReading.ProcessAlImage;
 using Data.models.Request.SelfReading.UploadImage;
 using Data.models.Response.User.Create;
 using Data.models.Session;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Base;
 using Data.services.Delegate;
 using Data.services.Result;

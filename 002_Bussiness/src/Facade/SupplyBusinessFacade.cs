@@ -7,7 +7,7 @@ using Data.models.Request;
 using Data.models.Request.Supply.Create;
 using Data.models.Request.Supply.Delete;
 using Data.models.Request.Supply.Retrieve;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.models.Shared;
 using Data.services.Base;
 using Data.services.Delegate;

@@ -11,7 +11,7 @@ using Data.models.Request.User.Create;
 using Data.models.Request.User.Retrieve;
 using Data.models.Request.User.Update;
 using Data.models.Session;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services;
 using Data.services.Base;
 using Data.services.Delegate;

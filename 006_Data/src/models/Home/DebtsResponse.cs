@@ -14,6 +14,6 @@ namespace Data.models.Home
         /// Realm supplies this getter-only list; change its items inside a write, never reassign
         /// it.
         /// </summary>
-        public IList<Deuda> debtsList { get; }
+        public IList<Deuda> debtsList { get; } = new List<Deuda>();
     }
 }

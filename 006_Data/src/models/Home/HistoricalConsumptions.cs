@@ -12,6 +12,6 @@ namespace Data.models.Home
         /// <summary>
         /// Realm supplies this list; add or remove entries only inside a write transaction.
         /// </summary>
-        public IList<HistoricalConsumptionsByYear> HistoricalByYear { get; }
+        public IList<HistoricalConsumptionsByYear> HistoricalByYear { get; } = new List<HistoricalConsumptionsByYear>();
     }
 }

@@ -24,6 +24,6 @@ namespace Data.models.Home
         /// new list.
         /// </summary>
         [Preserve]
-        public IList<HistoricalConsumptionsByYearBR_CEARA> HistoricalByYear { get; }
+        public IList<HistoricalConsumptionsByYearBR_CEARA> HistoricalByYear { get; } = new List<HistoricalConsumptionsByYearBR_CEARA>();
     }
 }

@@ -24,6 +24,6 @@ namespace Data.models.Home
         /// new list.
         /// </summary>
         [Preserve]
-        public IList<HistoricalConsumptionsByYearBR_RIO> HistoricalByYear { get; }
+        public IList<HistoricalConsumptionsByYearBR_RIO> HistoricalByYear { get; } = new List<HistoricalConsumptionsByYearBR_RIO>();
     }
 }

@@ -20,6 +20,6 @@ namespace Data.models.Home
         /// Realm owns this getter-only list; fill it with Add after creating the object.
         /// </summary>
         [Preserve]
-        public IList<ListaConsumo> ListConsumption { get; }
+        public IList<ListaConsumo> ListConsumption { get; } = new List<ListaConsumo>();
     }
 }

@@ -20,6 +20,6 @@ namespace Data.models.Home
         /// Realm owns this getter-only list; fill it with Add after the object exists.
         /// </summary>
         [Preserve]
-        public IList<GetHistoricalConsumptionsListaBR_CEARA> ListConsumption { get; }
+        public IList<GetHistoricalConsumptionsListaBR_CEARA> ListConsumption { get; } = new List<GetHistoricalConsumptionsListaBR_CEARA>();
     }
 }

@@ -20,6 +20,6 @@ namespace Data.models.Home
         /// Realm owns this getter-only list; fill it with Add after creating the object.
         /// </summary>
         [Preserve]
-        public IList<ListaConsumoFaro> ListConsumption { get; }
+        public IList<ListaConsumoFaro> ListConsumption { get; } = new List<ListaConsumoFaro>();
     }
 }

@@ -24,6 +24,6 @@ namespace Data.models.Home
         /// new list.
         /// </summary>
         [Preserve]
-        public IList<HistoricalConsumptionsByYearFaro> HistoricalByYear { get; }
+        public IList<HistoricalConsumptionsByYearFaro> HistoricalByYear { get; } = new List<HistoricalConsumptionsByYearFaro>();
     }
 }

@@ -46,21 +46,21 @@ namespace Data.models.Home
         /// Realm supplies this list, so it has no setter and is never null. Add or remove items in
         /// place inside a write transaction.
         /// </summary>
-        public IList<Deuda> Debts { get; }
+        public IList<Deuda> Debts { get; } = new List<Deuda>();
         public DebtsResponse debtsResponse { get; set; }
         public HistoricalConsumptions ListHistoricalConsumptions { get; set; }
         public HistoricalConsumptionsBR_RIO ListHistoricalConsumptionsBR_RIO { get; set; }
         public HistoricalConsumptionsBR_CEARA ListHistoricalConsumptionsBR_CEARA { get; set; }
-        public IList<ListaConsumo> ListConsumption{ get; }
-        public IList<GetHistoricalConsumptionsListaBR_RIO> ListConsumptionBR_RIO { get; }
-        public IList<GetHistoricalConsumptionsListaBR_CEARA> ListConsumptionBR_CEARA { get; }
-        public IList<HistoricalInvoices> ListHistoricalInvoices { get; }
+        public IList<ListaConsumo> ListConsumption{ get; } = new List<ListaConsumo>();
+        public IList<GetHistoricalConsumptionsListaBR_RIO> ListConsumptionBR_RIO { get; } = new List<GetHistoricalConsumptionsListaBR_RIO>();
+        public IList<GetHistoricalConsumptionsListaBR_CEARA> ListConsumptionBR_CEARA { get; } = new List<GetHistoricalConsumptionsListaBR_CEARA>();
+        public IList<HistoricalInvoices> ListHistoricalInvoices { get; } = new List<HistoricalInvoices>();
         public HistoricalConsumptionsFaro ListHistoricalConsumptionsFaro { get; set; }
-        public IList<ListaConsumoFaro> ListConsumptionFaro { get; }
-        public IList<HistoricalInvoicesFaro> ListHistoricalInvoicesFaro { get; }
-        public IList<GetHistoricalInvoicesListaFactura> ListInvoices { get; }
-        public IList<HistoricalPayments> ListHistoricalPayments { get; }
-        public IList<GetHistoricalPaymentsListaPagos> ListPayments { get; }
-        public IList<ListaInformacionSuministroFaro> SupplyGeneralDataFaro { get; }
+        public IList<ListaConsumoFaro> ListConsumptionFaro { get; } = new List<ListaConsumoFaro>();
+        public IList<HistoricalInvoicesFaro> ListHistoricalInvoicesFaro { get; } = new List<HistoricalInvoicesFaro>();
+        public IList<GetHistoricalInvoicesListaFactura> ListInvoices { get; } = new List<GetHistoricalInvoicesListaFactura>();
+        public IList<HistoricalPayments> ListHistoricalPayments { get; } = new List<HistoricalPayments>();
+        public IList<GetHistoricalPaymentsListaPagos> ListPayments { get; } = new List<GetHistoricalPaymentsListaPagos>();
+        public IList<ListaInformacionSuministroFaro> SupplyGeneralDataFaro { get; } = new List<ListaInformacionSuministroFaro>();
     }
 }

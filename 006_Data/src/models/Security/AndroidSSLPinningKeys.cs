@@ -32,7 +32,7 @@ namespace Data.models.Security {
     {
         // This class used to bring the Json file for de iOS ISSLPinningValidator <model/> 
         [JsonProperty("domainList")]
-        public IList<DomainList> Domains { get; }
+        public IList<DomainList> Domains { get; } = new List<DomainList>();
 
         public static SSLPinningKeys FromJson(string json) => JsonConvert.DeserializeObject<SSLPinningKeys>(json);
 
@@ -46,7 +46,7 @@ namespace Data.models.Security {
             /// Getter-only for the same Realm list rule as Domains.
             /// </summary>
             [JsonProperty("keys")]
-            public IList<string> Keys { get; }
+            public IList<string> Keys { get; } = new List<string>();
 
             [JsonProperty("exclude")]
             [DoNotNotify]

@@ -1,5 +1,5 @@
 using Data.models.Environment;
-using Data.models.Security.SSLPinningKeys;
+using static Data.models.Security.SSLPinningKeys;
 using Data.services.Caching;
 using Data.services.Result;
 using Microsoft.IdentityModel.Tokens;
@@ -478,7 +478,7 @@ namespace Data.services.Base
 
         internal static string getURLServices(ModelEnvironment modelEnvironment, ObjetctModelEnvironment url)
         {
-            var stringResult = modelEnvironment.PRD ? "https://api-prod.example" : "https://api-qual.example";
+            var stringResult = BackendUrl ?? (modelEnvironment.PRD ? "https://api-prod.example" : "https://api-qual.example");
 
 
             switch (url)
@@ -508,7 +508,7 @@ namespace Data.services.Base
 
         internal static string getURLServicesUID(ModelEnvironmentUID modelEnvironment, ObjetctModelEnvironmentUID url)
         {
-            var stringResult = modelEnvironment.PRD ? "https://api-prod.example" : "https://api-qual.example";
+            var stringResult = BackendUrl ?? (modelEnvironment.PRD ? "https://api-prod.example" : "https://api-qual.example");
 
             switch (url)
             {
@@ -555,7 +555,7 @@ namespace Data.services.Base
                     stringResult += modelEnvironment.CHECK_ACCOUNT_PATH;
                     break;
                 case ObjetctModelEnvironmentUID.LOGIN_PATH:
-                    stringResult = modelEnvironment.PRD ? "https://accounts.example/oauth2/token" : "https://accounts-coll.example:9443/oauth2/token";
+                    stringResult = BackendUrl != null ? BackendUrl + "/oauth2/token" : modelEnvironment.PRD ? "https://accounts.example/oauth2/token" : "https://accounts-coll.example:9443/oauth2/token";
                     break;
             }
 
@@ -564,7 +564,7 @@ namespace Data.services.Base
 
         internal static string getURLServicesSelfReading(ModelEnvironmentSelfReading modelEnvironment, ObjetctModelEnvironmentSelfReading url)
         {
-            var stringResult = modelEnvironment.PRD ? "https://api-prod.example" : "https://api-qual.example";
+            var stringResult = BackendUrl ?? (modelEnvironment.PRD ? "https://api-prod.example" : "https://api-qual.example");
 
             switch (url)
             {

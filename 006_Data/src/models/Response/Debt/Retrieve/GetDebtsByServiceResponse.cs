@@ -41,7 +41,7 @@ namespace Data.models.Response.Debt.Retrieve
         /// Getter-only because Realm owns the list: it is filled with Add, never assigned.
         /// </summary>
         [PreserveAttribute]
-        public IList<GetDebtsByServiceListFaro> CuentasContrato { get; }
+        public IList<GetDebtsByServiceListFaro> CuentasContrato { get; } = new List<GetDebtsByServiceListFaro>();
         [PreserveAttribute]
         public string DescripcionResultado { get; set; }
     }

@@ -55,7 +55,7 @@ namespace Data.models.Response.Supply.Retrive
         /// transaction rather than assigning a new list.
         /// </summary>
         [PreserveAttribute]
-        public IList<ListaFacturasAPagar> ListaFacturasAPagar { get; }
+        public IList<ListaFacturasAPagar> ListaFacturasAPagar { get; } = new List<ListaFacturasAPagar>();
 
         /// <summary>
         /// Realm needs a public parameterless constructor to materialize stored objects.

@@ -51,7 +51,7 @@ namespace Data.models.Response.Supply.Retrive
         /// be shared with the other regions.
         /// </summary>
         [PreserveAttribute]
-        public IList<ListaFacturasAPagarBR_CEARA> ListaFacturasAPagar { get; }
+        public IList<ListaFacturasAPagarBR_CEARA> ListaFacturasAPagar { get; } = new List<ListaFacturasAPagarBR_CEARA>();
 
         /// <summary>
         /// Parameterless constructor lets Realm create instances when reading stored records.

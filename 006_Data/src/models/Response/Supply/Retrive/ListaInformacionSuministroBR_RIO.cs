@@ -54,7 +54,7 @@ namespace Data.models.Response.Supply.Retrive
         /// Realm owns this getter-only list; mutate its contents within a write transaction.
         /// </summary>
         [PreserveAttribute]
-        public IList<ListaFacturasAPagar> ListaFacturasAPagar { get; }
+        public IList<ListaFacturasAPagar> ListaFacturasAPagar { get; } = new List<ListaFacturasAPagar>();
 
         /// <summary>
         /// Kept parameterless so Realm can build instances from storage.

@@ -75,7 +75,7 @@ namespace Data.models.Response.Supply.Retrive
         public string DentroCicloRegLect { get; set; }
         [Preserve]
         [JsonProperty("ListaFacturasAPagar", NullValueHandling = NullValueHandling.Ignore)]
-        public IList<ListaFacturasAPagar> ListaFacturasAPagar { get; }
+        public IList<ListaFacturasAPagar> ListaFacturasAPagar { get; } = new List<ListaFacturasAPagar>();
         [Preserve]
         [JsonProperty("ConsumoActual")]
         public string ConsumoActual { get; set; }
@@ -150,7 +150,7 @@ namespace Data.models.Response.Supply.Retrive
         /// </summary>
         [Preserve]
         [JsonProperty("ListaInformacionSuministro")]
-        public IList<ListaInformacionSuministroBRGoias> ListaInformacionSuministro { get; }
+        public IList<ListaInformacionSuministroBRGoias> ListaInformacionSuministro { get; } = new List<ListaInformacionSuministroBRGoias>();
     }
 
     [Preserve(AllMembers = true)]
@@ -164,6 +164,6 @@ namespace Data.models.Response.Supply.Retrive
         public string DescripcionResultado { get; set; }
         [Preserve]
         [JsonProperty("ListaInformacionSuministro")]
-        public IList<ListaInformacionSuministroBR_CEARA> ListaInformacionSuministro { get; }
+        public IList<ListaInformacionSuministroBR_CEARA> ListaInformacionSuministro { get; } = new List<ListaInformacionSuministroBR_CEARA>();
     }
 }

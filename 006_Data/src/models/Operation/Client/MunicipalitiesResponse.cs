@@ -1,0 +1,6 @@
+namespace Data.models.Operation.Client
+{
+    public class MunicipalitiesResponse
+    {
+    }
+}

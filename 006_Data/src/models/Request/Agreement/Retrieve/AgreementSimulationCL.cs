@@ -1,0 +1,6 @@
+namespace Data.models.Request.Agreement.Retrieve
+{
+    public class AgreementSimulationCL
+    {
+    }
+}

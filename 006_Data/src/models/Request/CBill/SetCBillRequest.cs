@@ -1,0 +1,6 @@
+namespace Data.models.Request.CBill
+{
+    public class SetCBillRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.Client
+{
+    public class ClientInfoRequest
+    {
+    }
+}

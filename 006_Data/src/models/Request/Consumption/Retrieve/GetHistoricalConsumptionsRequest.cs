@@ -1,0 +1,6 @@
+namespace Data.models.Request.Consumption.Retrieve
+{
+    public class GetHistoricalConsumptionsRequest
+    {
+    }
+}

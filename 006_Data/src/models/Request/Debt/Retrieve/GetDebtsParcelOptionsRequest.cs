@@ -1,0 +1,6 @@
+namespace Data.models.Request.Debt.Retrieve
+{
+    public class GetDebtsParcelOptionsRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.Debt.Update
+{
+    public class SetDebtsParcelOptionsRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.Emergency.Retrieve
+{
+    public class EmergenciesRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.Invoice.Retrieve
+{
+    public class GetBarcodeGroupRequest
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Data.models.Request.Invoice.Retrieve
+{
+    public class GetBillRequest
+    {
+        public Header Header { get; set; }
+        public GetBillBody Body { get; set; }
+    }
+}

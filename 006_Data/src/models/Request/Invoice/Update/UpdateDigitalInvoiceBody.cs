@@ -1,0 +1,12 @@
+namespace Data.models.Request.Invoice.Update
+{
+    public class UpdateDigitalInvoiceBody
+    {
+        public string NumeroSuministro { get; set; }
+        public string Username { get; set; }
+        public string Consentimiento { get; set; }
+        public string EmailPrincipal { get; set; }
+        public string CodigoEmpresa { get; set; }
+        public string evvanixID { get; set; }
+    }
+}

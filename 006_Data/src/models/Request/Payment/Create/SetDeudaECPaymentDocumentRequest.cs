@@ -1,0 +1,6 @@
+namespace Data.models.Request.Payment.Create
+{
+    public class SetDeudaECPaymentDocumentRequest
+    {
+    }
+}

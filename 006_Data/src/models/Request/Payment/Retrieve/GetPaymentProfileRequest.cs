@@ -1,0 +1,6 @@
+namespace Data.models.Request.Payment.Retrieve
+{
+    public class GetPaymentProfileRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.SmartMeter.GoalConsumption
+{
+    public class GetGoalConsumptionsRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.SmartMeter.HourlyConsumption
+{
+    public class GetHourlyConsumptionRequest
+    {
+    }
+}

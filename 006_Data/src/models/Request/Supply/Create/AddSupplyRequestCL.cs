@@ -1,0 +1,6 @@
+namespace Data.models.Request.Supply.Create
+{
+    public class AddSupplyRequestCL
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.Supply.Retrieve
+{
+    public class SupplyGeneralDataRequest
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Data.models.Request.User.Create
+{
+    public class AddPersonalIdRequest
+    {
+        public UserAttributes[] attributes { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.User.Create
+{
+    public class DeleteAccountRequest
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Data.models.Request.User.Create
+{
+    public class NewAccountRequest
+    {
+        public Header Header { get; set; }
+        public NewAccountBody Body { get; set; }
+    }
+}

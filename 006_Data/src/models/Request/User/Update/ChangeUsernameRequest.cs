@@ -1,0 +1,13 @@
+using Data.models.Request.User.Create;
+
+namespace Data.models.Request.User.Update
+{
+    public class ChangeUsernameRequest
+    {
+        public string newUsername { get; set; }
+        public string usernameType { get; set; }
+        public string verificationId { get; set; }
+        public string code { get; set; }
+        public Metadata metadata { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Data.models.Request.User.Update
+{
+    public class ResetPasswordRequest
+    {
+    }
+}

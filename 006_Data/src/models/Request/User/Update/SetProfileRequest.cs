@@ -1,0 +1,8 @@
+namespace Data.models.Request.User.Update
+{
+    public class SetProfileRequest
+    {
+        public Header Header { get; set; }
+        public SetProfileBody Body { get; set; }
+    }
+}
