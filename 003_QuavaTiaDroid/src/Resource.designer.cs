@@ -7,7 +7,6 @@ namespace QuavaTia.Droid {
     ///  Clase de recurso, que realiza un seguimiento de los identificadores de recursos incorporados.
     ///   Los identificadores se exponen como variables estáticas.
     /// </summary>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
     public partial class Resource {
         
         static Resource() {

@@ -1,5 +1,5 @@
 // Stand-in for Xam.Plugin.Connectivity (not served here): the device's network state, on by
-// default; the device console and the tests turn it off and on.
+// default; the device console and the tests turn it off and on (Android.Host.Device.Network).
 namespace Plugin.Connectivity.Abstractions
 {
     public interface IConnectivity
@@ -14,7 +14,11 @@ namespace Plugin.Connectivity
 
     public class DeviceConnectivity : IConnectivity
     {
-        public bool IsConnected { get; set; } = true;
+        public bool IsConnected
+        {
+            get => Android.Host.Device.Network;
+            set => Android.Host.Device.Network = value;
+        }
     }
 
     public static class CrossConnectivity

@@ -23,6 +23,7 @@ using QuavaTia.Droid.App.Utils;
 using QuavaTia.Droid.Modules.Firebase;
 using QuavaTia.Droid.Modules.Main;
 using QuavaTia.Droid.Modules.Utils;
+using LoadingDialog = QuavaTia.Droid.App.Dialogs.LoadingDialog;
 using FR.Ganfra.Materialspinner;
 using Google.Android.Material.TextField;
 using Newtonsoft.Json;

@@ -11,7 +11,6 @@ using Data.models.Response.User.Create;
 using QuavaTia.Droid.App.Dialogs;
 using QuavaTia.Droid.Modules.Core;
 using Newtonsoft.Json;
-using static Android.Icu.Text.ListFormatter;
 #endregion
 
 namespace QuavaTia.Droid.App.Consents

@@ -13,9 +13,6 @@ using Button = Android.Widget.Button;
 using Android.Views;
 using Android.Views.InputMethods;
 using System;
-using QuavaTia.Common.Entities;
-using QuavaTia.Common.Util;
-using QuavaTia.Droid.App.CustomMaterialSpinner;
 
 namespace QuavaTia.Droid.App.Register
 {

@@ -424,6 +424,19 @@ namespace QuavaTia.Droid.App.Register
         }
 
         /// <summary>
+        /// Sets the keyboard of the number field for the document type just chosen: letters and
+        /// digits for a CE, digits for the other types. The error of the previous type is cleared;
+        /// the caller then runs the field checks again.
+        /// </summary>
+        public void userIdentificationChanged(Activity activity, MaterialSpinner userIdentificationSpinner, EditText userIdentificationText, TextInputLayout userIdentificationInput)
+        {
+            string itemSelected = userIdentificationSpinner.SelectedItem?.ToString();
+            userIdentificationText.InputType = "CE".Equals(itemSelected) ? Android.Text.InputTypes.ClassText : Android.Text.InputTypes.ClassNumber;
+            userIdentificationInput.Error = null;
+            userIdentificationInput.ErrorEnabled = false;
+        }
+
+        /// <summary>
         /// Decides whether the next button is enabled. This happens only when every required field
         /// passes and both check boxes are ticked. It also refreshes the confirmation error on its
         /// own.

@@ -21,7 +21,6 @@ using Android.Graphics;
 using AndroidX.Core.Content;
 using Newtonsoft.Json;
 using Google.Android.Material.TextField;
-using QuavaTia.Droid.App.Call;
 using QuavaTia.Droid.Modules.Firebase;
 using Android.Text;
 using Android.Views;

@@ -4,7 +4,7 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Core.Content;
-using Common_Android.CrossSectionalComponents;
+using CrossComponents = Common_Android.CrossSectionalComponents.CrossComponents;
 using QuavaTia.Droid.App.Login;
 using FR.Ganfra.Materialspinner;
 using Google.Android.Material.TextField;

@@ -6,7 +6,6 @@ using Common.functions;
 using Common.functions.Security;
 using Data.services.Base;
 using Data.services.Result;
-using BrireZo.Droid.App.Core;
 using QuavaTia.Droid.Modules.Utils;
 
 namespace QuavaTia.Droid.App.SSLExceptionManager

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics;
 
-using Common_Android.CrossSectionalComponents.Utils;
 
 namespace Common_Android.CrossSectionalComponents.CrossViewControllers
 {

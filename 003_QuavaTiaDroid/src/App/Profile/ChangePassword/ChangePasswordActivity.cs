@@ -9,7 +9,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using QuavaTia.Droid.App.Presenters.PresenterActivitys;
 using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.Core.BaseLifeCycle;
 using Google.Android.Material.TextField;
 
 namespace QuavaTia.Droid.App.Profile.ChangePassword

@@ -9,7 +9,6 @@ using Android.Widget;
 using Common.functions;
 using Common_Android.CrossSectionalComponents.CrossComponents;
 using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.Core.BaseLifeCycle;
 using FR.Ganfra.Materialspinner;
 using Google.Android.Material.TextField;
 

@@ -62,6 +62,19 @@ namespace QuavaTia.Droid.App.Profile.ChangeUsername
 			btnResetPasswordFinish.Enabled = true;
 		}
 
+		/// <summary>
+		/// Adapts the screen to the kind of username being changed (DataManager.resetUsername): the
+		/// title, the hint and keyboard of the field, and the country-code list, shown for a phone only.
+		/// </summary>
+		public void SetTextActivity(Activity activity, TextView lblChangeNewUsername, TextInputLayout tilChangeNewUsername, EditText txtModifyUsernameNewUsername, MaterialSpinner phoneidentificationspinner)
+		{
+			bool isEmail = DataManager.resetUsername.Key == "EMAIL";
+			lblChangeNewUsername.Text = activity.Resources.GetString(isEmail ? Resource.String.recover_username_new_username_header_email : Resource.String.recover_username_new_username_header_phone);
+			tilChangeNewUsername.Hint = activity.Resources.GetString(isEmail ? Resource.String.recover_username_new_username_hint_email : Resource.String.recover_username_new_username_hint_phone);
+			txtModifyUsernameNewUsername.InputType = isEmail ? Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextVariationEmailAddress : Android.Text.InputTypes.ClassPhone;
+			phoneidentificationspinner.Visibility = isEmail ? Android.Views.ViewStates.Gone : Android.Views.ViewStates.Visible;
+		}
+
 		public void TextChangeEditText(Activity activity, EditText txtModifyUsernameNewUsername, Button btnResetPasswordFinish, TextInputLayout tilChangeNewUsername)
 		{
 			// resetUsername.Key is set on the choice screen. Any key other than "EMAIL" is

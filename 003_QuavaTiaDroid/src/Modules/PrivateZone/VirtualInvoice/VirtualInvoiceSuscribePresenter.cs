@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Common.functions;
 using System;
-using Data.models.Fragment;
 using Data.services.Result;
 using Bussiness.Facade;
 using Bussiness.Base;

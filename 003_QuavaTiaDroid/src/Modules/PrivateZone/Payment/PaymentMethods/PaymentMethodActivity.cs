@@ -10,7 +10,6 @@ using Android.Widget;
 using AndroidX.CardView.Widget;
 using AndroidX.RecyclerView.Widget;
 
-using Data.models.Event;
 using Data.models.Response.Payment_method.Retrieve;
 using Data.models.Session;
 using Common.functions;

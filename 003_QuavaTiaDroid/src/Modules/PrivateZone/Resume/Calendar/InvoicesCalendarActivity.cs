@@ -4,8 +4,6 @@ using Android.Views;
 using Android.Widget;
 using Common.functions;
 using Data.models.Home;
-using Data.models.Request.Analytics;
-using Data.models.Request.Home;
 using Data.models.Response.Invoice.Retrieve;
 using QuavaTia.Droid.App.SSLExceptionManager;
 using QuavaTia.Droid.App.Utils;

@@ -18,7 +18,6 @@ using QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Carousel;
 using QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Pages;
 using QuavaTia.Droid.Modules.PrivateZone.Resume.Summary;
 using QuavaTia.Droid.Modules.Utils;
-using QuavaTia.Droid.Modules.Utils.TermsAndConditions;
 
 using Realms;
 

@@ -8,12 +8,10 @@ using Android.Text.Style;
 using Android.Views;
 using Android.Widget;
 using Autofac;
-using QuavaTia.Common.functions;
-using QuavaTia.Data.models.ConsumptionHistory;
-using QuavaTia.Data.models.Home;
-using QuavaTia.Data.models.Response.Consumption;
-using QuavaTia.Data.models.Response.Consumption.Retrieve;
-using QuavaTia.Data.models.Supply;
+using Common.functions;
+using Data.models.Home;
+using Data.models.Response.Consumption;
+using Data.models.Response.Consumption.Retrieve;
 using QuavaTia.Droid.Modules.Core;
 using Newtonsoft.Json;
 

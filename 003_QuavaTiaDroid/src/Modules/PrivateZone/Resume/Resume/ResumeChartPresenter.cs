@@ -3,7 +3,6 @@ using Bussiness.Base;
 using Bussiness.LoadData;
 using Data.models.Home;
 using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.Core.Repositories;
 using System.Linq;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Resume

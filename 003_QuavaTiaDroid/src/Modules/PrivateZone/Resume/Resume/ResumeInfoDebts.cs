@@ -10,22 +10,14 @@ using Android.App;
 using AndroidX.ViewPager.Widget;
 using AndroidX.Fragment.App;
 using Bussiness.Base;
-using Data.models.DigitalSupportZones.Templates;
 using Data.models.Home;
-using Data.models.Models;
 using Data.models.Response.Consumption.Retrieve;
 using Data.models.Response.Supply.Retrive;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PrivateZone.Home;
-using QuavaTia.Droid.Modules.PrivateZone.Home.HomeHistoricalMonth;
-using QuavaTia.Droid.Modules.PrivateZone.Payment.HistoricalPayment;
 using QuavaTia.Droid.Modules.PrivateZone.Resume.Resume;
 using QuavaTia.Droid.Modules.PublicZone;
-using QuavaTia.Droid.Modules.PublicZone.DigitalSupportZone.FormComplaint;
-using QuavaTia.Droid.Modules.PublicZone.DigitalSupportZone.FormRequest;
 using Google.Android.Material.Tabs;
-using Common.models.DigitalSupportZones;
-using Common.models.Models.TagCommander.Home;
 using Plugin.Connectivity;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Resume

@@ -1,9 +1,8 @@
-using QuavaTia.Bussiness.Base;
-using QuavaTia.Bussiness.LoadData;
-using QuavaTia.Common.functions;
-using QuavaTia.Data.models.ConsumptionHistory;
-using QuavaTia.Data.models.Home;
-using QuavaTia.Data.models.Response;
+using Bussiness.Base;
+using Bussiness.LoadData;
+using Common.functions;
+using Data.models.Home;
+using Data.models.Response;
 using QuavaTia.Droid.Modules.Core;
 using System;
 using System.Linq;

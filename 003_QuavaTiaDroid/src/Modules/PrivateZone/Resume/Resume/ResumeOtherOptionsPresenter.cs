@@ -1,11 +1,11 @@
 using Bussiness.Base;
 using Bussiness.Facade;
-using QuavaTia.Common.functions;
-using QuavaTia.Data.models.Home;
-using QuavaTia.Data.models.Request.SelfReading;
-using QuavaTia.Data.models.Response.SelfReading;
-using QuavaTia.Data.models.Session;
-using QuavaTia.Data.services.Result;
+using Common.functions;
+using Data.models.Home;
+using Data.models.Request.SelfReading;
+using Data.models.Response.SelfReading;
+using Data.models.Session;
+using Data.services.Result;
 using QuavaTia.Droid.App.AdobeAnalytics;
 using QuavaTia.Droid.Modules.Core;
 using System;

@@ -8,9 +8,6 @@ using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 using QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading;
 using QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Summary;
-using QuavaTia.Droid.Modules.PrivateZone.Resume.Summary.SelfReading;
-using QuavaTia.Droid.Modules.PrivateZone.Resume.Summary.SelfReading.SelfReadingAdded;
-using QuavaTia.Droid.Modules.PrivateZone.Resume.Summary.SelfReading.SelfReadingStutus;
 
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Summary

@@ -9,7 +9,6 @@ using Common_Android.CrossSectionalComponents.CrossComponents;
 using Realms;
 using Data.models;
 using Data.models.ManageLocalData;
-using Data.services.Email;
 
 namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Register
 {

@@ -8,7 +8,6 @@ using System;
 using Common.functions;
 using QuavaTia.Droid.Modules.Utils;
 using QuavaTia.Droid.App.SSLExceptionManager;
-using Data.repository;
 using Bussiness.Base;
 using static Bussiness.LoadData.LoadSupplyPrincipalBusinessFacade;
 using Bussiness.LoadData;

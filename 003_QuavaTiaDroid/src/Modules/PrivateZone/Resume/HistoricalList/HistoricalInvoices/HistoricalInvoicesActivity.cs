@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Widget;
 using Com.Airbnb.Lottie;
-using Bussiness.Home;
 using Bussiness.LoadData;
 using Data.services.Result;
 using QuavaTia.Droid.Modules.Core;

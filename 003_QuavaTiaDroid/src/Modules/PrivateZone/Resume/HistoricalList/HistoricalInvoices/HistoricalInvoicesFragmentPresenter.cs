@@ -1,10 +1,7 @@
 using Android.Content;
 using AndroidX.RecyclerView.Widget;
-using Bussiness.Home;
 using Common.functions;
 using Data.models.Home;
-using Data.models.Supplies;
-using Data.repository;
 using Data.services.Result;
 using QuavaTia.Droid.App.AdobeAnalytics;
 using QuavaTia.Droid.Modules.Core;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.functions;
-using Data.mappers.Payment;
 using Data.models.Home;
 using QuavaTia.Droid.Modules.Core;
 

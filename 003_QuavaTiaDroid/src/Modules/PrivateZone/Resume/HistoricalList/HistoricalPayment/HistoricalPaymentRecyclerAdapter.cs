@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Common.functions;
-using Data.models.Request.Analytics;
 using Data.models.Response.Payment.Retrieve;
 using QuavaTia.Droid.Modules.Utils;
 using System;

@@ -13,17 +13,12 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Common.functions;
-using Common.functions.CustomComponets;
 using Data.models;
-using Data.models.Combustion;
 using Data.models.Request;
 using Data.models.Request.SelfReading.PostAlTask;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
-using QuavaTia.Droid.Modules.PrivateZone.TemperatureCategories;
 using QuavaTia.Droid.Modules.Utils;
-using QuavaTia.Droid.Modules.Utils.RegisterPassword;
-using QuavaTia.Droid.Modules.Utils.TermsAndConditions;
 
 using Newtonsoft;
 using Newtonsoft.Json;

@@ -2,7 +2,6 @@ using Android.Content;
 
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
-using QuavaTia.Droid.Modules.Utils.RegisterPassword;
 
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Summary

@@ -1,4 +1,3 @@
-using Data.models.Response.Report;
 using Data.services.Result;
 using QuavaTia.Droid.Modules.Core;
 using Java.Util;

@@ -5,8 +5,6 @@ using Bussiness.Facade;
 using Common.functions;
 using Data.models;
 using Data.models.ManageLocalData;
-using Data.models.Response.CheckOut;
-using Data.models.Response.Shared;
 using Data.models.Response.Supply.Retrive;
 using Data.services.Result;
 using QuavaTia.Droid.Modules.Core;

@@ -5,7 +5,6 @@ using Data.models.Response.User.Update;
 using Data.services.Result;
 using Bussiness.Base;
 using Bussiness.Facade;
-using Data.entities;
 using QuavaTia.Droid.Modules.Core;
 
 namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.PasswordRecovery.RecoveryPasswordForm

@@ -9,14 +9,12 @@ using Android.Widget;
 using Autofac;
 using AndroidX.AppCompat.App;
 using Google.Android.Material.TextField;
-using Common.Constants;
 using Common.functions;
 using Data.models;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.Utils;
 using FR.Ganfra.Materialspinner;
 using Plugin.Connectivity;
-using UserManagement.PasswordRecovery.RecoveryPasswordForm;
 
 namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.PasswordRecovery.RecoveryPasswordForm
 {

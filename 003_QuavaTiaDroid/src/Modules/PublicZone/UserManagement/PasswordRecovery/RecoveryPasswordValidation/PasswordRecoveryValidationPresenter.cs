@@ -1,5 +1,4 @@
 using Bussiness.Facade;
-using Data.base_objects.enums;
 using Data.services.Result;
 using QuavaTia.Droid.Modules.Core;
 using System.Text.RegularExpressions;

@@ -11,13 +11,11 @@ using Autofac;
 using AndroidX.AppCompat.App;
 using AndroidX.Core.Content;
 using Google.Android.Material.TextField;
-using Common.Constants;
 using Common.functions;
 using Data.models.Response.User.Retrieve;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.Utils;
 using Plugin.Connectivity;
-using UserManagement.PasswordRecovery.RecoveryPasswordValidation;
 
 namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.PasswordRecovery.RecoveryPasswordValidation
 {

@@ -12,7 +12,7 @@ using Google.Android.Material.TextField;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.Utils;
 
-using QuavaTia.Droid.Modules.Utils.RegisteredUserDialog;
+using static QuavaTia.Droid.Modules.Utils.RegisteredUserDialog;
 
 using Fragment = AndroidX.Fragment.App.Fragment;
 

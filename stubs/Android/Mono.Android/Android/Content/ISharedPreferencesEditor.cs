@@ -1,0 +1,15 @@
+// Stand-in for Android.Content.ISharedPreferencesEditor (Mono.Android): changes to a preferences set,
+// applied together.
+using Android.Runtime;
+
+namespace Android.Content
+{
+    public interface ISharedPreferencesEditor : IJavaObject
+    {
+        ISharedPreferencesEditor PutBoolean(string key, bool value);
+
+        ISharedPreferencesEditor PutInt(string key, int value);
+
+        void Apply();
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Android.Text.ISpanned (Mono.Android).
+using Java.Lang;
+
+namespace Android.Text
+{
+    public interface ISpanned : ICharSequence
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Android.Views.MotionEvent (Mono.Android).
+namespace Android.Views
+{
+    public sealed class MotionEvent : Java.Lang.Object
+    {
+    }
+}

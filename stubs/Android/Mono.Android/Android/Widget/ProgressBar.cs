@@ -1,0 +1,22 @@
+// Stand-in for Android.Widget.ProgressBar (Mono.Android).
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public class ProgressBar : View
+    {
+        public ProgressBar(Context context) : base(context)
+        {
+        }
+
+        public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public int Progress { get; set; }
+
+        public int Max { get; set; } = 100;
+    }
+}

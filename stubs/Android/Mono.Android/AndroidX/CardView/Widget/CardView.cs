@@ -1,0 +1,18 @@
+// Stand-in for AndroidX.CardView.Widget.CardView (Xamarin.AndroidX.CardView).
+using Android.Content;
+using Android.Util;
+using Android.Widget;
+
+namespace AndroidX.CardView.Widget
+{
+    public class CardView : FrameLayout
+    {
+        public CardView(Context context) : base(context)
+        {
+        }
+
+        public CardView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+    }
+}

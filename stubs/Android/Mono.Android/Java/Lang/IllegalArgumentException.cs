@@ -1,0 +1,10 @@
+// Stand-in for Java.Lang.IllegalArgumentException (Mono.Android).
+namespace Java.Lang
+{
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message)
+        {
+        }
+    }
+}
