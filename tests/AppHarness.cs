@@ -17,6 +17,8 @@ namespace Tests
     {
         public AppHarness()
         {
+            // A fresh device: nothing stored by an earlier run of the app.
+            Realms.Realm.GetInstance().RemoveAll();
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 

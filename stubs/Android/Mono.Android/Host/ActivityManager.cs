@@ -92,7 +92,8 @@ namespace Android.Host
             foreach (var a in doomed) a.Finishing = true;
             var activity = (Activity)Activator.CreateInstance(type, true);
             activity.Intent = intent;
-            activity.Title = type.GetCustomAttribute<ActivityAttribute>()?.Label;
+            // As in the manifest, the label is a text or a "@string/name" of the values.
+            activity.Title = Device.Resources.ResolveText(type.GetCustomAttribute<ActivityAttribute>()?.Label);
             if (requestCode >= 0)
             {
                 activity.ResultTo = from;

@@ -1,9 +1,9 @@
 // Part of the stand-in device (not an Android API): the host's handle on the device. A host (the
 // device console, the tests) starts the app with its launcher activity (after the app's
-// [Application] class, if it has one), looks at the screen, types, clicks, picks items, presses
-// back, turns the network and the location off and on, sets the location, taps the map, hands in
-// photos, answers the fingerprint prompt, loads pages in web views, restarts the app, and waits for
-// the UI thread to be idle. Commands run on the device's UI thread; what the app's code throws there
+// [Application] class, if it has one) on a fresh device, looks at the screen, types, clicks, picks
+// items, presses back, turns the network and the location off and on, sets the location, taps the
+// map, hands in photos, answers the fingerprint prompt, loads pages in web views, restarts the app
+// (keeping what it stored), and waits for the device to be idle. Commands run on the device's UI thread; what the app's code throws there
 // is reported as a crash (Crashes, and a Crash event), as it would crash the app on a phone.
 using System;
 using System.Collections.Generic;
@@ -144,13 +144,7 @@ namespace Android.Host
         // Starts the app: its launcher activity (the one with [Activity(MainLauncher = true)]) on a
         // fresh device. resourceFolders are Resources folders (with layout/ and values/), the app's
         // first, then those of the libraries it uses.
-        public static void Start(Assembly app, params string[] resourceFolders)
-        {
-            if (Running) Stop();
-            var launcher = app.GetTypes().Where(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true).ToList();
-            if (launcher.Count != 1) throw new DeviceException($"{app.GetName().Name} has {launcher.Count} activities with MainLauncher = true; one is needed.");
-            Start(app, launcher[0], null, resourceFolders);
-        }
+        public static void Start(Assembly app, params string[] resourceFolders) => Start(app, Launcher(app), null, resourceFolders);
 
         // Stops the app and starts its launcher again on the same device: the preferences, the
         // secure storage and the Realm data (kept in the process) stay, as do the network, the
@@ -158,13 +152,34 @@ namespace Android.Host
         public static void Restart()
         {
             if (startedApp == null) throw new DeviceException("The app was never started.");
-            Start(startedApp, startedFolders);
+            if (Running) Stop();
+            Launch(startedApp, Launcher(startedApp), null, startedFolders);
         }
 
-        // Starts the app with the given activity (and extras or data in the intent, if any).
+        // Starts the app with the given activity (and extras or data in the intent, if any) on a
+        // fresh device: what the app stored on it before (SharedPreferences, with Xamarin.Essentials'
+        // Preferences and SecureStorage, Firebase Remote Config defaults), its last known position
+        // and a photo handed in are gone. The network and location switches stay as the host set
+        // them. The Realm data is the callers' to wipe.
         public static void Start(Assembly app, Type activity, Intent intent, params string[] resourceFolders)
         {
             if (Running) Stop();
+            SharedPreferences.Wipe();
+            Firebase.RemoteConfig.FirebaseRemoteConfig.Instance.Wipe();
+            LastLocation = null;
+            lock (photoRequests) pendingPhoto = null;
+            Launch(app, activity, intent, resourceFolders);
+        }
+
+        static Type Launcher(Assembly app)
+        {
+            var launcher = app.GetTypes().Where(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true).ToList();
+            if (launcher.Count != 1) throw new DeviceException($"{app.GetName().Name} has {launcher.Count} activities with MainLauncher = true; one is needed.");
+            return launcher[0];
+        }
+
+        static void Launch(Assembly app, Type activity, Intent intent, string[] resourceFolders)
+        {
             AppAssembly = app;
             startedApp = app;
             startedFolders = resourceFolders;
@@ -227,8 +242,9 @@ namespace Android.Host
             Loop = null;
         }
 
-        // Waits until the UI thread has nothing to do: no queued work, no pending async void
-        // callbacks, no HTTP request in flight, no delayed work due soon. False on timeout.
+        // Waits until the device is idle: nothing queued or running on the UI thread, none of the
+        // app's work running on other threads, no HTTP request in flight, no delayed work due soon
+        // (an async method waiting for the user's answer does not count). False on timeout.
         public static bool WaitIdle(TimeSpan? timeout = null) => Loop.WaitIdle(timeout ?? TimeSpan.FromSeconds(30));
 
         public static Screen GetScreen(bool includeHidden = false) => Loop.Send(() => Describer.Screen(includeHidden));

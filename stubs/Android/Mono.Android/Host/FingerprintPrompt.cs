@@ -13,7 +13,6 @@ namespace Android.Host
 {
     internal sealed class FingerprintPrompt : Dialog
     {
-        readonly UiLoop loop = Device.Loop;
         readonly TaskCompletionSource<FingerprintAuthenticationResult> result = new TaskCompletionSource<FingerprintAuthenticationResult>(TaskCreationOptions.RunContinuationsAsynchronously);
 
         FingerprintPrompt(Activity activity, AuthenticationRequestConfiguration config) : base(activity)
@@ -41,7 +40,6 @@ namespace Android.Host
             Showing = prompt;
             cancellationToken.Register(() => Device.Loop?.Post(() => prompt.Dismiss()));
             prompt.Show();
-            prompt.loop.HostWaitStarted();
             Device.Notify(DeviceEventKind.Request, "fingerprint: " + config.Title + " (answer it)");
             return prompt.result.Task;
         }
@@ -56,12 +54,11 @@ namespace Android.Host
         void End(FingerprintAuthenticationResultStatus status)
         {
             if (Showing == this) Showing = null;
-            var ended = result.TrySetResult(new FingerprintAuthenticationResult
+            result.TrySetResult(new FingerprintAuthenticationResult
             {
                 Status = status,
                 ErrorMessage = status == FingerprintAuthenticationResultStatus.Succeeded ? null : status == FingerprintAuthenticationResultStatus.Failed ? "Huella no reconocida" : "Cancelado",
             });
-            if (ended) loop.HostWaitEnded();
         }
 
         internal static void Reset() => Showing = null;

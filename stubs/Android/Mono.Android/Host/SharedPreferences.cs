@@ -1,5 +1,7 @@
 // Part of the stand-in device (not an Android API): the app's SharedPreferences files, in memory for
-// the whole process, so that Device.Restart keeps them as a phone keeps them across launches.
+// the whole process, so that Device.Restart keeps them as a phone keeps them across launches;
+// Device.Start wipes them (a fresh device). Xamarin.Essentials' Preferences and SecureStorage keep
+// their values here too, as they do on Android.
 using System.Collections.Generic;
 using Android.Content;
 
@@ -24,9 +26,19 @@ namespace Android.Host
             }
         }
 
+        // Empties every file (the app may still hold one from its last run).
+        internal static void Wipe()
+        {
+            lock (Files)
+                foreach (var file in Files.Values)
+                    lock (file.values) file.values.Clear();
+        }
+
         public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
 
         public int GetInt(string key, int defValue) => Get(key, defValue);
+
+        public string GetString(string key, string defValue) => Get(key, defValue);
 
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
@@ -45,6 +57,7 @@ namespace Android.Host
         {
             readonly SharedPreferences file;
             readonly Dictionary<string, object> changes = new Dictionary<string, object>();
+            bool clear;
 
             public Editor(SharedPreferences file) => this.file = file;
 
@@ -52,10 +65,26 @@ namespace Android.Host
 
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
 
+            public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
+
+            public ISharedPreferencesEditor Clear()
+            {
+                clear = true;
+                return this;
+            }
+
             public void Apply()
             {
                 lock (file.values)
-                    foreach (var pair in changes) file.values[pair.Key] = pair.Value;
+                {
+                    if (clear) file.values.Clear();
+                    foreach (var pair in changes)
+                    {
+                        // As on Android, putting null removes the value.
+                        if (pair.Value == null) file.values.Remove(pair.Key);
+                        else file.values[pair.Key] = pair.Value;
+                    }
+                }
             }
 
             Editor Put(string key, object value)

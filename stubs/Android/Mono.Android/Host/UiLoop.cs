@@ -1,6 +1,12 @@
 // Part of the stand-in device (not an Android API): the one UI thread of the device, with the
 // SynchronizationContext that activity callbacks, await continuations, RunOnUiThread and
-// Handler.Post/PostDelayed run on, and the notion of "idle" the host waits for.
+// Handler.Post/PostDelayed run on, and the notion of "idle" the host waits for: nothing queued
+// or running on the UI thread, none of the app's work running on other threads, no HTTP request in
+// flight and no delayed work due soon. An async method suspended on something only the user can
+// complete (the TaskCompletionSource of a dialog, a click) leaves nothing of these behind, so it
+// does not keep the device busy; one suspended on an HTTP call does, through the request, and the
+// continuations it runs on the thread pool count as the app's work. A Task.Delay is not seen while
+// it sleeps (the app's delayed UI work goes through Handler.PostDelayed, which is).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -18,6 +24,11 @@ namespace Android.Host
         // After an HTTP response the app still reads the body and its continuation comes back to the
         // UI thread; the device waits this long after the last response before it counts as idle.
         static readonly TimeSpan NetworkSettleTime = TimeSpan.FromMilliseconds(300);
+        // The app's flow: set on the UI thread, it goes with the ExecutionContext into the work the
+        // app's code starts elsewhere (Task.Run, ConfigureAwait(false) continuations, the completions
+        // of its requests, its timers and threads); a thread other than the UI thread that takes it
+        // up is doing the app's work until it lets it go.
+        static readonly AsyncLocal<UiLoop> AppFlow = new AsyncLocal<UiLoop>(FlowChanged);
 
         readonly object gate = new object();
         readonly Queue<Action> queue = new Queue<Action>();
@@ -26,8 +37,8 @@ namespace Android.Host
         long sequence;
         bool busy;
         bool stopping;
-        int asyncOperations;
-        int hostWaits;
+        int backgroundWork;
+        long lastBackgroundWork;
         DateTime lastActivity = DateTime.UtcNow;
 
         public UiLoop()
@@ -102,33 +113,18 @@ namespace Android.Host
             return null;
         });
 
-        public void OperationStarted()
+        // Another thread takes up or lets go of the app's flow.
+        static void FlowChanged(AsyncLocalValueChangedArgs<UiLoop> change)
         {
-            Interlocked.Increment(ref asyncOperations);
-        }
-
-        public void OperationCompleted()
-        {
-            Interlocked.Decrement(ref asyncOperations);
-            lock (gate)
+            if (!change.ThreadContextChanged) return;
+            var left = change.PreviousValue;
+            if (left != null && !left.IsUiThread)
             {
-                lastActivity = DateTime.UtcNow;
-                Monitor.PulseAll(gate);
+                Interlocked.Exchange(ref left.lastBackgroundWork, DateTime.UtcNow.Ticks);
+                Interlocked.Decrement(ref left.backgroundWork);
             }
-        }
-
-        // The app waits for the host (a fingerprint prompt): the async void method waiting for the
-        // answer does not keep the device busy.
-        public void HostWaitStarted() => Interlocked.Increment(ref hostWaits);
-
-        public void HostWaitEnded()
-        {
-            Interlocked.Decrement(ref hostWaits);
-            lock (gate)
-            {
-                lastActivity = DateTime.UtcNow;
-                Monitor.PulseAll(gate);
-            }
+            var taken = change.CurrentValue;
+            if (taken != null && !taken.IsUiThread) Interlocked.Increment(ref taken.backgroundWork);
         }
 
         public bool WaitIdle(TimeSpan timeout)
@@ -140,9 +136,10 @@ namespace Android.Host
                 while (true)
                 {
                     var now = DateTime.UtcNow;
-                    var pending = busy || queue.Count > 0 || Volatile.Read(ref asyncOperations) > Volatile.Read(ref hostWaits) || NetworkWatch.InFlight > 0
+                    var pending = busy || queue.Count > 0 || Volatile.Read(ref backgroundWork) > 0 || NetworkWatch.InFlight > 0
                         || delayed.Exists(d => d.Due <= now + IdleHorizon);
-                    var quiet = TimeSpan.FromTicks(Math.Min((now - lastActivity - SettleTime).Ticks, (now - NetworkWatch.LastResponse - NetworkSettleTime).Ticks));
+                    var lastWork = new DateTime(Math.Max(lastActivity.Ticks, Interlocked.Read(ref lastBackgroundWork)), DateTimeKind.Utc);
+                    var quiet = TimeSpan.FromTicks(Math.Min((now - lastWork - SettleTime).Ticks, (now - NetworkWatch.LastResponse - NetworkSettleTime).Ticks));
                     if (!pending && quiet >= TimeSpan.Zero) return true;
                     if (now >= end) return false;
                     var wait = pending ? TimeSpan.FromMilliseconds(20) : -quiet;
@@ -166,6 +163,7 @@ namespace Android.Host
         void Run()
         {
             SynchronizationContext.SetSynchronizationContext(Context);
+            AppFlow.Value = this;
             while (true)
             {
                 Action next = null;
@@ -247,10 +245,6 @@ namespace Android.Host
             if (loop.IsUiThread) d(state);
             else loop.Send(() => d(state));
         }
-
-        public override void OperationStarted() => loop.OperationStarted();
-
-        public override void OperationCompleted() => loop.OperationCompleted();
 
         public override SynchronizationContext CreateCopy() => this;
     }

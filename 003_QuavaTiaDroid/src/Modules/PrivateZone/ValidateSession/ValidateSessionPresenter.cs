@@ -14,8 +14,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
 {
     /// <summary>
     /// Checks the stored session at startup: the refresh token is exchanged for new tokens and the
-    /// profile is loaded again, then the private home opens. A rejected token closes the session;
-    /// a connection or server failure keeps it and offers a retry.
+    /// profile is read again, then the private home opens. A rejected token closes the session; a
+    /// connection or server failure keeps it and offers a retry.
     /// </summary>
     public class ValidateSessionPresenter : BasePresenter
     {
@@ -56,20 +56,22 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
             ValidationUtility.UpdateRefreshToken(dataSession.refresh_token);
             ValidationUtility.UpdateTokenId(dataSession.id_token);
 
+            // The profile is read again for the screens that show or send the user's data. The
+            // token already proved the session valid, so a failed read keeps the stored profile
+            // and only a lost connection stops here.
             ServiceResponse profileResponse = await BusinessBase<LoadUserBusinessFacade>.Instance.AssignGetProfileResponse();
             if (await SSLExceptionManagerCore.RetrieveResponse(profileResponse))
             {
                 return;
             }
 
-            if (profileResponse.Success)
+            if (!profileResponse.Success && profileResponse.StatusCode == -1)
             {
-                view?.NavigateToHome();
+                view?.ShowNotConnection();
+                return;
             }
-            else
-            {
-                ValidateResponseCode(profileResponse.StatusCode);
-            }
+
+            view?.NavigateToHome();
         }
 
         /// <summary>

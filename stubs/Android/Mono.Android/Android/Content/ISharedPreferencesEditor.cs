@@ -10,6 +10,11 @@ namespace Android.Content
 
         ISharedPreferencesEditor PutInt(string key, int value);
 
+        ISharedPreferencesEditor PutString(string key, string value);
+
+        // Removes every value of the set first, whatever the order of the calls.
+        ISharedPreferencesEditor Clear();
+
         void Apply();
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Firebase.RemoteConfig.FirebaseRemoteConfig (Xamarin.Firebase.Config): the stand-in
 // device has no Firebase project, so a fetch succeeds with no values from the server and the app's
-// own defaults are the values it reads. A key with no default reads as "", as on Android.
+// own defaults are the values it reads. A key with no default reads as "", as on Android. The
+// defaults stay across restarts, as Android keeps them on disk; a fresh device has none.
 using System.Collections.Generic;
 using System.Linq;
 using Android.Gms.Tasks;
@@ -33,6 +34,12 @@ namespace Firebase.RemoteConfig
         public string GetString(string key)
         {
             lock (defaults) return defaults.TryGetValue(key, out var value) ? value : string.Empty;
+        }
+
+        // A fresh device (Android.Host.Device.Start).
+        internal void Wipe()
+        {
+            lock (defaults) defaults.Clear();
         }
     }
 }
