@@ -1,6 +1,5 @@
 using System;
 using Android.App;
-using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
@@ -9,7 +8,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Common.functions;
 using Common_Android.CrossSectionalComponents.CrossComponents;
-using QuavaTia.Droid.App.Consents;
 using QuavaTia.Droid.App.Utils;
 using QuavaTia.Droid.Modules.Core;
 using FR.Ganfra.Materialspinner;
@@ -24,10 +22,8 @@ namespace QuavaTia.Droid.App.Completion
     /// migration. The legacy username is shown read-only.
     /// </summary>
     [Activity(Theme = "@style/ThemeNoToolbar", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize, ScreenOrientation = ScreenOrientation.Portrait)]
-    public class CompletionActivity : BaseActivity, TextView.IOnEditorActionListener
+    public class CompletionActivity : ConsentsFormActivity, TextView.IOnEditorActionListener
     {
-        private LinearLayout llBtnBack;
-        private TextView lblNameActivity;
         private EditText txtCheckInUsername;
         private EditText txtCheckInFirstName;
         private EditText txtCheckInFirstSurname;
@@ -41,10 +37,6 @@ namespace QuavaTia.Droid.App.Completion
         private TextInputLayout tilCheckInDni;
         private MaterialSpinner userIdentificationSpinner;
         private MaterialSpinner phoneIdentificationSpinner;
-        private CheckBox termsAndConditionCheck;
-        private CheckBox privacyCheck;
-        private Button termsAndConditionButton;
-        private Button privacyButton;
         private Button btnCheckInNext;
 
         public override int ProvideLayoutId() => Resource.Layout.activity_completion;
@@ -54,10 +46,7 @@ namespace QuavaTia.Droid.App.Completion
             base.OnCreate(savedInstanceState);
             SetContentView(ProvideLayoutId());
             FindViews();
-
-            lblNameActivity.Text = Resources.GetString(Resource.String.completion_app_bar_title);
-            llBtnBack.Visibility = ViewStates.Visible;
-            llBtnBack.Click += (sender, e) => Finish();
+            SetUpConsents(TextChangeEditText);
 
             txtCheckInUsername.Text = DataManager.LoginData?.username;
             txtCheckInUsername.Enabled = false;
@@ -97,14 +86,6 @@ namespace QuavaTia.Droid.App.Completion
             txtCheckInPhone.FocusChange += (sender, e) => FocusChangeEditText();
             txtCheckInDni.FocusChange += (sender, e) => FocusChangeEditText();
 
-            // The consent screen decides the final state of each box (see OnActivityResult).
-            termsAndConditionCheck.Click += (sender, e) => OpenConsent("TERMS");
-            termsAndConditionButton.Click += (sender, e) => OpenConsent("TERMS");
-            privacyCheck.Click += (sender, e) => OpenConsent("PRIVACY");
-            privacyButton.Click += (sender, e) => OpenConsent("PRIVACY");
-            termsAndConditionCheck.CheckedChange += (sender, e) => TextChangeEditText();
-            privacyCheck.CheckedChange += (sender, e) => TextChangeEditText();
-
             txtCheckInDni.SetOnEditorActionListener(this);
 
             btnCheckInNext.Click += (sender, e) =>
@@ -118,8 +99,6 @@ namespace QuavaTia.Droid.App.Completion
 
         private void FindViews()
         {
-            llBtnBack = FindViewById<LinearLayout>(Resource.Id.llBtnBack);
-            lblNameActivity = FindViewById<TextView>(Resource.Id.lblNameActivity);
             txtCheckInUsername = FindViewById<EditText>(Resource.Id.txtEditUsername);
             txtCheckInFirstName = FindViewById<EditText>(Resource.Id.txtCheckInFirstName);
             txtCheckInFirstSurname = FindViewById<EditText>(Resource.Id.txtCheckInFirstSurname);
@@ -133,10 +112,6 @@ namespace QuavaTia.Droid.App.Completion
             tilCheckInDni = FindViewById<TextInputLayout>(Resource.Id.tilCheckInDni);
             userIdentificationSpinner = FindViewById<MaterialSpinner>(Resource.Id.user_identification_spinner);
             phoneIdentificationSpinner = FindViewById<MaterialSpinner>(Resource.Id.phone_identification_spinner);
-            termsAndConditionCheck = FindViewById<CheckBox>(Resource.Id.terms_and_condition_check);
-            termsAndConditionButton = FindViewById<Button>(Resource.Id.terms_and_condition_button);
-            privacyCheck = FindViewById<CheckBox>(Resource.Id.privacy_check);
-            privacyButton = FindViewById<Button>(Resource.Id.privacy_button);
             btnCheckInNext = FindViewById<Button>(Resource.Id.btnCheckInNext);
         }
 
@@ -146,35 +121,6 @@ namespace QuavaTia.Droid.App.Completion
             adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             spinner.Adapter = adapter;
             spinner.SetPaddingSafe(0, 0, 0, 0);
-        }
-
-        private void OpenConsent(string consent)
-        {
-            var intent = new Intent(this, typeof(ConsentsActivity));
-            intent.PutExtra("CONSENT", consent);
-            StartActivityForResult(intent, 0);
-        }
-
-        /// <summary>
-        /// Ok ticks the box of the consent shown and Canceled clears it.
-        /// </summary>
-        protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
-        {
-            base.OnActivityResult(requestCode, resultCode, data);
-            var consentType = data != null ? data.GetStringExtra("CONSENT") : "";
-            if (resultCode != Result.Ok && resultCode != Result.Canceled)
-            {
-                return;
-            }
-            switch (consentType)
-            {
-                case "TERMS":
-                    termsAndConditionCheck.Checked = resultCode == Result.Ok;
-                    break;
-                case "PRIVACY":
-                    privacyCheck.Checked = resultCode == Result.Ok;
-                    break;
-            }
         }
 
         /// <summary>

@@ -4,8 +4,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Runtime;
-using Android.Views;
 using Android.Widget;
 using Bussiness.Base;
 using Bussiness.Facade;
@@ -13,7 +11,6 @@ using Common.functions;
 using Data.models.Request.User.Create;
 using Data.models.Response.User.Create;
 using Data.services.Result;
-using QuavaTia.Droid.App.Consents;
 using QuavaTia.Droid.App.Dialogs;
 using QuavaTia.Droid.App.SSLExceptionManager;
 using QuavaTia.Droid.App.Utils;
@@ -30,14 +27,8 @@ namespace QuavaTia.Droid.App.CompletionConsent
     /// Next records every consent as given and opens the main screen.
     /// </summary>
     [Activity(Theme = "@style/ThemeNoToolbar", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize, ScreenOrientation = ScreenOrientation.Portrait)]
-    public class CompletionConsentActivity : BaseActivity
+    public class CompletionConsentActivity : ConsentsFormActivity
     {
-        private LinearLayout llBtnBack;
-        private TextView lblNameActivity;
-        private CheckBox termsAndConditionCheck;
-        private CheckBox privacyCheck;
-        private Button termsAndConditionButton;
-        private Button privacyButton;
         private Button btnCompletionConsentNext;
 
         public override int ProvideLayoutId() => Resource.Layout.activity_completion_consent;
@@ -46,59 +37,11 @@ namespace QuavaTia.Droid.App.CompletionConsent
         {
             base.OnCreate(savedInstanceState);
             SetContentView(ProvideLayoutId());
-
-            llBtnBack = FindViewById<LinearLayout>(Resource.Id.llBtnBack);
-            lblNameActivity = FindViewById<TextView>(Resource.Id.lblNameActivity);
-            termsAndConditionCheck = FindViewById<CheckBox>(Resource.Id.terms_and_condition_check);
-            privacyCheck = FindViewById<CheckBox>(Resource.Id.privacy_check);
-            termsAndConditionButton = FindViewById<Button>(Resource.Id.terms_and_condition_button);
-            privacyButton = FindViewById<Button>(Resource.Id.privacy_button);
             btnCompletionConsentNext = FindViewById<Button>(Resource.Id.btnCompletionConsentNext);
-
-            lblNameActivity.Text = Resources.GetString(Resource.String.completion_app_bar_title);
-            llBtnBack.Visibility = ViewStates.Visible;
-            llBtnBack.Click += (sender, e) => Finish();
-
-            // The consent screen decides the final state of each box (see OnActivityResult).
-            termsAndConditionCheck.Click += (sender, e) => OpenConsent("TERMS");
-            termsAndConditionButton.Click += (sender, e) => OpenConsent("TERMS");
-            privacyCheck.Click += (sender, e) => OpenConsent("PRIVACY");
-            privacyButton.Click += (sender, e) => OpenConsent("PRIVACY");
-            termsAndConditionCheck.CheckedChange += (sender, e) => UpdateNextButton();
-            privacyCheck.CheckedChange += (sender, e) => UpdateNextButton();
-
+            SetUpConsents(UpdateNextButton);
             btnCompletionConsentNext.Click += (sender, e) => UpdateConsents();
 
             UpdateNextButton();
-        }
-
-        private void OpenConsent(string consent)
-        {
-            var intent = new Intent(this, typeof(ConsentsActivity));
-            intent.PutExtra("CONSENT", consent);
-            StartActivityForResult(intent, 0);
-        }
-
-        /// <summary>
-        /// Ok ticks the box of the consent shown and Canceled clears it.
-        /// </summary>
-        protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
-        {
-            base.OnActivityResult(requestCode, resultCode, data);
-            var consentType = data != null ? data.GetStringExtra("CONSENT") : "";
-            if (resultCode != Result.Ok && resultCode != Result.Canceled)
-            {
-                return;
-            }
-            switch (consentType)
-            {
-                case "TERMS":
-                    termsAndConditionCheck.Checked = resultCode == Result.Ok;
-                    break;
-                case "PRIVACY":
-                    privacyCheck.Checked = resultCode == Result.Ok;
-                    break;
-            }
         }
 
         private void UpdateNextButton()

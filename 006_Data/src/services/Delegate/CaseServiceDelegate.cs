@@ -35,59 +35,7 @@ namespace Data.services.Delegate
         /// </summary>
         public async Task<ServiceResponse> GetRequest(CaseRetrieveRequest request)
         {
-            ServiceResponse serviceResponse = new ServiceResponse();
-            try
-            {
-                if (GetNetworkStatus())
-                {
-                    ModelEnvironment modelEnvironment = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[Instance.GetType()]];
-                    string token = await CallToken(modelEnvironment);
-                    if (!string.IsNullOrEmpty(token))
-                    {
-                        PrepareClient(token);
-                        string jsonObjRequest = JsonConvert.SerializeObject(request);
-                        StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
-
-                        HttpResponseMessage requestCaseRetrieve = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        string jsonResponse = await requestCaseRetrieve.Content.ReadAsStringAsync();
-                        if (requestCaseRetrieve.StatusCode == HttpStatusCode.OK)
-                        {
-                            JObject jsonResponseParsed = JObject.Parse(jsonResponse);
-                            string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
-                            if (codigoResultado == "0")
-                            {
-                                CaseRetrieveResponse caseRetrieveResponse = JsonConvert.DeserializeObject<CaseRetrieveResponse>(jsonResponse);
-                                serviceResponse.Message = requestCaseRetrieve.StatusCode.ToString();
-                                serviceResponse.ResponseBody = caseRetrieveResponse;
-                                serviceResponse.StatusCode = 0;
-                                serviceResponse.Success = true;
-                            }
-                            else
-                            {
-                                serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
-                            }
-                        }
-                        else if (requestCaseRetrieve.StatusCode == HttpStatusCode.Unauthorized)
-                        {
-                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await GetRequest(request);
-                        }
-                        else
-                        {
-                            PrepareHttpError(ref serviceResponse, requestCaseRetrieve);
-                        }
-                    }
-                }
-                else
-                {
-                    MasterBase.PrepareNoInternetResponse(ref serviceResponse);
-                }
-            }
-            catch (Exception ex)
-            {
-                MasterBase.PrepareReponseException(ref serviceResponse, ex);
-            }
-            return serviceResponse;
+            return await PostCase<CaseRetrieveResponse>(request, ObjetctModelEnvironment.RETRIEVE_PATH, () => GetRequest(request));
         }
 
         /// <summary>
@@ -96,59 +44,7 @@ namespace Data.services.Delegate
         /// </summary>
         public async Task<ServiceResponse> NewRequest(NewCaseRequest request)
         {
-            ServiceResponse serviceResponse = new ServiceResponse();
-            try
-            {
-                if (GetNetworkStatus())
-                {
-                    ModelEnvironment modelEnvironment = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[Instance.GetType()]];
-                    string token = await CallToken(modelEnvironment);
-                    if (!string.IsNullOrEmpty(token))
-                    {
-                        PrepareClient(token);
-                        string jsonObjRequest = JsonConvert.SerializeObject(request);
-                        StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
-
-                        HttpResponseMessage requestCaseCreate = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.CREATE_PATH), content);
-                        string jsonResponse = await requestCaseCreate.Content.ReadAsStringAsync();
-                        if (requestCaseCreate.StatusCode == HttpStatusCode.OK)
-                        {
-                            JObject jsonResponseParsed = JObject.Parse(jsonResponse);
-                            string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
-                            if (codigoResultado == "0")
-                            {
-                                NewRequestResponse newRequestResponse = JsonConvert.DeserializeObject<NewRequestResponse>(jsonResponse);
-                                serviceResponse.Message = requestCaseCreate.StatusCode.ToString();
-                                serviceResponse.ResponseBody = newRequestResponse;
-                                serviceResponse.StatusCode = 0;
-                                serviceResponse.Success = true;
-                            }
-                            else
-                            {
-                                serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
-                            }
-                        }
-                        else if (requestCaseCreate.StatusCode == HttpStatusCode.Unauthorized)
-                        {
-                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await NewRequest(request);
-                        }
-                        else
-                        {
-                            PrepareHttpError(ref serviceResponse, requestCaseCreate);
-                        }
-                    }
-                }
-                else
-                {
-                    MasterBase.PrepareNoInternetResponse(ref serviceResponse);
-                }
-            }
-            catch (Exception ex)
-            {
-                MasterBase.PrepareReponseException(ref serviceResponse, ex);
-            }
-            return serviceResponse;
+            return await PostCase<NewRequestResponse>(request, ObjetctModelEnvironment.CREATE_PATH, () => NewRequest(request));
         }
 
         /// <summary>
@@ -158,67 +54,7 @@ namespace Data.services.Delegate
         /// </summary>
         public async Task<ServiceResponse> NewRequestEmergencies(NewCaseRequest request)
         {
-            ServiceResponse serviceResponse = new ServiceResponse();
-            try
-            {
-                if (GetNetworkStatus())
-                {
-                    ModelEnvironment modelEnvironment = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[Instance.GetType()]];
-                    string token = await CallToken(modelEnvironment);
-                    if (!string.IsNullOrEmpty(token))
-                    {
-                        PrepareClient(token);
-                        string jsonObjRequest = JsonConvert.SerializeObject(request);
-                        StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
-
-                        HttpResponseMessage requestCaseCreate = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.CREATE_PATH), content);
-                        string jsonResponse = await requestCaseCreate.Content.ReadAsStringAsync();
-                        if (requestCaseCreate.StatusCode == HttpStatusCode.OK)
-                        {
-                            JObject jsonResponseParsed = JObject.Parse(jsonResponse);
-                            string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
-                            if (codigoResultado == "0")
-                            {
-                                NewRequestEmergenciesResponse emergenciesResponse = JsonConvert.DeserializeObject<NewRequestEmergenciesResponse>(jsonResponse);
-                                serviceResponse.Message = requestCaseCreate.StatusCode.ToString();
-                                serviceResponse.ResponseBody = emergenciesResponse;
-                                serviceResponse.StatusCode = 0;
-                                serviceResponse.Success = true;
-                            }
-                            else if (codigoResultado == "2" || codigoResultado == "3" || codigoResultado == "4" || codigoResultado == "5")
-                            {
-                                NewRequestEmergenciesResponse emergenciesResponse = JsonConvert.DeserializeObject<NewRequestEmergenciesResponse>(jsonResponse);
-                                serviceResponse.Message = codigoResultado;
-                                serviceResponse.ResponseBody = emergenciesResponse;
-                                serviceResponse.StatusCode = Convert.ToInt32(codigoResultado);
-                                serviceResponse.Success = false;
-                            }
-                            else
-                            {
-                                serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
-                            }
-                        }
-                        else if (requestCaseCreate.StatusCode == HttpStatusCode.Unauthorized)
-                        {
-                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await NewRequestEmergencies(request);
-                        }
-                        else
-                        {
-                            PrepareHttpError(ref serviceResponse, requestCaseCreate);
-                        }
-                    }
-                }
-                else
-                {
-                    MasterBase.PrepareNoInternetResponse(ref serviceResponse);
-                }
-            }
-            catch (Exception ex)
-            {
-                MasterBase.PrepareReponseException(ref serviceResponse, ex);
-            }
-            return serviceResponse;
+            return await PostCase<NewRequestEmergenciesResponse>(request, ObjetctModelEnvironment.CREATE_PATH, () => NewRequestEmergencies(request), "2", "3", "4", "5");
         }
 
         /// <summary>
@@ -227,59 +63,7 @@ namespace Data.services.Delegate
         /// </summary>
         public async Task<ServiceResponse> NewRequestStreetLighting(NewCaseStreetLightingRequest request)
         {
-            ServiceResponse serviceResponse = new ServiceResponse();
-            try
-            {
-                if (GetNetworkStatus())
-                {
-                    ModelEnvironment modelEnvironment = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[Instance.GetType()]];
-                    string token = await CallToken(modelEnvironment);
-                    if (!string.IsNullOrEmpty(token))
-                    {
-                        PrepareClient(token);
-                        string jsonObjRequest = JsonConvert.SerializeObject(request);
-                        StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
-
-                        HttpResponseMessage requestCaseCreate = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.CREATE_PATH), content);
-                        string jsonResponse = await requestCaseCreate.Content.ReadAsStringAsync();
-                        if (requestCaseCreate.StatusCode == HttpStatusCode.OK)
-                        {
-                            JObject jsonResponseParsed = JObject.Parse(jsonResponse);
-                            string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
-                            if (codigoResultado == "0")
-                            {
-                                NewRequestResponse newRequestResponse = JsonConvert.DeserializeObject<NewRequestResponse>(jsonResponse);
-                                serviceResponse.Message = requestCaseCreate.StatusCode.ToString();
-                                serviceResponse.ResponseBody = newRequestResponse;
-                                serviceResponse.StatusCode = 0;
-                                serviceResponse.Success = true;
-                            }
-                            else
-                            {
-                                serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
-                            }
-                        }
-                        else if (requestCaseCreate.StatusCode == HttpStatusCode.Unauthorized)
-                        {
-                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await NewRequestStreetLighting(request);
-                        }
-                        else
-                        {
-                            PrepareHttpError(ref serviceResponse, requestCaseCreate);
-                        }
-                    }
-                }
-                else
-                {
-                    MasterBase.PrepareNoInternetResponse(ref serviceResponse);
-                }
-            }
-            catch (Exception ex)
-            {
-                MasterBase.PrepareReponseException(ref serviceResponse, ex);
-            }
-            return serviceResponse;
+            return await PostCase<NewRequestResponse>(request, ObjetctModelEnvironment.CREATE_PATH, () => NewRequestStreetLighting(request));
         }
 
         /// <summary>
@@ -288,59 +72,7 @@ namespace Data.services.Delegate
         /// </summary>
         public async Task<ServiceResponse> newMeterReading(MeterReadingRequest request)
         {
-            ServiceResponse serviceResponse = new ServiceResponse();
-            try
-            {
-                if (GetNetworkStatus())
-                {
-                    ModelEnvironment modelEnvironment = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[Instance.GetType()]];
-                    string token = await CallToken(modelEnvironment);
-                    if (!string.IsNullOrEmpty(token))
-                    {
-                        PrepareClient(token);
-                        string jsonObjRequest = JsonConvert.SerializeObject(request);
-                        StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
-
-                        HttpResponseMessage requestMeterReading = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.CREATE_PATH), content);
-                        string jsonResponse = await requestMeterReading.Content.ReadAsStringAsync();
-                        if (requestMeterReading.StatusCode == HttpStatusCode.OK)
-                        {
-                            JObject jsonResponseParsed = JObject.Parse(jsonResponse);
-                            string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
-                            if (codigoResultado == "0")
-                            {
-                                Data.models.Response.Response meterReadingResponse = JsonConvert.DeserializeObject<Data.models.Response.Response>(jsonResponse);
-                                serviceResponse.Message = requestMeterReading.StatusCode.ToString();
-                                serviceResponse.ResponseBody = meterReadingResponse;
-                                serviceResponse.StatusCode = 0;
-                                serviceResponse.Success = true;
-                            }
-                            else
-                            {
-                                serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
-                            }
-                        }
-                        else if (requestMeterReading.StatusCode == HttpStatusCode.Unauthorized)
-                        {
-                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await newMeterReading(request);
-                        }
-                        else
-                        {
-                            PrepareHttpError(ref serviceResponse, requestMeterReading);
-                        }
-                    }
-                }
-                else
-                {
-                    MasterBase.PrepareNoInternetResponse(ref serviceResponse);
-                }
-            }
-            catch (Exception ex)
-            {
-                MasterBase.PrepareReponseException(ref serviceResponse, ex);
-            }
-            return serviceResponse;
+            return await PostCase<Data.models.Response.Response>(request, ObjetctModelEnvironment.CREATE_PATH, () => newMeterReading(request));
         }
 
         /// <summary>
@@ -348,6 +80,17 @@ namespace Data.services.Delegate
         /// into the plain envelope.
         /// </summary>
         public async Task<ServiceResponse> SendDistributedGenerationInfo(CaseUpdateRequest request)
+        {
+            return await PostCase<Data.models.Response.Response>(request, ObjetctModelEnvironment.UPDATE_PATH, () => SendDistributedGenerationInfo(request));
+        }
+
+        /// <summary>
+        /// Posts the envelope to the path. Body.CodigoResultado "0" is success, with the reply
+        /// parsed as T; one of the outcome codes comes back unsuccessful, with the code as
+        /// StatusCode and the reply parsed as T too. A refused token is cleared and the call runs
+        /// again through retry.
+        /// </summary>
+        private async Task<ServiceResponse> PostCase<T>(object request, ObjetctModelEnvironment path, Func<Task<ServiceResponse>> retry, params string[] outcomeCodes)
         {
             ServiceResponse serviceResponse = new ServiceResponse();
             try
@@ -362,33 +105,39 @@ namespace Data.services.Delegate
                         string jsonObjRequest = JsonConvert.SerializeObject(request);
                         StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
 
-                        HttpResponseMessage requestCaseUpdate = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.UPDATE_PATH), content);
-                        string jsonResponse = await requestCaseUpdate.Content.ReadAsStringAsync();
-                        if (requestCaseUpdate.StatusCode == HttpStatusCode.OK)
+                        HttpResponseMessage requestCase = await HttpClient.PostAsync(getURLServices(modelEnvironment, path), content);
+                        string jsonResponse = await requestCase.Content.ReadAsStringAsync();
+                        if (requestCase.StatusCode == HttpStatusCode.OK)
                         {
                             JObject jsonResponseParsed = JObject.Parse(jsonResponse);
                             string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
                             if (codigoResultado == "0")
                             {
-                                Data.models.Response.Response caseUpdateResponse = JsonConvert.DeserializeObject<Data.models.Response.Response>(jsonResponse);
-                                serviceResponse.Message = requestCaseUpdate.StatusCode.ToString();
-                                serviceResponse.ResponseBody = caseUpdateResponse;
+                                serviceResponse.Message = requestCase.StatusCode.ToString();
+                                serviceResponse.ResponseBody = JsonConvert.DeserializeObject<T>(jsonResponse);
                                 serviceResponse.StatusCode = 0;
                                 serviceResponse.Success = true;
+                            }
+                            else if (Array.IndexOf(outcomeCodes, codigoResultado) >= 0)
+                            {
+                                serviceResponse.Message = codigoResultado;
+                                serviceResponse.ResponseBody = JsonConvert.DeserializeObject<T>(jsonResponse);
+                                serviceResponse.StatusCode = Convert.ToInt32(codigoResultado);
+                                serviceResponse.Success = false;
                             }
                             else
                             {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestCaseUpdate.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestCase.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await SendDistributedGenerationInfo(request);
+                            serviceResponse = await retry();
                         }
                         else
                         {
-                            PrepareHttpError(ref serviceResponse, requestCaseUpdate);
+                            PrepareHttpError(ref serviceResponse, requestCase);
                         }
                     }
                 }

@@ -31,65 +31,22 @@ namespace Data.services.Delegate
         /// </summary>
         public async Task<ServiceResponse> GetNotifications(NotificationsRequest request)
         {
-            ServiceResponse serviceResponse = new ServiceResponse();
-            try
-            {
-                if (GetNetworkStatus())
-                {
-                    ModelEnvironment modelEnvironment = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[Instance.GetType()]];
-                    string token = await CallToken(modelEnvironment);
-                    if (!string.IsNullOrEmpty(token))
-                    {
-                        PrepareClient(token);
-                        string jsonObjRequest = JsonConvert.SerializeObject(request);
-                        StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
-
-                        HttpResponseMessage requestNotificationsRetrieve = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        string jsonResponse = await requestNotificationsRetrieve.Content.ReadAsStringAsync();
-                        if (requestNotificationsRetrieve.StatusCode == HttpStatusCode.OK)
-                        {
-                            JObject jsonResponseParsed = JObject.Parse(jsonResponse);
-                            string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
-                            if (codigoResultado == "0")
-                            {
-                                NotificationResponse notificationResponse = JsonConvert.DeserializeObject<NotificationResponse>(jsonResponse);
-                                serviceResponse.Message = requestNotificationsRetrieve.StatusCode.ToString();
-                                serviceResponse.ResponseBody = notificationResponse;
-                                serviceResponse.StatusCode = 0;
-                                serviceResponse.Success = true;
-                            }
-                            else
-                            {
-                                serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
-                            }
-                        }
-                        else if (requestNotificationsRetrieve.StatusCode == HttpStatusCode.Unauthorized)
-                        {
-                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await GetNotifications(request);
-                        }
-                        else
-                        {
-                            PrepareHttpError(ref serviceResponse, requestNotificationsRetrieve);
-                        }
-                    }
-                }
-                else
-                {
-                    MasterBase.PrepareNoInternetResponse(ref serviceResponse);
-                }
-            }
-            catch (Exception ex)
-            {
-                MasterBase.PrepareReponseException(ref serviceResponse, ex);
-            }
-            return serviceResponse;
+            return await PostNotifications<NotificationResponse>(request, ObjetctModelEnvironment.RETRIEVE_PATH, () => GetNotifications(request));
         }
 
         /// <summary>
         /// Applies an action (such as "delete") to one notification ("updateNotifications").
         /// </summary>
         public async Task<ServiceResponse> UpdatedNotifications(NotificationsUpdatedRequest request)
+        {
+            return await PostNotifications<NotificationsUpdatedResponse>(request, ObjetctModelEnvironment.UPDATE_PATH, () => UpdatedNotifications(request));
+        }
+
+        /// <summary>
+        /// Posts the envelope to the path; Body.CodigoResultado "0" is success, with the reply
+        /// parsed as T. A refused token is cleared and the call runs again through retry.
+        /// </summary>
+        private async Task<ServiceResponse> PostNotifications<T>(object request, ObjetctModelEnvironment path, Func<Task<ServiceResponse>> retry)
         {
             ServiceResponse serviceResponse = new ServiceResponse();
             try
@@ -104,17 +61,16 @@ namespace Data.services.Delegate
                         string jsonObjRequest = JsonConvert.SerializeObject(request);
                         StringContent content = new StringContent(jsonObjRequest, Encoding.UTF8, "application/json");
 
-                        HttpResponseMessage requestNotificationsUpdate = await HttpClient.PostAsync(getURLServices(modelEnvironment, ObjetctModelEnvironment.UPDATE_PATH), content);
-                        string jsonResponse = await requestNotificationsUpdate.Content.ReadAsStringAsync();
-                        if (requestNotificationsUpdate.StatusCode == HttpStatusCode.OK)
+                        HttpResponseMessage requestNotifications = await HttpClient.PostAsync(getURLServices(modelEnvironment, path), content);
+                        string jsonResponse = await requestNotifications.Content.ReadAsStringAsync();
+                        if (requestNotifications.StatusCode == HttpStatusCode.OK)
                         {
                             JObject jsonResponseParsed = JObject.Parse(jsonResponse);
                             string codigoResultado = jsonResponseParsed["Body"]["CodigoResultado"].ToString();
                             if (codigoResultado == "0")
                             {
-                                NotificationsUpdatedResponse updatedResponse = JsonConvert.DeserializeObject<NotificationsUpdatedResponse>(jsonResponse);
-                                serviceResponse.Message = requestNotificationsUpdate.StatusCode.ToString();
-                                serviceResponse.ResponseBody = updatedResponse;
+                                serviceResponse.Message = requestNotifications.StatusCode.ToString();
+                                serviceResponse.ResponseBody = JsonConvert.DeserializeObject<T>(jsonResponse);
                                 serviceResponse.StatusCode = 0;
                                 serviceResponse.Success = true;
                             }
@@ -123,14 +79,14 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestNotificationsUpdate.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNotifications.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
-                            serviceResponse = await UpdatedNotifications(request);
+                            serviceResponse = await retry();
                         }
                         else
                         {
-                            PrepareHttpError(ref serviceResponse, requestNotificationsUpdate);
+                            PrepareHttpError(ref serviceResponse, requestNotifications);
                         }
                     }
                 }

@@ -8,7 +8,6 @@ using QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters;
 using QuavaTia.Droid.Modules.PrivateZone.Contact.ChatToAttention;
 using QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm;
 using QuavaTia.Droid.Modules.PrivateZone.Contact.ScheduleAppointment;
-using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Contact
 {
@@ -16,18 +15,18 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact
     /// Contact tab of the private home: a request about a supply, branches and payment points,
     /// other ways to pay, appointments and the chat. Back returns to the summary tab.
     /// </summary>
-    public class ContactFragment : BaseFragment, IContactView
+    public class ContactFragment : HomeTabFragment, IContactView
     {
         public const string TAG = "ContactFragment";
 
         private ContactPresenter presenter;
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
         private LinearLayout contactToEvvanixLinearLayout;
         private LinearLayout branchesAndPaymentLinearLayout;
         private LinearLayout anotherWayOfPayLinearLayout;
         private LinearLayout scheduleAppointmentLinearLayout;
         private LinearLayout chatToAtentionLinearLayout;
+
+        protected override string ScreenName => "Contacto";
 
         public override int ProvideLayoutId()
         {
@@ -36,8 +35,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact
 
         public override void FindViews(View view)
         {
-            titleTextView = view.FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
+            base.FindViews(view);
             contactToEvvanixLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.contactToEvvanixLinearLayout);
             branchesAndPaymentLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.branchesAndPaymentLinearLayout);
             anotherWayOfPayLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.anotherWayOfPayLinearLayout);
@@ -49,45 +47,17 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact
         {
             base.OnViewCreated(view, savedInstanceState);
             presenter = new ContactPresenter(this);
-            titleTextView.Text = Resources.GetString(Resource.String.menu_contact);
-            backLinearLayout.Visibility = ViewStates.Visible;
+            SetTitleBar(Resource.String.menu_contact, presenter.OnClickedBackButton);
             SetFieldsEvents();
-        }
-
-        public override void OnResume()
-        {
-            base.OnResume();
-            SendAnalyticsScreen(Activity, "Contacto");
         }
 
         private void SetFieldsEvents()
         {
-            backLinearLayout.Click += (a, b) => presenter.OnClickedBackButton();
-            contactToEvvanixLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Contacto", "Tap", "Contacta a Evvanix");
-                presenter.OnClickedContactForm();
-            };
-            branchesAndPaymentLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Contacto", "Tap", "Sucursales y puntos de pago");
-                presenter.OnClickedBranchesAndPayment();
-            };
-            anotherWayOfPayLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Contacto", "Tap", "Otros medios de pago");
-                presenter.OnClickedAnotherWayOfPay();
-            };
-            scheduleAppointmentLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Contacto", "Tap", "Agendar cita");
-                presenter.OnClickedScheduleAppointment();
-            };
-            chatToAtentionLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Contacto", "Tap", "Chat de atención");
-                presenter.OnClickedChatToAttention();
-            };
+            SetTap(contactToEvvanixLinearLayout, "Contacta a Evvanix", presenter.OnClickedContactForm);
+            SetTap(branchesAndPaymentLinearLayout, "Sucursales y puntos de pago", presenter.OnClickedBranchesAndPayment);
+            SetTap(anotherWayOfPayLinearLayout, "Otros medios de pago", presenter.OnClickedAnotherWayOfPay);
+            SetTap(scheduleAppointmentLinearLayout, "Agendar cita", presenter.OnClickedScheduleAppointment);
+            SetTap(chatToAtentionLinearLayout, "Chat de atención", presenter.OnClickedChatToAttention);
         }
 
         public void NavigateToContactListSupply()
@@ -113,12 +83,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact
         public void NavigateToChatToAttention()
         {
             StartActivity(new Intent(Context, typeof(ChatToAttentionActivity)));
-        }
-
-        public void DoBack()
-        {
-            if (Activity is HomeActivity homeActivity)
-                homeActivity.showConsumption();
         }
 
         public override void OnDestroy()

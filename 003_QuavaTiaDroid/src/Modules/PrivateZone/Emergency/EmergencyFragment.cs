@@ -7,7 +7,6 @@ using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PrivateZone.Emergency.Blackout;
 using QuavaTia.Droid.Modules.PrivateZone.Emergency.BlackoutSchedule;
 using QuavaTia.Droid.Modules.PrivateZone.Emergency.PublicEmergency;
-using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Emergency
 {
@@ -16,17 +15,17 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency
     /// emergency in a public place, street lighting and the scheduled outages. Back returns to the
     /// summary tab.
     /// </summary>
-    public class EmergencyFragment : BaseFragment, IEmergencyView
+    public class EmergencyFragment : HomeTabFragment, IEmergencyView
     {
         public const string TAG = "EmergencyFragment";
 
         private EmergencyPresenter presenter;
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
         private LinearLayout blackoutLinearLayout;
         private LinearLayout emergencyLinearLayout;
         private LinearLayout streetLightingLinearLayout;
         private LinearLayout blackoutScheduleLinearLayout;
+
+        protected override string ScreenName => "Emergencias";
 
         public override int ProvideLayoutId()
         {
@@ -35,8 +34,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency
 
         public override void FindViews(View view)
         {
-            titleTextView = view.FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
+            base.FindViews(view);
             blackoutLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.blackoutLinearLayout);
             emergencyLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.emergencyLinearLayout);
             streetLightingLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.streetLightingLinearLayout);
@@ -47,40 +45,16 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency
         {
             base.OnViewCreated(view, savedInstanceState);
             presenter = new EmergencyPresenter(this);
-            titleTextView.Text = Resources.GetString(Resource.String.emergency_toolbar_text);
-            backLinearLayout.Visibility = ViewStates.Visible;
+            SetTitleBar(Resource.String.emergency_toolbar_text, presenter.OnClickedBackButton);
             SetFieldsEvents();
-        }
-
-        public override void OnResume()
-        {
-            base.OnResume();
-            SendAnalyticsScreen(Activity, "Emergencias");
         }
 
         private void SetFieldsEvents()
         {
-            backLinearLayout.Click += (a, b) => presenter.OnClickedBackButton();
-            blackoutLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Emergencias", "Tap", "Falla en el hogar");
-                presenter.OnClickedBlackout();
-            };
-            emergencyLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Emergencias", "Tap", "Emergencia en vía pública");
-                presenter.OnClickedEmergency();
-            };
-            streetLightingLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Emergencias", "Tap", "Alumbrado público");
-                presenter.OnClickedStreetLighting();
-            };
-            blackoutScheduleLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Emergencias", "Tap", "Cortes programados");
-                presenter.OnClickedBlackoutSchedule();
-            };
+            SetTap(blackoutLinearLayout, "Falla en el hogar", presenter.OnClickedBlackout);
+            SetTap(emergencyLinearLayout, "Emergencia en vía pública", presenter.OnClickedEmergency);
+            SetTap(streetLightingLinearLayout, "Alumbrado público", presenter.OnClickedStreetLighting);
+            SetTap(blackoutScheduleLinearLayout, "Cortes programados", presenter.OnClickedBlackoutSchedule);
         }
 
         public void NavigateToBlackoutListSupply()
@@ -105,12 +79,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency
         public void NavigateToBlackoutSchedule()
         {
             StartActivity(new Intent(Context, typeof(BlackoutScheduleActivity)));
-        }
-
-        public void DoBack()
-        {
-            if (Activity is HomeActivity homeActivity)
-                homeActivity.showConsumption();
         }
 
         public override void OnDestroy()

@@ -24,7 +24,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
     /// products, connect, digital invoice, account settings and sign-out. Back returns to the
     /// summary tab.
     /// </summary>
-    public class MyEvvanixFragment : BaseFragment, IMyEvvanixView, CloseSessionDialog.ICloseSessionView
+    public class MyEvvanixFragment : HomeTabFragment, IMyEvvanixView, CloseSessionDialog.ICloseSessionView
     {
         public const string TAG = "MyEvvanixFragment";
 
@@ -32,8 +32,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
         private CloseSessionDialog closeSessionDialog;
         private bool hasResumed;
 
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
         private RelativeLayout notificationRelativeLayout;
         private View notificationMenuBadgeView;
         private RelativeLayout creditCardSpaceRelativeLayout;
@@ -47,6 +45,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
         private RelativeLayout editPersonalDataRelativeLayout;
         private LinearLayout closeSessionLinearLayout;
 
+        protected override string ScreenName => "Mi Evvanix";
+
         public override int ProvideLayoutId()
         {
             return Resource.Layout.fragment_my_evvanix;
@@ -54,8 +54,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
 
         public override void FindViews(View view)
         {
-            titleTextView = view.FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
+            base.FindViews(view);
             notificationRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.notificationRelativeLayout);
             notificationMenuBadgeView = view.FindViewById<View>(Resource.Id.notificationMenuBadgeView);
             creditCardSpaceRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.creditCardSpaceRelativeLayout);
@@ -75,8 +74,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
             base.OnViewCreated(view, savedInstanceState);
             presenter = new MyEvvanixPresenter(this);
             closeSessionDialog = new CloseSessionDialog(this, Activity);
-            titleTextView.Text = Resources.GetString(Resource.String.my_evvanix_toolbar_text);
-            backLinearLayout.Visibility = ViewStates.Visible;
+            SetTitleBar(Resource.String.my_evvanix_toolbar_text, presenter.OnClickedBackButton);
             SetFieldsEvents();
             ValidateNotificationUnread();
         }
@@ -88,7 +86,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
         public override void OnResume()
         {
             base.OnResume();
-            SendAnalyticsScreen(Activity, "Mi Evvanix");
             if (HasResumed())
             {
                 ValidateNotificationUnread();
@@ -98,62 +95,17 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
 
         private void SetFieldsEvents()
         {
-            backLinearLayout.Click += (a, b) => presenter.OnClickedBackButton();
-            notificationRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Notificaciones");
-                presenter.OnClickedNotifications();
-            };
-            creditCardSpaceRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Cupo de crédito");
-                presenter.OnClickedCreditCardSpace();
-            };
-            statusCasesRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Estado de solicitudes");
-                presenter.OnClickedCasesStatus();
-            };
-            productsRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Productos");
-                presenter.OnClickedProducts();
-            };
-            connectRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Conecta");
-                presenter.OnClickedConnect();
-            };
-            virtualInvoiceRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Factura digital");
-                presenter.OnClickedVirtualInvoice();
-            };
-            changePasswordRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Cambiar contraseña");
-                presenter.OnClickedChangePassword();
-            };
-            changeUsernameRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Cambiar usuario");
-                presenter.OnClickedChangeUsername();
-            };
-            addDocumentRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Agregar documento");
-                presenter.OnClickedAddDocument();
-            };
-            editPersonalDataRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Editar datos personales");
-                presenter.OnClickedEditPersonalData();
-            };
-            closeSessionLinearLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Mi Evvanix", "Tap", "Cerrar sesión");
-                closeSessionDialog.ShowCloseSessionDialog();
-            };
+            SetTap(notificationRelativeLayout, "Notificaciones", presenter.OnClickedNotifications);
+            SetTap(creditCardSpaceRelativeLayout, "Cupo de crédito", presenter.OnClickedCreditCardSpace);
+            SetTap(statusCasesRelativeLayout, "Estado de solicitudes", presenter.OnClickedCasesStatus);
+            SetTap(productsRelativeLayout, "Productos", presenter.OnClickedProducts);
+            SetTap(connectRelativeLayout, "Conecta", presenter.OnClickedConnect);
+            SetTap(virtualInvoiceRelativeLayout, "Factura digital", presenter.OnClickedVirtualInvoice);
+            SetTap(changePasswordRelativeLayout, "Cambiar contraseña", presenter.OnClickedChangePassword);
+            SetTap(changeUsernameRelativeLayout, "Cambiar usuario", presenter.OnClickedChangeUsername);
+            SetTap(addDocumentRelativeLayout, "Agregar documento", presenter.OnClickedAddDocument);
+            SetTap(editPersonalDataRelativeLayout, "Editar datos personales", presenter.OnClickedEditPersonalData);
+            SetTap(closeSessionLinearLayout, "Cerrar sesión", closeSessionDialog.ShowCloseSessionDialog);
         }
 
         public void NavigateToNotifications()
@@ -258,12 +210,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
         public void SetHasResumed(bool hasResumed)
         {
             this.hasResumed = hasResumed;
-        }
-
-        public void DoBack()
-        {
-            if (Activity is HomeActivity homeActivity)
-                homeActivity.showConsumption();
         }
 
         public override void OnDestroy()

@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 using QuavaTia.Droid.Modules.PrivateZone.Payment.ATS;
 using QuavaTia.Droid.Modules.PrivateZone.Payment.DigitalAgreements;
 using QuavaTia.Droid.Modules.PrivateZone.Payment.PaymentSelection;
@@ -14,16 +13,16 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment
     /// Payment tab of the private home: pay documents, digital payment agreements and due-date
     /// extension (ATS). Back returns to the summary tab.
     /// </summary>
-    public class PaymentFragment : BaseFragment, IPaymentView
+    public class PaymentFragment : HomeTabFragment, IPaymentView
     {
         public const string TAG = "PaymentFragment";
 
         private PaymentPresenter presenter;
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
         private RelativeLayout paymentRelativeLayout;
         private RelativeLayout digitalAgreementsRelativeLayout;
         private RelativeLayout atsRelativeLayout;
+
+        protected override string ScreenName => "Pagos";
 
         public override int ProvideLayoutId()
         {
@@ -32,8 +31,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment
 
         public override void FindViews(View view)
         {
-            titleTextView = view.FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
+            base.FindViews(view);
             paymentRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.paymentRelativeLayout);
             digitalAgreementsRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.digitalAgreementsRelativeLayout);
             atsRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.atsRelativeLayout);
@@ -43,35 +41,15 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment
         {
             base.OnViewCreated(view, savedInstanceState);
             presenter = new PaymentPresenter(this);
-            titleTextView.Text = Resources.GetString(Resource.String.menu_payment);
-            backLinearLayout.Visibility = ViewStates.Visible;
+            SetTitleBar(Resource.String.menu_payment, presenter.OnClickedBackButton);
             SetFieldsEvents();
-        }
-
-        public override void OnResume()
-        {
-            base.OnResume();
-            SendAnalyticsScreen(Activity, "Pagos");
         }
 
         private void SetFieldsEvents()
         {
-            backLinearLayout.Click += (a, b) => presenter.OnClickedBackButton();
-            paymentRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Pagos", "Tap", "Pagar documentos");
-                presenter.OnClickedPayDocuments();
-            };
-            digitalAgreementsRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Pagos", "Tap", "Convenios digitales");
-                presenter.OnClickedDigitalAgreements();
-            };
-            atsRelativeLayout.Click += (a, b) =>
-            {
-                SendAnalyticsEvent("Pagos", "Tap", "Ampliación de fecha de pago");
-                presenter.OnClickedAts();
-            };
+            SetTap(paymentRelativeLayout, "Pagar documentos", presenter.OnClickedPayDocuments);
+            SetTap(digitalAgreementsRelativeLayout, "Convenios digitales", presenter.OnClickedDigitalAgreements);
+            SetTap(atsRelativeLayout, "Ampliación de fecha de pago", presenter.OnClickedAts);
         }
 
         public void NavigateToPayDocuments()
@@ -89,12 +67,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment
         public void NavigateToAts()
         {
             StartActivity(new Intent(Context, typeof(AtsActivity)));
-        }
-
-        public void DoBack()
-        {
-            if (Activity is HomeActivity homeActivity)
-                homeActivity.showConsumption();
         }
 
         public override void OnDestroy()

@@ -1,10 +1,5 @@
-using System;
 using Android.App;
-using Android.Content;
 using Android.Content.PM;
-using Android.OS;
-using Android.Views;
-using Android.Widget;
 using QuavaTia.Droid.Modules.Core;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ChatToAttention
@@ -13,79 +8,31 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ChatToAttention
     /// Explains the customer service chat; the button opens the chat in the browser. Portrait only.
     /// </summary>
     [Activity(Label = "ChatToAttentionActivity", Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class ChatToAttentionActivity : BaseActivity, IChatToAttentionView
+    public class ChatToAttentionActivity : BrowserLinkActivity, IChatToAttentionView
     {
         private ChatToAttentionPresenter presenter;
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
-        private Button chatToAttentionButton;
 
         public override int ProvideLayoutId() => Resource.Layout.activity_chat_to_attention;
 
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            SetContentView(ProvideLayoutId());
-            presenter = new ChatToAttentionPresenter(this);
-            FindViews();
-            SetTitle();
-            SetViewEvents();
-        }
+        protected override int TitleId => Resource.String.chat_to_attention_title;
 
-        protected override void OnResume()
-        {
-            base.OnResume();
-            SendAnalyticsScreen(this, "Chat de atención");
-        }
+        protected override int LinkButtonId => Resource.Id.chatToAttentionButton;
 
-        public void FindViews()
-        {
-            titleTextView = FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
-            chatToAttentionButton = FindViewById<Button>(Resource.Id.chatToAttentionButton);
-        }
+        protected override int LinkId => Resource.String.chat_to_attention_link;
 
-        public void SetTitle()
-        {
-            titleTextView.Text = GetString(Resource.String.chat_to_attention_title);
-            backLinearLayout.Visibility = ViewStates.Visible;
-        }
+        protected override string ScreenName => "Chat de atención";
 
-        public void SetViewEvents()
-        {
-            backLinearLayout.Click += (sender, e) => presenter.OnClickedBackButton();
-            chatToAttentionButton.Click += (sender, e) =>
-            {
-                SendAnalyticsEvent("Chat de atención", "Tap", "Abrir chat");
-                presenter.OnClickedChat();
-            };
-        }
+        protected override string LinkEventValue => "Abrir chat";
 
-        public void DoBack()
-        {
-            OnBackPressed();
-        }
+        protected override BasePresenter CreatePresenter() => presenter = new ChatToAttentionPresenter(this);
 
-        /// <summary>
-        /// The chat opens in the external browser; without one a message says the function is not available.
-        /// </summary>
+        protected override void OnClickedBack() => presenter.OnClickedBackButton();
+
+        protected override void OnClickedLink() => presenter.OnClickedChat();
+
         public void NavigateToChat()
         {
-            try
-            {
-                var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(GetString(Resource.String.chat_to_attention_link)));
-                StartActivity(intent);
-            }
-            catch (Exception)
-            {
-                Toast.MakeText(this, GetString(Resource.String.error_unavailable_function), ToastLength.Long).Show();
-            }
-        }
-
-        protected override void OnDestroy()
-        {
-            presenter.OnDestroy();
-            base.OnDestroy();
+            OpenLink();
         }
     }
 }

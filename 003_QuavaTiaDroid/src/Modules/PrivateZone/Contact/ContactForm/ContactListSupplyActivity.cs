@@ -1,13 +1,8 @@
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.OS;
-using Android.Views;
-using Android.Widget;
 using Data.models.Home;
-using QuavaTia.Droid.Modules.Commons.Supplies;
 using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 using QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm.Report;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm
@@ -16,84 +11,29 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm
     /// Request or complaint about a supply: the user picks the supply; it becomes the principal supply and the contact form opens. Portrait only.
     /// </summary>
     [Activity(Label = "ContactListSupplyActivity", Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class ContactListSupplyActivity : BaseActivity, ISupplyCallback
+    public class ContactListSupplyActivity : SupplyPickerActivity
     {
         private ContactListSupplyPresenter presenter;
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
-        private LinearLayout loadingRedLinearLayout;
 
         public override int ProvideLayoutId() => Resource.Layout.activity_contact_list_supply;
 
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            SetContentView(ProvideLayoutId());
-            presenter = new ContactListSupplyPresenter(this);
-            titleTextView = FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
-            loadingRedLinearLayout = FindViewById<LinearLayout>(Resource.Id.loadingRedLinearLayout);
-            titleTextView.Text = GetString(Resource.String.fragment_contact_evvanix);
-            backLinearLayout.Visibility = ViewStates.Visible;
-            backLinearLayout.Click += (sender, e) => presenter.OnClickedBackButton();
-            ShowSuppliesList();
-        }
+        protected override int TitleId => Resource.String.fragment_contact_evvanix;
 
-        protected override void OnResume()
-        {
-            base.OnResume();
-            SendAnalyticsScreen(this, "Contacto - Cuentas");
-        }
+        protected override int ListContainerId => Resource.Id.contactListFragment;
 
-        public void ShowSuppliesList()
-        {
-            if (SupportFragmentManager.FindFragmentByTag(nameof(SuppliesFragment)) != null)
-            {
-                return;
-            }
-            var transaction = SupportFragmentManager.BeginTransaction();
-            transaction.Add(Resource.Id.contactListFragment, SuppliesFragment.NewInstance(GetString(Resource.String.title_supplylist_contact)), nameof(SuppliesFragment));
-            transaction.Commit();
-        }
+        protected override int ListTitleId => Resource.String.title_supplylist_contact;
 
-        public void OnSupplySelected(ListaSuministro supply)
-        {
-            SendAnalyticsEvent("Contacto - Cuentas", "Tap", "Seleccionar cuenta");
-            presenter.OnSupplySelected(supply);
-        }
+        protected override string ScreenName => "Contacto - Cuentas";
 
-        public void ShowLoading()
-        {
-            loadingRedLinearLayout.Visibility = ViewStates.Visible;
-        }
+        protected override BasePresenter CreatePresenter() => presenter = new ContactListSupplyPresenter(this);
 
-        public void HideLoading()
-        {
-            loadingRedLinearLayout.Visibility = ViewStates.Gone;
-        }
+        protected override void OnClickedBack() => presenter.OnClickedBackButton();
 
-        public void NavigateToResume()
-        {
-            var intent = new Intent(this, typeof(HomeActivity));
-            intent.AddFlags(ActivityFlags.ClearTop);
-            StartActivity(intent);
-            Finish();
-        }
-
-        public void DoBack()
-        {
-            Finish();
-        }
+        protected override void OnSupplyChosen(ListaSuministro supply) => presenter.OnSupplySelected(supply);
 
         public void NavigateToContactForm()
         {
             StartActivity(new Intent(this, typeof(ContactFormReportActivity)));
-        }
-
-        protected override void OnDestroy()
-        {
-            presenter.OnDestroy();
-            base.OnDestroy();
         }
     }
 }

@@ -1,13 +1,8 @@
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.OS;
-using Android.Views;
-using Android.Widget;
 using Data.models.Home;
-using QuavaTia.Droid.Modules.Commons.Supplies;
 using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 using Newtonsoft.Json;
 using QuavaTia.Droid.Modules.Commons.FailureAtHome;
 
@@ -17,74 +12,25 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.Blackout
     /// Power failure at home: the user picks the supply without power, and its failure follow-up opens (an open ticket, or the report form). Portrait only.
     /// </summary>
     [Activity(Label = "BlackoutListSupplyActivity", Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class BlackoutListSupplyActivity : BaseActivity, ISupplyCallback
+    public class BlackoutListSupplyActivity : SupplyPickerActivity
     {
         private BlackoutListSupplyPresenter presenter;
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
-        private LinearLayout loadingRedLinearLayout;
 
         public override int ProvideLayoutId() => Resource.Layout.activity_blackout_list_supply;
 
-        protected override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            SetContentView(ProvideLayoutId());
-            presenter = new BlackoutListSupplyPresenter(this);
-            titleTextView = FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
-            loadingRedLinearLayout = FindViewById<LinearLayout>(Resource.Id.loadingRedLinearLayout);
-            titleTextView.Text = GetString(Resource.String.emergency_toolbar_text);
-            backLinearLayout.Visibility = ViewStates.Visible;
-            backLinearLayout.Click += (sender, e) => presenter.OnClickedBackButton();
-            ShowSuppliesList();
-        }
+        protected override int TitleId => Resource.String.emergency_toolbar_text;
 
-        protected override void OnResume()
-        {
-            base.OnResume();
-            SendAnalyticsScreen(this, "Falla en el hogar - Cuentas");
-        }
+        protected override int ListContainerId => Resource.Id.blackoutListFragment;
 
-        public void ShowSuppliesList()
-        {
-            if (SupportFragmentManager.FindFragmentByTag(nameof(SuppliesFragment)) != null)
-            {
-                return;
-            }
-            var transaction = SupportFragmentManager.BeginTransaction();
-            transaction.Add(Resource.Id.blackoutListFragment, SuppliesFragment.NewInstance(GetString(Resource.String.emergency_supplylist_top_text)), nameof(SuppliesFragment));
-            transaction.Commit();
-        }
+        protected override int ListTitleId => Resource.String.emergency_supplylist_top_text;
 
-        public void OnSupplySelected(ListaSuministro supply)
-        {
-            SendAnalyticsEvent("Falla en el hogar - Cuentas", "Tap", "Seleccionar cuenta");
-            presenter.OnSupplySelected(supply);
-        }
+        protected override string ScreenName => "Falla en el hogar - Cuentas";
 
-        public void ShowLoading()
-        {
-            loadingRedLinearLayout.Visibility = ViewStates.Visible;
-        }
+        protected override BasePresenter CreatePresenter() => presenter = new BlackoutListSupplyPresenter(this);
 
-        public void HideLoading()
-        {
-            loadingRedLinearLayout.Visibility = ViewStates.Gone;
-        }
+        protected override void OnClickedBack() => presenter.OnClickedBackButton();
 
-        public void NavigateToResume()
-        {
-            var intent = new Intent(this, typeof(HomeActivity));
-            intent.AddFlags(ActivityFlags.ClearTop);
-            StartActivity(intent);
-            Finish();
-        }
-
-        public void DoBack()
-        {
-            Finish();
-        }
+        protected override void OnSupplyChosen(ListaSuministro supply) => presenter.OnSupplySelected(supply);
 
         /// <summary>
         /// The supply detail travels as JSON in SUPPLY, as from the summary's SOS option.
@@ -95,12 +41,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.Blackout
             intent.PutExtra(FailureAtHomeActivity.EXTRA_SUPPLY, JsonConvert.SerializeObject(supply.SupplyDetail));
             intent.PutExtra(FailureAtHomeActivity.EXTRA_SUPPLY_NUMBER, supply.CodigoSuministro);
             StartActivity(intent);
-        }
-
-        protected override void OnDestroy()
-        {
-            presenter.OnDestroy();
-            base.OnDestroy();
         }
     }
 }

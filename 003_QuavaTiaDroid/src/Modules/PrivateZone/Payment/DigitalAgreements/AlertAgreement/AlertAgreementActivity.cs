@@ -1,15 +1,7 @@
-using System.Globalization;
-using System.Linq;
 using Android.App;
-using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Views;
 using Android.Widget;
-using Common.functions;
-using Data.models.Home;
-using QuavaTia.Droid.Modules.Core;
-using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Payment.DigitalAgreements.AlertAgreement
 {
@@ -19,39 +11,26 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.DigitalAgreements.AlertAgre
     /// message shows. Portrait only.
     /// </summary>
     [Activity(Label = "AlertAgreementActivity", Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class AlertAgreementActivity : BaseActivity, IAlertAgreementFragmentView
+    public class AlertAgreementActivity : AgreementSupplyActivity, IAlertAgreementFragmentView
     {
-        private TextView titleTextView;
-        private LinearLayout backLinearLayout;
-        private TextView addressTextView;
-        private TextView supplyTextView;
         private TextView bodyTextView;
         private Button resumeButton;
 
         public override int ProvideLayoutId() => Resource.Layout.activity_agreement_not_allowed;
 
+        protected override int AddressViewId => Resource.Id.addressAgreementNotAllowedTextView;
+
+        protected override int SupplyViewId => Resource.Id.numberSupplyAgreementNotAllowedTextView;
+
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(ProvideLayoutId());
-            titleTextView = FindViewById<TextView>(Resource.Id.title);
-            backLinearLayout = FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
-            addressTextView = FindViewById<TextView>(Resource.Id.addressAgreementNotAllowedTextView);
-            supplyTextView = FindViewById<TextView>(Resource.Id.numberSupplyAgreementNotAllowedTextView);
             bodyTextView = FindViewById<TextView>(Resource.Id.bodyAgreementNotAllowedTextView);
             resumeButton = FindViewById<Button>(Resource.Id.backToResumeBtn);
 
-            SetTitle();
-            LoadSupply();
             SetBody(Intent.Extras?.GetString("BODYAGREEMENTTEXT") ?? GetString(Resource.String.agreement_denegate_body));
             OnClickBackLinear();
             OnClickButtonResume();
-        }
-
-        public void SetTitle()
-        {
-            titleTextView.Text = GetString(Resource.String.online_agreement);
-            backLinearLayout.Visibility = ViewStates.Visible;
         }
 
         public void OnClickBackLinear()
@@ -64,45 +43,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.DigitalAgreements.AlertAgre
             resumeButton.Click += (sender, e) => GoHome();
         }
 
-        public void GoHome()
-        {
-            var intent = new Intent(this, typeof(HomeActivity));
-            intent.AddFlags(ActivityFlags.ClearTop);
-            StartActivity(intent);
-            Finish();
-        }
-
         public void SetBody(string bodyText)
         {
             bodyTextView.Text = bodyText;
-        }
-
-        public void SetAddress(string addressText)
-        {
-            addressTextView.Text = addressText;
-        }
-
-        public TextView SetSupply() => supplyTextView;
-
-        public string GetResourceSupplyNumber() => GetString(Resource.String.ats_client_number_text);
-
-        public void SetFormatTextInView(TextView view, string textResource, string text)
-        {
-            view.Text = string.Format(textResource ?? "{0}", text);
-        }
-
-        /// <summary>
-        /// The header shows the principal supply the agreement is for.
-        /// </summary>
-        private void LoadSupply()
-        {
-            var supply = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
-            if (supply == null)
-            {
-                return;
-            }
-            SetAddress(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(string.Concat((supply.Direccion ?? string.Empty).Replace(".", "").Trim(), ", ", supply.CodigoMunicipio).ToLower()));
-            SetFormatTextInView(SetSupply(), GetResourceSupplyNumber(), supply.CodigoSuministro + "-" + ValidationUtility.AddCheckDigitCol(supply.CodigoSuministro));
         }
     }
 }
