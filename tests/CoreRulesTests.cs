@@ -50,6 +50,22 @@ namespace Tests
         }
 
         [Fact]
+        public async Task ServiceErrorStatusBecomesAFailedResponse()
+        {
+            using (var backend = Backend.Server.Start(0))
+            {
+                Data.services.Properties.ServicesConstants.BackendUrl = backend.Url;
+
+                var response = await UserBusinessFacade.Instance.RetrieveUserConsents(
+                    new RetrieveConsentsRequest { Group = "48", Channel = "EVVANIX_APP_COL", Language = "es_ES" }, "no-such-account");
+
+                Assert.False(response.Success);
+                Assert.Equal(-100, response.StatusCode);
+                Assert.Equal("NotFound", response.Message);
+            }
+        }
+
+        [Fact]
         public void StoredSessionIsReadBackAndClosed()
         {
             ValidationUtility.SaveUserSession("ana@example.com", "refresh-1", null, "CC");
