@@ -153,7 +153,9 @@ namespace Backend
                 }
             }
 
-            return Results.NotFound("No operation here for " + request.Method + " " + path + (funcionalidad != null ? " Funcionalidad " + funcionalidad : ""));
+            string missing = "No operation here for " + request.Method + " " + path + (funcionalidad != null ? " Funcionalidad " + funcionalidad : "");
+            Console.WriteLine("backend: " + missing);
+            return Results.NotFound(missing);
         }
     }
 }

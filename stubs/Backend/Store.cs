@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 namespace Backend
 {
-    public class Store
+    public partial class Store
     {
         /// <summary>The consent catalogue, one entry per consent and language.</summary>
         public List<ConsentDefinition> Consents { get; set; } = new List<ConsentDefinition>();

@@ -33,6 +33,8 @@ or a shown text in quotes, e.g. 'Ingresar'):
   load VIEW URL           loads a page in a web view, as a link or a sign-in redirect would
   network on|off          turns the device's network on or off
   wait [SECONDS]          waits SECONDS (default none), then until the device is idle
+  start ACTIVITY          starts an activity of the app by its class name, as a launcher or adb does
+  open URL                hands a link to the app (a VIEW intent to the activity that takes it)
   restart                 stops the app and starts it again; what it stored stays
   quit                    stops the device and the backend (as does the end of the input)";
 
@@ -152,6 +154,12 @@ or a shown text in quotes, e.g. 'Ingresar'):
                         break;
                     case "wait":
                         if (line.Length > 0) Thread.Sleep(TimeSpan.FromSeconds(Number(line)));
+                        break;
+                    case "start":
+                        Device.StartActivity(line);
+                        break;
+                    case "open":
+                        Device.OpenLink(line);
                         break;
                     case "restart":
                         shownScreen = null;

@@ -53,7 +53,6 @@ namespace Data.services.Delegate {
                         // Every lookup posts to the same retrieve path; the request body alone
                         // tells the back end which data is wanted.
                         HttpResponseMessage requestClientRetrieve = await HttpClient.PostAsync(getURLServices(urlEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        HttpClient.Timeout = TimeSpan.FromSeconds(10);
                         var httpContent = await requestClientRetrieve.Content.ReadAsStringAsync();
 
                         if (requestClientRetrieve.StatusCode == HttpStatusCode.OK) {
@@ -116,7 +115,6 @@ namespace Data.services.Delegate {
                         var content = new StringContent(jObject, Encoding.UTF8, "application/json");
 
                         HttpResponseMessage requestClientRetrieve = await HttpClient.PostAsync(getURLServices(urlEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        HttpClient.Timeout = TimeSpan.FromSeconds(10);
                         var httpContent = await requestClientRetrieve.Content.ReadAsStringAsync();
 
                         if (requestClientRetrieve.StatusCode == HttpStatusCode.OK) {
@@ -240,7 +238,6 @@ namespace Data.services.Delegate {
                         var content = new StringContent(jObject, Encoding.UTF8, "application/json");
 
                         HttpResponseMessage requestClientRetrieve = await HttpClient.PostAsync(getURLServices(urlEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        HttpClient.Timeout = TimeSpan.FromSeconds(10);
                         var httpContent = await requestClientRetrieve.Content.ReadAsStringAsync();
 
                         if (requestClientRetrieve.StatusCode == HttpStatusCode.OK) {

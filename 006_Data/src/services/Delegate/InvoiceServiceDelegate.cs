@@ -699,7 +699,6 @@ namespace Data.services.Delegate
                             await HttpClient.PostAsync(
                                 getURLServices(modelEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH),
                                 content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         var responseEntityDigitalInvoiceDetail =
                             await requestDigitalInvoiceDetailRetrieve.Content.ReadAsStringAsync();
@@ -780,7 +779,6 @@ namespace Data.services.Delegate
                             await HttpClient.PostAsync(
                                 getURLServices(modelEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH),
                                 content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         var responseEntityGetInvoiceExpiryDate =
                             await requestGetInvoiceExpiryDateRetrieve.Content.ReadAsStringAsync();

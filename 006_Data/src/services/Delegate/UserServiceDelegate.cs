@@ -488,7 +488,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.CREATE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -626,7 +625,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.CREATE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -757,7 +755,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -891,7 +888,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -1024,7 +1020,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.RETRIEVE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -1628,7 +1623,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.UPDATE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -1695,7 +1689,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.UPDATE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();
@@ -2169,7 +2162,6 @@ namespace Data.services.Delegate {
                         var userRequest = JsonConvert.SerializeObject(request);
                         var content = new StringContent(userRequest, Encoding.UTF8, "application/json");
                         var requestClientRetrieve = await HttpClient.PostAsync(getURLServices(enviroment, ObjetctModelEnvironment.UPDATE_PATH), content);
-                        HttpClient.Timeout = new TimeSpan(0, 0, 10);
 
                         string rs;
                         rs = await requestClientRetrieve.Content.ReadAsStringAsync();

@@ -386,6 +386,27 @@ namespace Android.Host
             UiLoop.Guard(() => web.Load(url));
         });
 
+        // Starts an activity of the running app by its class name, on top of the others, as a
+        // phone's launcher or adb does.
+        public static void StartActivity(string className) => Loop.Send(() =>
+        {
+            var type = AppAssembly.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && (t.Name == className || t.FullName == className));
+            if (type == null) throw new DeviceException($"The app has no activity {className}.");
+            Activities.Start(new Intent(Intent.ActionMain) { Component = type }, null, -1);
+        });
+
+        // Hands a link to the app as a phone does: a VIEW intent with the URL, to the activity whose
+        // intent filter names the link's scheme and host.
+        public static void OpenLink(string url) => Loop.Send(() =>
+        {
+            var uri = new System.Uri(url);
+            var type = AppAssembly.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttributes<IntentFilterAttribute>().Any(f =>
+                f.Actions.Contains(Intent.ActionView) && f.DataScheme == uri.Scheme
+                && (f.DataHost == uri.Host || (f.DataHosts ?? new string[0]).Contains(uri.Host) || (f.DataHost == null && f.DataHosts == null))));
+            if (type == null) throw new DeviceException($"No activity of the app takes the link {url}.");
+            Activities.Start(new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)) { Component = type }, null, -1);
+        });
+
         // Runs code on the device's UI thread (to read or set the app's state) and returns its result.
         public static T OnUiThread<T>(Func<T> func) => Loop.Send(func);
 
