@@ -34,6 +34,36 @@ namespace Tests
         /// <summary>What the backend holds, for the assertions.</summary>
         public Store Store => Backend.Store;
 
+        /// <summary>Passes the three onboarding pages of a fresh start to the public home.</summary>
+        public static void PassOnboarding()
+        {
+            for (int page = 0; page < 3; page++)
+            {
+                Device.Click("btnOnboardingStart");
+                Device.WaitIdle();
+            }
+        }
+
+        /// <summary>
+        /// From a fresh start, logs in with the password as the seeded user (or another), says No to
+        /// the fingerprint offer (when it comes) and waits for the private home.
+        /// </summary>
+        public static void LogIn(string user = "ana.gomez@correo.test", string password = "Clave2024*")
+        {
+            PassOnboarding();
+            Device.Click("btn_login");
+            Device.WaitIdle();
+            Device.Type("txtLoginUser", user);
+            Device.Type("txtLoginPassword", password);
+            Device.Click("btnLoginEnter");
+            Device.WaitIdle();
+            if (Device.GetScreen().Find("btnLoginDialogMessageDeny") != null)
+            {
+                Device.Click("btnLoginDialogMessageDeny");
+                Device.WaitIdle();
+            }
+        }
+
         public void Dispose()
         {
             Device.Stop();

@@ -6,16 +6,6 @@ namespace Tests
 {
     public class PublicHomeTests
     {
-        static void PassOnboarding()
-        {
-            for (int page = 0; page < 3; page++)
-            {
-                Device.Click("btnOnboardingStart");
-                Device.WaitIdle();
-            }
-            Assert.Equal("PublicHomeActivity", Device.CurrentActivity);
-        }
-
         [Fact]
         public void PublicHomeLoadsTheConsentsFromTheBackend()
         {
@@ -24,7 +14,7 @@ namespace Tests
                 Common.functions.DataManager.UserConsents = null;
                 var terms = app.Store.Consents.First(c => c.Title.Contains("Terms"));
                 terms.Description = "<p>Condiciones de uso servidas por el backend de pruebas.</p>";
-                PassOnboarding();
+                AppHarness.PassOnboarding();
                 // The consents screen waits for them without end, so they must be there first.
                 Assert.NotNull(Common.functions.DataManager.UserConsents);
 
@@ -45,7 +35,7 @@ namespace Tests
             using (new AppHarness())
             {
                 Device.Network = false;
-                PassOnboarding();
+                AppHarness.PassOnboarding();
 
                 Device.Click("linear_payment");
                 Device.WaitIdle();

@@ -15,6 +15,8 @@
 // (e.g. "/register/retrieveConsentIdAccount/" + evvanixId).
 using System;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Http;
 
@@ -76,6 +78,28 @@ namespace Backend
         public static IResult Error(int status, int code, string message, object errors = null)
         {
             return Results.Json(new { code, message, errors }, Json.Options, statusCode: status);
+        }
+
+        /// <summary>
+        /// A query value that the app encrypts outside production (personalId, personalIdCountry):
+        /// AES-ECB under the default key, base64url. Plain values (as production sends) come back as they are.
+        /// </summary>
+        public static string Decrypt(string value)
+        {
+            try
+            {
+                string base64 = value.Replace('-', '+').Replace('_', '/');
+                base64 += new string('=', (4 - base64.Length % 4) % 4);
+                using (var aes = Aes.Create())
+                {
+                    aes.Key = Encoding.ASCII.GetBytes("PLACEHOLDER_DEFAULT_AES_KEY_0001");
+                    return Encoding.UTF8.GetString(aes.DecryptEcb(Convert.FromBase64String(base64), PaddingMode.PKCS7));
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is CryptographicException)
+            {
+                return value;
+            }
         }
     }
 }

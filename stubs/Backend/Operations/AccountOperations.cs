@@ -1,0 +1,80 @@
+// Stand-in for the company's backend API: the account look-ups of the user-identity services
+// (what ProfileServiceDelegate and MigrationAccountServiceDelegate read after a log-in).
+using System.Linq;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Http;
+
+namespace Backend.Operations
+{
+    static class AccountOperations
+    {
+        /// <summary>The accounts whose login name (?username=) or document (?personalId=, encrypted) is given.</summary>
+        [Rest("GET", "/profile/searchAccount")]
+        static IResult SearchAccount(RestCall call)
+        {
+            var accounts = Find(call).Select(u => new
+            {
+                evvanixId = u.EvvanixId,
+                email = u.Email,
+                firstName = u.Nombre,
+                lastName = u.ApellidoPaterno,
+                phoneNumber = u.TelefonoPrincipal,
+                enabled = true,
+                fastRegistration = false
+            });
+
+            return Uid.Ok(new { accounts = accounts.ToArray() });
+        }
+
+        /// <summary>The accounts of a login name or document (values encrypted outside production).</summary>
+        [Rest("GET", "/migration/retrieveAccount")]
+        static IResult GetUserAccounts(RestCall call)
+        {
+            var users = Find(call).Select(u => new
+            {
+                usernames = new { email = u.Email, phoneNumber = u.TelefonoPrincipal, alphaNumeric = (string)null },
+                legacyChannel = (string)null,
+                isEvvanixId = true,
+                personalIds = new[] { new { personalId = u.NumeroDocumentoIdentidad, personalIdCountry = "CO" } },
+                legacySocialProviders = u.SocialProviders.ToArray()
+            });
+
+            return Uid.Ok(new { Users = users.ToArray() });
+        }
+
+        /// <summary>The customer profile of the account (evvanixID, else Username).</summary>
+        [Esb("/user/retrieve", "getProfile")]
+        static JsonObject GetProfile(EsbCall call)
+        {
+            var user = call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("Username"));
+            if (user == null)
+            {
+                return Esb.Body("1", "Usuario no encontrado");
+            }
+
+            return Esb.Body("0", "OK", new
+            {
+                user.Nombre,
+                user.SegundoNombre,
+                user.ApellidoPaterno,
+                user.ApellidoMaterno,
+                user.Email,
+                user.IdCliente,
+                user.TipoDocumentoIdentidad,
+                user.NumeroDocumentoIdentidad,
+                user.TelefonoPrincipal,
+                user.TipoCliente,
+                IdUsuario = user.EvvanixId
+            });
+        }
+
+        static System.Collections.Generic.IEnumerable<User> Find(RestCall call)
+        {
+            string username = Uid.Decrypt(call.Query("username"));
+            string personalId = Uid.Decrypt(call.Query("personalId"));
+
+            return call.Store.Users.Where(u => (username == "" || call.Store.UserByLogin(username) == u)
+                && (personalId == "" || u.NumeroDocumentoIdentidad == personalId));
+        }
+    }
+}
