@@ -1,0 +1,77 @@
+using System.Linq;
+using Android.Host;
+using Xunit;
+
+namespace Tests
+{
+    public class ContactTests
+    {
+        static void OpenContactOption(string option)
+        {
+            AppHarness.LogIn();
+            Device.Click("navigation_menu_contact");
+            Device.WaitIdle();
+            Device.Click(option);
+            Device.WaitIdle();
+        }
+
+        [Fact]
+        public void BranchesMapShowsTheStorePointsOfTheChosenCityAndCategoryAndOpensOneInMaps()
+        {
+            using (var app = new AppHarness())
+            {
+                OpenContactOption("branchesAndPaymentLinearLayout");
+                Assert.Equal(app.Store.PaymentPoints.Count, Device.GetView("googleMapView").Items.Count);
+
+                Device.Pick("cityMaterialSpinner", "Bogotá");
+                Device.Pick("categoryMaterialSpinner", "Punto de pago");
+                Assert.Equal(new[] { "Supermercado La 80", "Droguería Chapinero" },
+                    Device.GetView("googleMapView").Items.Select(i => i.Split(" @")[0]));
+
+                Device.Pick("cityMaterialSpinner", "Soacha");
+                Assert.Empty(Device.GetView("googleMapView").Items);
+
+                Device.Pick("categoryMaterialSpinner", 0);
+                Device.TapMap(4.5794, -74.2168);
+                Device.WaitIdle();
+                Assert.Equal("Oficina Soacha", Device.GetView("markerTitleTextView").Text);
+                Assert.Equal("Cra 7 # 13-50 Soacha", Device.GetView("markerAddressTextView").Text);
+                Assert.Contains("Lunes a viernes 8:00 a 16:00", Device.GetView("markerDetailTextView").Text);
+
+                Device.Click("googleMapLauncherButton");
+                Device.WaitIdle();
+                Assert.Contains("geo:0,0?q=4.5794,-74.2168Oficina Soacha", Device.ExternalIntents.Last());
+            }
+        }
+
+        [Theory]
+        [InlineData("scheduleAppointmentLinearLayout", "scheduleAppointmentButton", "ScheduleAppointmentActivity")]
+        [InlineData("chatToAtentionLinearLayout", "chatToAttentionButton", "ChatToAttentionActivity")]
+        public void AppointmentAndChatOpenTheirLink(string option, string button, string screen)
+        {
+            using (new AppHarness())
+            {
+                OpenContactOption(option);
+                Assert.Equal(screen, Device.CurrentActivity);
+
+                Device.Click(button);
+                Device.WaitIdle();
+                Assert.Contains("act=android.intent.action.VIEW dat=https://", Device.ExternalIntents.Last());
+            }
+        }
+
+        [Fact]
+        public void OtherWaysToPayListsTheWaysAndLeadsToThePaymentPoints()
+        {
+            using (new AppHarness())
+            {
+                OpenContactOption("anotherWayOfPayLinearLayout");
+                Assert.Equal("AnotherWayOfPayActivity", Device.CurrentActivity);
+
+                Device.Click("paymentPointsButton");
+                Device.WaitIdle();
+                Assert.Equal("BranchesPaymentsActivity", Device.CurrentActivity);
+            }
+        }
+    }
+}
