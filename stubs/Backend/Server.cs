@@ -62,6 +62,8 @@ namespace Backend
             app.MapGet("/oauth2/authorize", (HttpRequest request) => Tokens.Authorize(request));
             app.MapPost("/{service}/token", async (HttpRequest request) => Tokens.ClientCredentials(await request.ReadFormAsync()));
             app.MapPost("/api/{service}/oauth2", async (HttpRequest request) => Tokens.ClientCredentials(await request.ReadFormAsync()));
+            // The payment gateway's pages, opened by a browser: no token (Operations/PaymentOperations.cs).
+            app.MapGet("/gateway/{**path}", (HttpRequest request) => { lock (Store) return Operations.PaymentOperations.Gateway(Store, request); });
             app.Map("/{**path}", Dispatch);
         }
 
