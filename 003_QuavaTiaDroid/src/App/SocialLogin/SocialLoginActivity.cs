@@ -134,7 +134,7 @@ namespace QuavaTia.Droid.App.SocialLogin
         {
             // The same value is sent as redirect_uri when the code is exchanged, so it must match
             // the one used for the sign-in request.
-            var myurl = "http://login-redirect.example:3333";
+            var myurl = "http://app-redirect.example:3333";
             var tag = "evvanix";
 
             // Only the part before '?' is logged, which keeps the code and other query values out

@@ -76,9 +76,9 @@ namespace QuavaTia.Droid.App.SocialLogin
                 {
                     var verifySynchronizationBool = await LoginUtils.SalesforceSynchronization(account);
                     if (SSLExceptionManagerCore.IsRunningProcess()) return;
-                    // A true synchronization result shows the error dialog but does not stop the
+                    // A failed synchronization shows the error dialog but does not stop the
                     // flow; the merge check still runs.
-                    if (verifySynchronizationBool)
+                    if (!verifySynchronizationBool)
                     {
                         MessageActionDismissDialog.ViewDialog(activity, CommonsConstantsCO.MESSAGE_DIALOG_SALESFORCE_ERROR);
                     }

@@ -263,7 +263,7 @@ namespace Data.services.Delegate
         public string GetURLSocialLogin(string provider, string country)
         {
             ModelEnvironmentUID modelEnvironment = SERVICE_URL_UID[TYPE_SERVICE_UID[Instance.GetType()]];
-            String url = modelEnvironment.PRD ? "https://accounts.example/oauth2/authorize" : "https://accounts-coll.example:9443/oauth2/authorize";
+            String url = ServicesConstants.BackendUrl != null ? ServicesConstants.BackendUrl + "/oauth2/authorize" : modelEnvironment.PRD ? "https://accounts.example/oauth2/authorize" : "https://accounts-coll.example:9443/oauth2/authorize";
             // provider is appended without URL encoding, so it must already be URL-safe. The
             // redirect here must equal the redirect_uri later sent to SocialLogin.
             url += "?response_type=code&client_id=" + GetClientId(country, modelEnvironment) + "&redirect_uri=http://app-redirect.example:3333&scope=openid&fidp=" + provider;
@@ -272,7 +272,7 @@ namespace Data.services.Delegate
         public string GetURLFacebookForPlatform(string provider, string country, string platform)
         {
             ModelEnvironmentUID modelEnvironment = SERVICE_URL_UID[TYPE_SERVICE_UID[Instance.GetType()]];
-            String url = modelEnvironment.PRD ? "https://accounts.example/oauth2/authorize" : "https://accounts-coll.example:9443/oauth2/authorize";
+            String url = ServicesConstants.BackendUrl != null ? ServicesConstants.BackendUrl + "/oauth2/authorize" : modelEnvironment.PRD ? "https://accounts.example/oauth2/authorize" : "https://accounts-coll.example:9443/oauth2/authorize";
             url += "?response_type=code&client_id=" + GetClientId(country, modelEnvironment);
             // Only the exact string "ANDROID" uses the Facebook Android redirect; any other
             // platform value falls back to the shared redirect and is still appended as device.
