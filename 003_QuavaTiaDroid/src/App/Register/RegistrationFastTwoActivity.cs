@@ -322,9 +322,7 @@ namespace QuavaTia.Droid.App.Register
         {
             //user name
             txtLastNameRegFast = FindViewById<EditText>(Resource.Id.txtLastNameRegFast);
-            // This looks up the first-name layout again, so tilLastNameRegFast is never assigned
-            // here.
-            tilNameRegFast = FindViewById<TextInputLayout>(Resource.Id.tilNameRegFast);
+            tilLastNameRegFast = FindViewById<TextInputLayout>(Resource.Id.tilLastNameRegFast);
         }
 
         private void findViewsForUserPhone()
