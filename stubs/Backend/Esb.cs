@@ -41,6 +41,8 @@ namespace Backend
         public string Path { get; init; }
         public JsonObject Header { get; init; }
         public JsonObject Body { get; init; }
+        /// <summary>The server's own base URL as the caller reached it (e.g. http://127.0.0.1:5080), for links in replies.</summary>
+        public string BaseUrl { get; init; }
 
         public string SistemaOrigen => Header["SistemaOrigen"]?.ToString();
         public string CodSistema => Header["CodSistema"]?.ToString();

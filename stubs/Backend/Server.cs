@@ -62,6 +62,11 @@ namespace Backend
             app.MapGet("/oauth2/authorize", (HttpRequest request) => Tokens.Authorize(request));
             app.MapPost("/{service}/token", async (HttpRequest request) => Tokens.ClientCredentials(await request.ReadFormAsync()));
             app.MapPost("/api/{service}/oauth2", async (HttpRequest request) => Tokens.ClientCredentials(await request.ReadFormAsync()));
+            // The documents that operations made (e.g. invoice PDFs), public like a document server's links.
+            app.MapGet("/files/{name}", (string name) =>
+            {
+                lock (Store) return Store.Files.TryGetValue(name, out var file) ? Results.File(file, name.EndsWith(".pdf") ? "application/pdf" : "application/octet-stream") : Results.NotFound();
+            });
             app.Map("/{**path}", Dispatch);
         }
 
@@ -126,7 +131,7 @@ namespace Backend
                     funcionalidad = header["Funcionalidad"]?.ToString();
                     if (EsbHandlers.TryGetValue((path, funcionalidad), out var esbHandler))
                     {
-                        var call = new EsbCall { Store = Store, Path = path, Header = header, Body = envelope["Body"] as JsonObject };
+                        var call = new EsbCall { Store = Store, Path = path, Header = header, Body = envelope["Body"] as JsonObject, BaseUrl = request.Scheme + "://" + request.Host };
                         var reply = new JsonObject
                         {
                             ["Header"] = new JsonObject { ["IdPeticion"] = header["IdPeticion"]?.DeepClone() },

@@ -207,7 +207,7 @@ or a shown text in quotes, e.g. 'Ingresar'):
                 while (events.TryDequeue(out var e))
                 {
                     if (e.Kind == DeviceEventKind.Toast) Console.WriteLine("toast \"" + e.Text + "\"");
-                    else if (e.Kind == DeviceEventKind.Intent || e.Kind == DeviceEventKind.Crash) Console.WriteLine(e);
+                    else if (e.Kind == DeviceEventKind.Intent || e.Kind == DeviceEventKind.File || e.Kind == DeviceEventKind.Crash) Console.WriteLine(e);
                 }
 
                 if (!Device.Running) return;

@@ -28,6 +28,7 @@ namespace Android.Host
     {
         static readonly List<Exception> crashes = new List<Exception>();
         static readonly List<string> externalIntents = new List<string>();
+        static readonly List<string> openedFiles = new List<string>();
         static readonly List<string> analytics = new List<string>();
         static readonly List<string> crashReports = new List<string>();
         static readonly List<PhotoRequest> photoRequests = new List<PhotoRequest>();
@@ -116,6 +117,15 @@ namespace Android.Host
             }
         }
 
+        // The files that other apps opened for the app (a PDF viewer given a link), as local paths.
+        public static IReadOnlyList<string> OpenedFiles
+        {
+            get
+            {
+                lock (openedFiles) return openedFiles.ToList();
+            }
+        }
+
         // All toasts shown since the start.
         public static IReadOnlyList<string> Toasts => Windows.Toasts;
 
@@ -194,6 +204,7 @@ namespace Android.Host
             lock (photoRequests) photoRequests.Clear();
             lock (crashes) crashes.Clear();
             lock (externalIntents) externalIntents.Clear();
+            lock (openedFiles) openedFiles.Clear();
             lock (analytics) analytics.Clear();
             lock (crashReports) crashReports.Clear();
             NetworkWatch.Start();
@@ -425,6 +436,7 @@ namespace Android.Host
             var text = intent.ToString();
             lock (externalIntents) externalIntents.Add(text);
             Notify(DeviceEventKind.Intent, text);
+            OpenPdf(intent);
             if (requestCode < 0 || from == null) return;
             var answer = ExternalActivity?.Invoke(intent);
             if (answer == null && IsPhotoIntent(intent))
@@ -438,6 +450,34 @@ namespace Android.Host
                 return;
             }
             Reply(from, requestCode, answer?.ResultCode ?? Result.Canceled, answer?.Data);
+        }
+
+        // The phone's PDF viewer: a link to a .pdf given to ACTION_VIEW is downloaded and kept in a
+        // folder of the device, as a viewer would before showing it.
+        static void OpenPdf(Intent intent)
+        {
+            var uri = intent.Data;
+            if (intent.Action != Intent.ActionView || uri == null || (uri.Scheme != "http" && uri.Scheme != "https")
+                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return;
+            string text;
+            try
+            {
+                using (var client = new System.Net.Http.HttpClient())
+                {
+                    var bytes = client.GetByteArrayAsync(uri.ToString()).GetAwaiter().GetResult();
+                    var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId);
+                    System.IO.Directory.CreateDirectory(folder);
+                    var path = System.IO.Path.Combine(folder, System.IO.Path.GetFileName(uri.Path));
+                    System.IO.File.WriteAllBytes(path, bytes);
+                    lock (openedFiles) openedFiles.Add(path);
+                    text = "the PDF viewer opened " + path + " (" + bytes.Length + " bytes)";
+                }
+            }
+            catch (Exception e) when (e is System.Net.Http.HttpRequestException || e is System.IO.IOException)
+            {
+                text = "the PDF viewer could not open " + uri + ": " + e.Message;
+            }
+            Notify(DeviceEventKind.File, text);
         }
 
         static void Reply(Activity to, int requestCode, Result resultCode, Intent data) => Loop.Post(() =>

@@ -124,6 +124,8 @@ namespace Android.Host
         Toast,
         // An intent for another app (browser, settings, ...).
         Intent,
+        // A file another app opened for the app (Device.OpenedFiles).
+        File,
         Crash,
         // The last activity finished.
         Closed,
