@@ -66,9 +66,10 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.EditPersonalData
 
         public void ValidateAndSaveData(SetProfileBody userData)
         {
-            // Relies on SetLocalData having loaded a session; the username comes from it, not from
-            // the form.
+            // Relies on SetLocalData having loaded a session; the username comes from it and the
+            // evvanixID from the stored account, not from the form.
             userData.Username = userSession.Username;
+            userData.evvanixID = Bussiness.Properties.BusinessConstants.EvvanixID();
             // Runs without being awaited; loading and navigation are driven from inside the task.
             LoadAndCallServices(userData);
         }
