@@ -1,6 +1,8 @@
-// Stand-in for the company's backend API: the profile edits of the user services (what
-// UserServiceDelegate.SetProfile sends from the profile tab's "Editar datos personales").
+// Stand-in for the company's backend API: the profile edits of the profile tab (what
+// UserServiceDelegate.SetProfile sends from "Editar datos personales", and the user-identity
+// provisioning changes of ProvisioningChangeServiceDelegate: the password and the username).
 using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Http;
 
 namespace Backend.Operations
 {
@@ -26,6 +28,26 @@ namespace Backend.Operations
             user.TelefonoPrincipal = call.Str("TelefonoPrincipal");
             user.Email = call.Str("Email");
             return Esb.Body("0", "OK");
+        }
+
+        /// <summary>Sets the account's password to newPassword (an empty one is refused).</summary>
+        [Rest("POST", "/provisioning/changePassword/")]
+        static IResult ChangePassword(RestCall call)
+        {
+            var user = call.Store.UserByEvvanixId(call.Id);
+            if (user == null)
+            {
+                return Uid.Error(404, 40401, "Account not found");
+            }
+
+            string newPassword = call.Str("newPassword");
+            if (string.IsNullOrEmpty(newPassword))
+            {
+                return Uid.Error(400, 40001, "Invalid request", new[] { new { field = "newPassword", message = "required" } });
+            }
+
+            user.Password = newPassword;
+            return Uid.Ok(new { success = true });
         }
     }
 }
