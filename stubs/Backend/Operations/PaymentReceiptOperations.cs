@@ -1,11 +1,10 @@
 // Stand-in for the company's backend API: the payment coupon (open invoice) operations of the debt
 // and payment services (what DebtServiceDelegate's GetDebtsByServicesRequest and
-// PaymentServiceDelegate's CreatePaymentReceipt call), and the coupon's PDF.
+// PaymentServiceDelegate's CreatePaymentReceipt call), and the coupon's PDF (under /files).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using System.Text.Json.Nodes;
 
 namespace Backend
@@ -110,6 +109,15 @@ namespace Backend.Operations
                 Cargos = chosen.Select(c => c["DocumentoItemSubitem"]?.ToString()).ToList()
             };
             call.Store.PaymentReceipts.Add(receipt);
+            string name = "cupon-" + receipt.IDDoxee + ".pdf";
+            call.Store.Files[name] = InvoiceOperations.Pdf(new[]
+            {
+                "Cupón de pago " + receipt.NumeroComprobante,
+                "Cuenta " + receipt.NumeroSuministro,
+                "Emitido: " + receipt.FechaEmision + " " + receipt.HoraEmision,
+                "Total a pagar: $ " + receipt.Total,
+                "Código de barras: " + receipt.CodigoBarrasEAN
+            });
 
             return Esb.Body("0", "Comprobante generado", new
             {
@@ -117,58 +125,8 @@ namespace Backend.Operations
                 receipt.FechaEmision,
                 receipt.HoraEmision,
                 receipt.IDDoxee,
-                URL = (string)null
+                URL = call.BaseUrl + "/files/" + name
             });
-        }
-
-        /// <summary>The coupon as a one-page PDF: supply, number, date, total and the barcode's value.</summary>
-        public static byte[] Pdf(PaymentReceipt receipt)
-        {
-            return TextPdf(new[]
-            {
-                "Comprobante de pago " + receipt.NumeroComprobante,
-                "Cuenta " + receipt.NumeroSuministro,
-                "Fecha de emision " + receipt.FechaEmision + " " + receipt.HoraEmision,
-                "Total a pagar $" + receipt.Total,
-                "Codigo de barras " + receipt.CodigoBarrasEAN
-            });
-        }
-
-        /// <summary>A minimal PDF 1.4 file with one page of text lines (Helvetica, ASCII).</summary>
-        static byte[] TextPdf(IEnumerable<string> lines)
-        {
-            var text = new StringBuilder("BT /F1 12 Tf 50 780 Td 16 TL");
-            foreach (var line in lines)
-            {
-                text.Append(" (").Append(line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")).Append(") '");
-            }
-            text.Append(" ET");
-
-            var objects = new[]
-            {
-                "<< /Type /Catalog /Pages 2 0 R >>",
-                "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
-                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 4 0 R >> >> /Contents 5 0 R >>",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
-                "<< /Length " + text.Length + " >>\nstream\n" + text + "\nendstream"
-            };
-
-            var pdf = new StringBuilder("%PDF-1.4\n");
-            var offsets = new List<int>();
-            for (int i = 0; i < objects.Length; i++)
-            {
-                offsets.Add(pdf.Length);
-                pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
-            }
-            int xref = pdf.Length;
-            pdf.Append("xref\n0 ").Append(objects.Length + 1).Append("\n0000000000 65535 f \n");
-            foreach (int offset in offsets)
-            {
-                pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
-            }
-            pdf.Append("trailer\n<< /Size ").Append(objects.Length + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
-
-            return Encoding.ASCII.GetBytes(pdf.ToString());
         }
 
         static decimal Amount(JsonNode value)

@@ -391,11 +391,12 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Home.OpenInvoice
         }
 
         /// <summary>
-        /// b64 is never assigned in this class, so the value passed is whatever the field holds,
-        /// and View is dereferenced without a null check.
+        /// The receipt PDF is downloaded from its stored URL into b64 and saved on the device; View
+        /// is dereferenced without a null check.
         /// </summary>
         public async Task OnDownloadButtonClickedAsync()
         {
+            b64 = Convert.ToBase64String(new WebClient().DownloadData(DataManager.UrlPDF));
             string pdfLocationOnDevice = await SaveAgreementDocumentOnDevice(b64);
             View.PresentInvoiceDocument(pdfLocationOnDevice);
         }
