@@ -195,6 +195,7 @@ namespace Backend.Operations
             profile.ApellidoPaterno = call.Str("ApellidoPaterno") ?? profile.ApellidoPaterno;
             profile.ApellidoMaterno = call.Str("ApellidoMaterno") ?? profile.ApellidoMaterno;
             profile.Email = call.Str("Email") ?? profile.Email;
+            profile.TelefonoPrincipal = call.Str("TelefonoPrincipal") ?? profile.TelefonoPrincipal;
 
             return Esb.Body("0", "OK");
         }
