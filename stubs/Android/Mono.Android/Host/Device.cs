@@ -208,6 +208,7 @@ namespace Android.Host
             lock (analytics) analytics.Clear();
             lock (crashReports) crashReports.Clear();
             NetworkWatch.Start();
+            AppFilesFolder();
             Loop = new UiLoop();
             var launch = intent == null ? new Intent(Intent.ActionMain) : new Intent(intent);
             launch.Component = activity;
@@ -437,6 +438,7 @@ namespace Android.Host
             lock (externalIntents) externalIntents.Add(text);
             Notify(DeviceEventKind.Intent, text);
             OpenPdf(intent);
+            OpenLocalPdf(intent);
             if (requestCode < 0 || from == null) return;
             var answer = ExternalActivity?.Invoke(intent);
             if (answer == null && IsPhotoIntent(intent))
@@ -478,6 +480,28 @@ namespace Android.Host
                 text = "the PDF viewer could not open " + uri + ": " + e.Message;
             }
             Notify(DeviceEventKind.File, text);
+        }
+
+        // The PDF viewer given a file of the app (file://...pdf) opens it where it is.
+        static void OpenLocalPdf(Intent intent)
+        {
+            var uri = intent.Data;
+            if (intent.Action != Intent.ActionView || uri == null || uri.Scheme != "file"
+                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return;
+            var text = System.IO.File.Exists(uri.Path)
+                ? "the PDF viewer opened " + uri.Path + " (" + new System.IO.FileInfo(uri.Path).Length + " bytes)"
+                : "the PDF viewer could not open " + uri + ": no such file";
+            if (System.IO.File.Exists(uri.Path)) lock (openedFiles) openedFiles.Add(uri.Path);
+            Notify(DeviceEventKind.File, text);
+        }
+
+        // The app's own files folder (Environment.SpecialFolder.Personal, as on Android), a folder
+        // of the device; .NET reads it from XDG_DOCUMENTS_DIR and answers "" while it doesn't exist.
+        static void AppFilesFolder()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId, "app");
+            System.IO.Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", folder);
         }
 
         static void Reply(Activity to, int requestCode, Result resultCode, Intent data) => Loop.Post(() =>
