@@ -159,7 +159,8 @@ namespace Backend.Operations
         /// <summary>
         /// The gateway's pages (GET /gateway/...; Server maps them without a token):
         /// icons/CODE.png; CODE?cart=ID, the checkout page; CODE/pay?cart=ID&amp;transaction_status=S,
-        /// which settles the cart and redirects to the return link; and the return page.
+        /// which settles the cart and redirects to the return link; and the return page, which settles a
+        /// cart not settled yet with the method whose checkout page was shown.
         /// </summary>
         internal static IResult Gateway(Store store, HttpRequest request)
         {
@@ -175,6 +176,9 @@ namespace Backend.Operations
 
             if (path == "utility-payments.example/response" && cart != null)
             {
+                // Reached straight from the checkout page (the user paid there), the return settles the cart.
+                var checkout = store.PaymentMethods.FirstOrDefault(m => m.Code == cart.MedioPago);
+                if (checkout != null && (cart.Estado == "CREADO" || cart.Estado == "EN_PROCESO")) Settle(store, cart, checkout, status);
                 return Page("Resultado del pago", "Carrito " + cart.Idcart + ": " + cart.Estado + " (" + status + ")");
             }
 
@@ -186,6 +190,7 @@ namespace Backend.Operations
 
             if (path == method.Code)
             {
+                cart.MedioPago = method.Code;
                 string link = base_ + method.Code + "/pay?cart=" + cart.Idcart + "&transaction_status=";
                 return Page(method.Btn_name, "Suministro " + cart.NumeroSuministro + ", facturas " + string.Join(", ", cart.Facturas)
                     + ". Total $" + cart.TotalCart + ".<br><a href=\"" + link + "OK\">Pagar</a> <a href=\"" + link
@@ -266,7 +271,8 @@ namespace Backend.Operations
 
         static IResult Return(string code, string description, object[] debts = null)
         {
-            return Results.Json(new { Return = new { codigo_retorno = code, descripcion_retorno = description, Deuda = debts } }, Json.Options);
+            // Deuda is a list, empty with no debts: the summary's debt loader reads it whatever the code.
+            return Results.Json(new { Return = new { codigo_retorno = code, descripcion_retorno = description, Deuda = debts ?? new object[0] } }, Json.Options);
         }
 
         static IResult Methods(string code, string description, object cart = null, object[] urls = null)

@@ -1,7 +1,8 @@
 // Stand-in for Android.Webkit.WebView (Mono.Android): a page view with a history. Loading a page
 // (by the app, or by the host: Android.Host.Device.Navigate, standing for what the user does in the
-// page) tells the WebViewClient that the page started and finished; the stand-in fetches nothing.
-// The host sees the address, or the text of HTML the app loads itself.
+// page) tells the WebViewClient that the page started and finished. Pages on this machine (the
+// backend replacement's, e.g. the payment gateway's) are requested, so their server sees the visit;
+// nothing else is fetched. The host sees the address, or the text of HTML the app loads itself.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Android.Content;
@@ -75,12 +76,31 @@ namespace Android.Webkit
         {
             if (destroyed) return;
             history.Add(url);
+            FetchLocal(url);
             client.OnPageStarted(this, url, null);
             Host.Device.Loop.Post(() =>
             {
                 if (destroyed || Url != url) return;
                 client.OnPageFinished(this, url);
             });
+        }
+
+        // A page served on this machine is requested (GET, redirects not followed, the answer
+        // unused), as the browser's visit reaches its server; no network, no visit.
+        static void FetchLocal(string url)
+        {
+            if (!Host.Device.Network || !System.Uri.TryCreate(url, System.UriKind.Absolute, out var uri)
+                || (uri.Scheme != "http" && uri.Scheme != "https") || !uri.IsLoopback) return;
+            try
+            {
+                using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }))
+                {
+                    client.GetAsync(uri).GetAwaiter().GetResult().Dispose();
+                }
+            }
+            catch (System.Net.Http.HttpRequestException)
+            {
+            }
         }
 
         internal override void Describe(Host.ViewInfo info)
