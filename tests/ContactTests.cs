@@ -44,6 +44,50 @@ namespace Tests
             }
         }
 
+        static void OpenContactFormOfFirstSupply()
+        {
+            OpenContactOption("contactToEvvanixLinearLayout");
+            Device.Click("supply_item_button_select");
+            Device.WaitIdle();
+        }
+
+        [Fact]
+        public void ContactFormFilesTheRequestAndShowsTheCaseNumberTheStoreHolds()
+        {
+            using (var app = new AppHarness())
+            {
+                OpenContactFormOfFirstSupply();
+                Device.Pick("reasonTypeSpinner", "Queja");
+                Device.Type("observationEditText", "La factura llegó con un valor muy alto");
+                Device.Click("activityContactFormNotifCheck");
+                Device.Click("nextButton");
+                Device.WaitIdle();
+
+                var filed = Assert.Single(app.Store.Cases);
+                Assert.Equal(("3001234", "La factura llegó con un valor muy alto", "true"), (filed.NumeroSuministro, filed.Notas, filed.NotificacionElectronica));
+                Assert.Equal("ContactFormSummaryActivity", Device.CurrentActivity);
+                Assert.Contains(filed.NumeroProtocolo, Device.GetView("titleBodyResponseTextView").Text);
+            }
+        }
+
+        [Fact]
+        public void ContactFormIsNotSentWithoutATypeOrAnObservation()
+        {
+            using (var app = new AppHarness())
+            {
+                OpenContactFormOfFirstSupply();
+                Device.Type("observationEditText", "Sin tipo de solicitud");
+                Assert.False(Device.GetView("nextButton").Enabled);
+
+                Device.Pick("reasonTypeSpinner", "Petición");
+                Assert.True(Device.GetView("nextButton").Enabled);
+
+                Device.Type("observationEditText", "   ");
+                Assert.False(Device.GetView("nextButton").Enabled);
+                Assert.Empty(app.Store.Cases);
+            }
+        }
+
         [Theory]
         [InlineData("scheduleAppointmentLinearLayout", "scheduleAppointmentButton", "ScheduleAppointmentActivity")]
         [InlineData("chatToAtentionLinearLayout", "chatToAttentionButton", "ChatToAttentionActivity")]
