@@ -3,7 +3,8 @@
 //   ESB "/{service}/token", user-identity "/api/{service}/oauth2";
 // - the identity provider's /oauth2/token (HTTP Basic client authentication, form) with the
 //   password, refresh_token and authorization_code grants, answering the DataSession shape with
-//   an HS256 JWT id_token whose claims are sub (evvanixId) and email;
+//   an HS256 JWT id_token whose claims are sub (evvanixId) and email; a failed password grant
+//   for a name of the legacy store carries its "exuid" header;
 // - /oauth2/authorize, which hands out the code of the authorization_code grant for the account
 //   linked to the social provider named by fidp.
 // Only the access tokens issued here pass the bearer check of the operations.
@@ -32,6 +33,21 @@ namespace Backend
         public Tokens(Store store)
         {
             this.store = store;
+            store.Tokens = this;
+        }
+
+        /// <summary>
+        /// A refresh token of the user, as a log-in hands out, for the sign-ins that the migration
+        /// operations make (autologin, reverse merge).
+        /// </summary>
+        public string IssueRefreshToken(User user)
+        {
+            lock (store)
+            {
+                string refreshToken = NewToken("rt");
+                refreshTokens[refreshToken] = user.EvvanixId;
+                return refreshToken;
+            }
         }
 
         /// <summary>Whether the request carries "Authorization: Bearer t" with a token issued here.</summary>
@@ -90,6 +106,13 @@ namespace Backend
                         user = store.UserByLogin(form["username"].ToString());
                         if (user == null || user.Password != form["password"].ToString())
                         {
+                            // A name of the legacy store: the app is told its exuid to go on there.
+                            string exuid = user == null ? store.LegacyByLogin(form["username"].ToString())?.Exuid : null;
+                            if (exuid != null)
+                            {
+                                request.HttpContext.Response.Headers["exuid"] = exuid;
+                            }
+
                             return OAuthError(400, "invalid_grant", "Authentication failed for " + form["username"]);
                         }
                         break;

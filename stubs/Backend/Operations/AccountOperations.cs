@@ -26,7 +26,7 @@ namespace Backend.Operations
             return Uid.Ok(new { accounts = accounts.ToArray() });
         }
 
-        /// <summary>The accounts of a login name or document (values encrypted outside production).</summary>
+        /// <summary>The accounts of a login name or document (values encrypted outside production), legacy ones too.</summary>
         [Rest("GET", "/migration/retrieveAccount")]
         static IResult GetUserAccounts(RestCall call)
         {
@@ -39,7 +39,22 @@ namespace Backend.Operations
                 legacySocialProviders = u.SocialProviders.ToArray()
             });
 
-            return Uid.Ok(new { Users = users.ToArray() });
+            // The legacy accounts of the name or document that belong to no account yet.
+            string username = Uid.Decrypt(call.Query("username"));
+            string personalId = Uid.Decrypt(call.Query("personalId"));
+            var legacyAccounts = call.Store.LegacyAccounts.Where(l => l.MergedInto == null
+                    && (username == "" || call.Store.LegacyByLogin(username, l.LegacyChannel) == l)
+                    && (personalId == "" || l.PersonalId == personalId))
+                .Select(l => new
+                {
+                    usernames = new { email = l.Email, phoneNumber = l.PhoneNumber, alphaNumeric = l.Email == null && l.PhoneNumber == null ? l.Username : null },
+                    legacyChannel = l.LegacyChannel,
+                    isEvvanixId = false,
+                    personalIds = l.PersonalId == null ? new object[0] : new object[] { new { personalId = l.PersonalId, personalIdCountry = "CO" } },
+                    legacySocialProviders = new string[0]
+                });
+
+            return Uid.Ok(new { Users = users.Cast<object>().Concat(legacyAccounts).ToArray() });
         }
 
         /// <summary>The customer profile of the account (evvanixID, else Username).</summary>
