@@ -8,7 +8,7 @@ namespace Backend.Operations
 {
     static class AccountOperations
     {
-        /// <summary>The accounts whose login name (?username=) or document (?personalId=, encrypted) is given.</summary>
+        /// <summary>The accounts whose login name (?username=) or document (?personalId=, "TYPE-NUMBER" or the number, encrypted) is given.</summary>
         [Rest("GET", "/profile/searchAccount")]
         static IResult SearchAccount(RestCall call)
         {
@@ -74,7 +74,7 @@ namespace Backend.Operations
             string personalId = Uid.Decrypt(call.Query("personalId"));
 
             return call.Store.Users.Where(u => (username == "" || call.Store.UserByLogin(username) == u)
-                && (personalId == "" || u.NumeroDocumentoIdentidad == personalId));
+                && (personalId == "" || call.Store.UserByDocument(personalId) == u));
         }
     }
 }
