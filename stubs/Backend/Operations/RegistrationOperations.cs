@@ -83,6 +83,12 @@ namespace Backend
             string phone = body["phoneNumber"]?.ToString();
             var claim = body["attributes"]?[0]?["claims"]?[0];
             string document = claim?["value"]?.ToString() ?? "";
+            if (claim?["name"]?.ToString() == "businessId")
+            {
+                // A NIT comes formatted as 900.123.456-7: the number with its check digit.
+                document = "NIT-" + document.Replace(".", "").Replace("-", "");
+            }
+
             if (Users.Any(u => (!string.IsNullOrEmpty(email) && string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase))
                 || (!string.IsNullOrEmpty(phone) && u.TelefonoPrincipal == phone)) || UserByDocument(document) != null)
             {
