@@ -37,7 +37,7 @@ namespace Android.Host
         {
             if (!includeHidden && view.Visibility != ViewStates.Visible) return;
             var info = Describe(view);
-            var listed = info.IdName != null || !string.IsNullOrEmpty(info.Text) || info.Items != null || info.Image != null || info.Clickable || info.Editable;
+            var listed = info.IdName != null || !string.IsNullOrEmpty(info.Text) || info.Items != null || info.Image != null || info.Clickable || info.Editable || info.Error != null;
             if (listed)
             {
                 info.Depth = depth;
