@@ -36,7 +36,7 @@ namespace Data.services.Delegate
                     // with no entry throws and ends up in the catch block.
                     ModelEnvironment currentEnv = ServicesConstants.SERVICE_URL[ServicesConstants.TYPE_SERVICE[GetType()]];
 
-                    string url = currentEnv.PRD ? "https://api-prod.example" : "https://api-qual.example";
+                    string url = ServicesConstants.BackendUrl ?? (currentEnv.PRD ? "https://api-prod.example" : "https://api-qual.example");
                     url += "/emergencies/PowerOn/retrieve";
 
                     // CallToken runs before PrepareClient because the shared HttpClient is
@@ -132,7 +132,7 @@ namespace Data.services.Delegate
                     // token header set by PrepareClient does not apply here.
                     var client = new HttpClient();
 
-                    string url = currentEnv.PRD ? "https://gateway-pro.example" : "https://gateway-dev.example";
+                    string url = ServicesConstants.BackendUrl ?? (currentEnv.PRD ? "https://gateway-pro.example" : "https://gateway-dev.example");
                     client.BaseAddress = (new System.Uri(url));
 
                     if (currentEnv.PRD)
