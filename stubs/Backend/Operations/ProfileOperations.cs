@@ -1,6 +1,7 @@
 // Stand-in for the company's backend API: the profile edits of the profile tab (what
 // UserServiceDelegate.SetProfile sends from "Editar datos personales", and the user-identity
-// provisioning changes of ProvisioningChangeServiceDelegate: the password and the username).
+// provisioning changes of ProvisioningChangeServiceDelegate: the password and the username; and
+// the account deletion of RegisterAccountServiceDelegate).
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Http;
 
@@ -47,6 +48,20 @@ namespace Backend.Operations
             }
 
             user.Password = newPassword;
+            return Uid.Ok(new { success = true });
+        }
+
+        /// <summary>Deletes the account: it can no longer log in nor be found.</summary>
+        [Rest("DELETE", "/register/deleteIdAccount/")]
+        static IResult DeleteAccount(RestCall call)
+        {
+            var user = call.Store.UserByEvvanixId(call.Id);
+            if (user == null)
+            {
+                return Uid.Error(400, 40401, "Account not found");
+            }
+
+            call.Store.Users.Remove(user);
             return Uid.Ok(new { success = true });
         }
     }

@@ -3,9 +3,11 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using QuavaTia.Droid.App.AddDocument;
+using QuavaTia.Droid.App.Dialogs;
 using QuavaTia.Droid.App.Profile.ChangePassword;
 using QuavaTia.Droid.App.Profile.ChangeUsername;
 using QuavaTia.Droid.Modules.Core;
+using QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Biometric;
 using QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.CasesStatus;
 using QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Connect;
 using QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.CreditCardSpace;
@@ -21,8 +23,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
 {
     /// <summary>
     /// Profile tab ("Mi Evvanix") of the private home: notifications, credit card space, cases,
-    /// products, connect, digital invoice, account settings and sign-out. Back returns to the
-    /// summary tab.
+    /// products, connect, digital invoice, account settings (with the fingerprint login toggle and
+    /// the account deletion) and sign-out. Back returns to the summary tab.
     /// </summary>
     public class MyEvvanixFragment : HomeTabFragment, IMyEvvanixView, CloseSessionDialog.ICloseSessionView
     {
@@ -43,6 +45,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
         private RelativeLayout changeUsernameRelativeLayout;
         private RelativeLayout addDocumentRelativeLayout;
         private RelativeLayout editPersonalDataRelativeLayout;
+        private RelativeLayout biometricRelativeLayout;
+        private RelativeLayout deleteAccountRelativeLayout;
         private LinearLayout closeSessionLinearLayout;
 
         protected override string ScreenName => "Mi Evvanix";
@@ -66,6 +70,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
             changeUsernameRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.changeUsernameRelativeLayout);
             addDocumentRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.addDocumentRelativeLayout);
             editPersonalDataRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.editPersonalDataRelativeLayout);
+            biometricRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.biometricRelativeLayout);
+            deleteAccountRelativeLayout = view.FindViewById<RelativeLayout>(Resource.Id.deleteAccountRelativeLayout);
             closeSessionLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.closeSessionLinearLayout);
         }
 
@@ -105,6 +111,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix
             SetTap(changeUsernameRelativeLayout, "Cambiar usuario", presenter.OnClickedChangeUsername);
             SetTap(addDocumentRelativeLayout, "Agregar documento", presenter.OnClickedAddDocument);
             SetTap(editPersonalDataRelativeLayout, "Editar datos personales", presenter.OnClickedEditPersonalData);
+            SetTap(biometricRelativeLayout, "Ingreso con huella", () => StartActivity(new Intent(Context, typeof(BiometricActivity))));
+            SetTap(deleteAccountRelativeLayout, "Eliminar cuenta", () => DeleteUserDialog.ViewDialog(Activity));
             SetTap(closeSessionLinearLayout, "Cerrar sesión", closeSessionDialog.ShowCloseSessionDialog);
         }
 
