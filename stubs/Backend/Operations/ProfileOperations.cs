@@ -1,9 +1,31 @@
 // Stand-in for the company's backend API: the profile edits of the profile tab (what
 // UserServiceDelegate.SetProfile sends from "Editar datos personales", and the user-identity
 // provisioning changes of ProvisioningChangeServiceDelegate: the password and the username; and
-// the account deletion of RegisterAccountServiceDelegate).
+// the identity document added to an account and the account deletion of
+// RegisterAccountServiceDelegate).
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Http;
+
+namespace Backend
+{
+    public partial class Store
+    {
+        /// <summary>The identity documents added to accounts after registration (the profile tab's "Agregar documento").</summary>
+        public List<PersonalId> PersonalIds { get; set; } = new List<PersonalId>();
+    }
+
+    public class PersonalId
+    {
+        public string EvvanixId { get; set; }
+        /// <summary>The country code the app sends (CO, CL, ...; empty for a country it does not name).</summary>
+        public string Country { get; set; }
+        /// <summary>As the app sends it, e.g. CC-52998877 or 12345678-9.</summary>
+        public string Value { get; set; }
+    }
+}
 
 namespace Backend.Operations
 {
@@ -62,6 +84,50 @@ namespace Backend.Operations
             }
 
             call.Store.Users.Remove(user);
+            return Uid.Ok(new { success = true });
+        }
+
+        /// <summary>
+        /// Adds the personalId claims of attributes[] to the account. One held by another account
+        /// (added, or its registration document) is a 409 "Conflict"; one the account already holds
+        /// is a 403 "Forbidden".
+        /// </summary>
+        [Rest("PATCH", "/register/updateIdAccount/")]
+        static IResult AddPersonalId(RestCall call)
+        {
+            var user = call.Store.UserByEvvanixId(call.Id);
+            if (user == null)
+            {
+                return Uid.Error(400, 40401, "Account not found");
+            }
+
+            var documents = (call.Body?["attributes"] as JsonArray ?? new JsonArray())
+                .SelectMany(a => (a?["claims"] as JsonArray ?? new JsonArray())
+                    .Where(c => c?["name"]?.ToString() == "personalId")
+                    .Select(c => new PersonalId { EvvanixId = user.EvvanixId, Country = a["country"]?.ToString(), Value = c["value"]?.ToString() }))
+                .ToList();
+            if (documents.Count == 0 || documents.Any(d => string.IsNullOrEmpty(d.Value)))
+            {
+                return Uid.Error(400, 400, "Bad Request");
+            }
+
+            foreach (var document in documents)
+            {
+                string number = Regex.Replace(document.Value, "^[A-Z]+-", "");
+                var holders = call.Store.PersonalIds.Where(p => p.Value == document.Value).Select(p => p.EvvanixId)
+                    .Concat(call.Store.Users.Where(u => u.NumeroDocumentoIdentidad == number).Select(u => u.EvvanixId))
+                    .ToList();
+                if (holders.Any(id => id != user.EvvanixId))
+                {
+                    return Uid.Error(409, 409, "Conflict");
+                }
+                if (holders.Count > 0)
+                {
+                    return Uid.Error(403, 403, "Forbidden");
+                }
+            }
+
+            call.Store.PersonalIds.AddRange(documents);
             return Uid.Ok(new { success = true });
         }
     }
