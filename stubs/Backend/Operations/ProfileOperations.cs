@@ -1,8 +1,8 @@
-// Stand-in for the company's backend API: the profile edits of the profile tab (what
-// UserServiceDelegate.SetProfile sends from "Editar datos personales", and the user-identity
-// provisioning changes of ProvisioningChangeServiceDelegate: the password and the username; and
-// the identity document added to an account and the account deletion of
-// RegisterAccountServiceDelegate).
+// Stand-in for the company's backend API: the account changes of the profile tab (the
+// user-identity provisioning changes of ProvisioningChangeServiceDelegate: the password and the
+// username; the identity document added to an account and the account deletion of
+// RegisterAccountServiceDelegate). Its "Editar datos personales" (setProfile) is served with the
+// registration's profile writes in RegistrationOperations.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -31,28 +31,6 @@ namespace Backend.Operations
 {
     static class ProfileOperations
     {
-        /// <summary>
-        /// Stores the personal data sent for the account (evvanixID, else Username): names, mobile
-        /// and e-mail, as the form sent them; getProfile then reads them back.
-        /// </summary>
-        [Esb("/user/update", "setProfile")]
-        static JsonObject SetProfile(EsbCall call)
-        {
-            var user = call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("Username"));
-            if (user == null)
-            {
-                return Esb.Body("1", "Usuario no encontrado");
-            }
-
-            user.Nombre = call.Str("Nombre");
-            user.SegundoNombre = call.Str("SegundoNombre");
-            user.ApellidoPaterno = call.Str("ApellidoPaterno");
-            user.ApellidoMaterno = call.Str("ApellidoMaterno");
-            user.TelefonoPrincipal = call.Str("TelefonoPrincipal");
-            user.Email = call.Str("Email");
-            return Esb.Body("0", "OK");
-        }
-
         /// <summary>Sets the account's password to newPassword (an empty one is refused).</summary>
         [Rest("POST", "/provisioning/changePassword/")]
         static IResult ChangePassword(RestCall call)
@@ -70,6 +48,48 @@ namespace Backend.Operations
             }
 
             user.Password = newPassword;
+            return Uid.Ok(new { success = true });
+        }
+
+        /// <summary>
+        /// Replaces the account's e-mail (usernameType EMAIL) or phone (PHONE) with newUsername once
+        /// the code sent to it checks out (20001 expired, 20002 wrong); 409 when another account has it.
+        /// </summary>
+        [Rest("POST", "/provisioning/changeUser/")]
+        static IResult ChangeUsername(RestCall call)
+        {
+            var user = call.Store.UserByEvvanixId(call.Id);
+            string newUsername = call.Str("newUsername");
+            if (user == null || string.IsNullOrEmpty(newUsername))
+            {
+                return Uid.Error(400, 400, "Bad Request");
+            }
+
+            var holder = call.Store.UserByLogin(newUsername);
+            if (holder != null && holder != user)
+            {
+                return Uid.Error(409, 409, "Conflict");
+            }
+
+            int result = call.Store.CheckCode(call.Str("verificationId"), call.Str("code"));
+            if (result != 200)
+            {
+                return Uid.Reply(result, result == 20001 ? "Expired code" : "Invalid code", new { success = false });
+            }
+
+            if (call.Str("usernameType") == "EMAIL")
+            {
+                if (user.Username == user.Email)
+                {
+                    user.Username = newUsername;
+                }
+                user.Email = newUsername;
+            }
+            else
+            {
+                user.TelefonoPrincipal = newUsername;
+            }
+
             return Uid.Ok(new { success = true });
         }
 

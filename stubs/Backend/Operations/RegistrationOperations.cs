@@ -195,6 +195,9 @@ namespace Backend.Operations
             profile.ApellidoPaterno = call.Str("ApellidoPaterno") ?? profile.ApellidoPaterno;
             profile.ApellidoMaterno = call.Str("ApellidoMaterno") ?? profile.ApellidoMaterno;
             profile.Email = call.Str("Email") ?? profile.Email;
+            // The mobile (the profile tab's edit sends it as typed, 3001234567) is kept with the dial code, as the log-in sends it.
+            string mobile = call.Str("TelefonoPrincipal");
+            profile.TelefonoPrincipal = string.IsNullOrEmpty(mobile) ? profile.TelefonoPrincipal : mobile.StartsWith("+") ? mobile : "+57" + mobile;
 
             return Esb.Body("0", "OK");
         }
