@@ -127,12 +127,13 @@ namespace QuavaTia.Droid.App.ReverseMerge
         }
 
         /// <summary>
-        /// The password of a legacy account is reset on the legacy site.
+        /// The password is recovered as on the login screen (the legacy site has no reset page
+        /// for "CO").
         /// </summary>
-        public async void ClickRecoverPassword(Activity activity, Button btnReverseRecoverPassword)
+        public void ClickRecoverPassword(Activity activity, Button btnReverseRecoverPassword)
         {
             btnReverseRecoverPassword.Enabled = false;
-            await Browser.OpenAsync(new Uri(UserBusinessFacade.GetUrlResetPasswordOld("CO")), BrowserLaunchMode.SystemPreferred);
+            activity.StartActivity(new Intent(activity, typeof(PasswordRecovery.PasswordRecoveryEnterUsernameActivity)));
             btnReverseRecoverPassword.Enabled = true;
         }
     }

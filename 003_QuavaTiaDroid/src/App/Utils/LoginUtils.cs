@@ -96,7 +96,8 @@ namespace QuavaTia.Droid.App.Utils
 
         /// <summary>
         /// Looks the account up by username and stores it with the given refresh token as the
-        /// local session. The profile is stored as given (an empty one after a login).
+        /// local session (and its username as DataManager.UniqueIDAccount). The profile is stored
+        /// as given (an empty one after a login).
         /// </summary>
         public static async Task SearchAccountInfo(string refreshToken, GetProfileBody getProfileBody, string username)
         {
@@ -128,6 +129,8 @@ namespace QuavaTia.Droid.App.Utils
 
             ValidationUtility.SaveUserSession(username, refreshToken, getProfileBody, "");
             ValidationUtility.SaveAccountInfo(searchAccountResponse.accounts[0], COUNTRY);
+            // The session's username is the one the reverse merge screen signs in with.
+            DataManager.UniqueIDAccount = new Account { username = username };
         }
 
         /// <summary>
