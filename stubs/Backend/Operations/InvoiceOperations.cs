@@ -42,6 +42,8 @@ namespace Backend
         public int DiaReparto { get; set; }
         public int DiaLimitePago { get; set; }
         public int DiaSuspension { get; set; }
+        /// <summary>The supplies (CodigoSuministro) read in this cycle.</summary>
+        public List<string> Suministros { get; set; } = new List<string>();
     }
 }
 

@@ -75,6 +75,7 @@ namespace Backend.Operations
                         ConsumoUltimoPeriodo = consumptions.Count > 0 ? Text(consumptions[0], "ConsumoEnergia") : null,
                         UltimoValorFacturado = Text(invoice, "TotalDocumento"),
                         supply.Estrato,
+                        RutaLectura = call.Store.BillingCycles.FirstOrDefault(c => c.Suministros.Contains(supply.CodigoSuministro))?.Ciclo,
                         FechaInicialUltimoPeriodo = periodStart,
                         FechaFinalUltimoPeriodo = periodEnd,
                         FechaPrimerVencimiento = Text(invoice, "FechaVencimiento"),

@@ -69,7 +69,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
                 return;
             }
 
-            string cycle = supply.SupplyGeneralData?.ListaInformacionSuministro?.RutaLectura ?? string.Empty;
+            string cycle = supply.SupplyGeneralDataFaro.FirstOrDefault()?.RutaLectura ?? string.Empty;
 
             view?.ShowLoading();
             ServiceResponse response = await BusinessBase<InvoiceBusinessFacade>.Instance.GetCalendar(month, cycle, supply.CodigoMunicipio);
