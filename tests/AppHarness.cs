@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Android.Host;
 using Backend;
 using Data.services.Properties;
+using QuavaTia.Droid.Modules.Firebase;
 using QuavaTia.Droid.Modules.Main;
 
 namespace Tests
@@ -19,6 +21,10 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
+            // ... and a fresh app process: the remote config's statics outlive the device in this
+            // process, so its defaults (wiped with the device) would not be set again.
+            typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            FirebaseRemoteConfigValues.needCallFirebase = true;
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 
