@@ -88,6 +88,42 @@ namespace Backend.Operations
         }
 
         /// <summary>
+        /// E-mails a code to the account (or registration) of a document (Username) for
+        /// setPassword; CodigoValidacion is the code's verificationId. "136" for an unknown document.
+        /// </summary>
+        [Esb("/user/update", "recoverPassword")]
+        static JsonObject RecoverPassword(EsbCall call)
+        {
+            string document = call.Str("Username");
+            var user = call.Store.UserByDocument(document, true);
+            if (user == null)
+            {
+                return Esb.Body("136", "Usuario no existe");
+            }
+
+            var code = call.Store.SendCode(user.Email, "EMAIL", "RECOVER_PASSWORD", user.NumeroDocumentoIdentidad);
+
+            return Esb.Body("0", "OK", new { CodigoValidacion = code.VerificationId, user.Email });
+        }
+
+        /// <summary>The new password (PasswordNueva) of the document (Username) with the code recoverPassword sent; "01" for a wrong or expired code.</summary>
+        [Esb("/user/update", "setPassword")]
+        static JsonObject SetPassword(EsbCall call)
+        {
+            var user = call.Store.UserByDocument(call.Str("Username"), true);
+            var sent = user == null ? null : call.Store.OtpCodes.LastOrDefault(c => c.Username == user.NumeroDocumentoIdentidad && c.Code == call.Str("CodigoValidacion") && !c.Used);
+            if (sent == null || sent.Expires < DateTime.UtcNow)
+            {
+                return Esb.Body("01", "Código inválido o vencido");
+            }
+
+            user.Password = call.Str("PasswordNueva");
+            sent.Used = true;
+
+            return Esb.Body("0", "OK");
+        }
+
+        /// <summary>
         /// Checks the request's verificationId and code, and that the code went to the user (or,
         /// for a new username, to that contact); the code is used up on success.
         /// </summary>

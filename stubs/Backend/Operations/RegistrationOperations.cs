@@ -156,14 +156,18 @@ namespace Backend.Operations
             return Esb.Body("0", "OK", new { client.Nombre, client.Apellidos, client.Email, client.Movil });
         }
 
-        /// <summary>Writes the customer profile of a new registration (keyed by its evvanixID "TYPE-NUMBER").</summary>
+        /// <summary>
+        /// Writes the customer profile of a new registration (keyed by its document) and e-mails
+        /// the code that activates it as an account (activateAccount); "15" when the document
+        /// already has an account.
+        /// </summary>
         [Esb("/user/create", "createNewAccount")]
         static JsonObject CreateNewAccount(EsbCall call)
         {
             string document = call.Str("TipoDocumento") + "-" + call.Str("NumeroDocumento");
             if (call.Store.UserByDocument(document) != null)
             {
-                return Esb.Body("1", "El usuario ya existe");
+                return Esb.Body("15", "Usuario ya registrado");
             }
 
             var profile = call.Store.UserByDocument(document, true);
@@ -180,6 +184,43 @@ namespace Backend.Operations
             profile.ApellidoPaterno = call.Str("ApellidoPaterno");
             profile.ApellidoMaterno = call.Str("ApellidoMaterno");
             profile.IdCliente = call.Str("NumeroDocumento");
+            profile.TelefonoPrincipal = call.Str("TelefonoPrincipal");
+            profile.Password = call.Str("Password");
+            call.Store.SendCode(profile.Email, "EMAIL", "ACTIVATION", profile.NumeroDocumentoIdentidad);
+
+            return Esb.Body("0", "OK");
+        }
+
+        /// <summary>
+        /// Activates the account of the profile whose e-mailed code (createNewAccount or
+        /// recoverPassword) is given; an account already active answers "05". A wrong code is "1",
+        /// an expired one "2".
+        /// </summary>
+        [Esb("/user/update", "activateAccount")]
+        static JsonObject ActivateAccount(EsbCall call)
+        {
+            var sent = call.Store.OtpCodes.LastOrDefault(c => c.Code == call.Str("OTP") && !c.Used && (c.Process == "ACTIVATION" || c.Process == "RECOVER_PASSWORD"));
+            if (sent == null)
+            {
+                return Esb.Body("1", "Código inválido");
+            }
+
+            if (sent.Expires < DateTime.UtcNow)
+            {
+                return Esb.Body("2", "Código vencido");
+            }
+
+            var profile = call.Store.Profiles.FirstOrDefault(p => p.NumeroDocumentoIdentidad == sent.Username);
+            if (profile == null)
+            {
+                return Esb.Body("05", "La cuenta ya está activa");
+            }
+
+            call.Store.Profiles.Remove(profile);
+            profile.Username = profile.Email;
+            profile.EvvanixId = Guid.NewGuid().ToString();
+            call.Store.Users.Add(profile);
+            sent.Verified = true;
 
             return Esb.Body("0", "OK");
         }
