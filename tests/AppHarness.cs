@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Android.Host;
 using Backend;
 using Data.services.Properties;
+using QuavaTia.Droid.Modules.Firebase;
 using QuavaTia.Droid.Modules.Main;
 
 namespace Tests
@@ -19,6 +21,13 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
+            // A fresh process too for the remote-config holder, which sets its defaults once: the
+            // device's start wipes them, and without them an error response throws in the app's
+            // SSL check.
+            typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // And the summary's reload flags, which a test ending away from the home leaves raised.
+            Common.functions.DataManager.ReloadViewResumen = false;
+            Common.functions.DataManager.SelectedRowSupply = false;
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 
