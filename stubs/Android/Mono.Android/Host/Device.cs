@@ -28,6 +28,7 @@ namespace Android.Host
     {
         static readonly List<Exception> crashes = new List<Exception>();
         static readonly List<string> externalIntents = new List<string>();
+        static readonly List<string> openedFiles = new List<string>();
         static readonly List<string> analytics = new List<string>();
         static readonly List<string> crashReports = new List<string>();
         static readonly List<PhotoRequest> photoRequests = new List<PhotoRequest>();
@@ -116,6 +117,15 @@ namespace Android.Host
             }
         }
 
+        // The files that other apps opened for the app (a PDF viewer given a link), as local paths.
+        public static IReadOnlyList<string> OpenedFiles
+        {
+            get
+            {
+                lock (openedFiles) return openedFiles.ToList();
+            }
+        }
+
         // All toasts shown since the start.
         public static IReadOnlyList<string> Toasts => Windows.Toasts;
 
@@ -194,9 +204,11 @@ namespace Android.Host
             lock (photoRequests) photoRequests.Clear();
             lock (crashes) crashes.Clear();
             lock (externalIntents) externalIntents.Clear();
+            lock (openedFiles) openedFiles.Clear();
             lock (analytics) analytics.Clear();
             lock (crashReports) crashReports.Clear();
             NetworkWatch.Start();
+            AppFilesFolder();
             Loop = new UiLoop();
             var launch = intent == null ? new Intent(Intent.ActionMain) : new Intent(intent);
             launch.Component = activity;
@@ -425,6 +437,8 @@ namespace Android.Host
             var text = intent.ToString();
             lock (externalIntents) externalIntents.Add(text);
             Notify(DeviceEventKind.Intent, text);
+            OpenPdf(intent);
+            OpenLocalPdf(intent);
             if (requestCode < 0 || from == null) return;
             var answer = ExternalActivity?.Invoke(intent);
             if (answer == null && IsPhotoIntent(intent))
@@ -438,6 +452,56 @@ namespace Android.Host
                 return;
             }
             Reply(from, requestCode, answer?.ResultCode ?? Result.Canceled, answer?.Data);
+        }
+
+        // The phone's PDF viewer: a link to a .pdf given to ACTION_VIEW is downloaded and kept in a
+        // folder of the device, as a viewer would before showing it.
+        static void OpenPdf(Intent intent)
+        {
+            var uri = intent.Data;
+            if (intent.Action != Intent.ActionView || uri == null || (uri.Scheme != "http" && uri.Scheme != "https")
+                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return;
+            string text;
+            try
+            {
+                using (var client = new System.Net.Http.HttpClient())
+                {
+                    var bytes = client.GetByteArrayAsync(uri.ToString()).GetAwaiter().GetResult();
+                    var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId);
+                    System.IO.Directory.CreateDirectory(folder);
+                    var path = System.IO.Path.Combine(folder, System.IO.Path.GetFileName(uri.Path));
+                    System.IO.File.WriteAllBytes(path, bytes);
+                    lock (openedFiles) openedFiles.Add(path);
+                    text = "the PDF viewer opened " + path + " (" + bytes.Length + " bytes)";
+                }
+            }
+            catch (Exception e) when (e is System.Net.Http.HttpRequestException || e is System.IO.IOException)
+            {
+                text = "the PDF viewer could not open " + uri + ": " + e.Message;
+            }
+            Notify(DeviceEventKind.File, text);
+        }
+
+        // The PDF viewer given a file of the app (file://...pdf) opens it where it is.
+        static void OpenLocalPdf(Intent intent)
+        {
+            var uri = intent.Data;
+            if (intent.Action != Intent.ActionView || uri == null || uri.Scheme != "file"
+                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return;
+            var text = System.IO.File.Exists(uri.Path)
+                ? "the PDF viewer opened " + uri.Path + " (" + new System.IO.FileInfo(uri.Path).Length + " bytes)"
+                : "the PDF viewer could not open " + uri + ": no such file";
+            if (System.IO.File.Exists(uri.Path)) lock (openedFiles) openedFiles.Add(uri.Path);
+            Notify(DeviceEventKind.File, text);
+        }
+
+        // The app's own files folder (Environment.SpecialFolder.Personal, as on Android), a folder
+        // of the device; .NET reads it from XDG_DOCUMENTS_DIR and answers "" while it doesn't exist.
+        static void AppFilesFolder()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId, "app");
+            System.IO.Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", folder);
         }
 
         static void Reply(Activity to, int requestCode, Result resultCode, Intent data) => Loop.Post(() =>
