@@ -21,10 +21,14 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
-            // ... and a fresh app process: the remote config's statics outlive the device in this
-            // process, so its defaults (wiped with the device) would not be set again.
+            // A fresh app process too: the app's statics outlive the device in this process. The
+            // remote-config holder sets its defaults once (the device's start wipes them, and
+            // without them an error response throws in the app's SSL check), and the summary's
+            // reload flags stay raised by a test that ends away from the home.
             typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             FirebaseRemoteConfigValues.needCallFirebase = true;
+            Common.functions.DataManager.ReloadViewResumen = false;
+            Common.functions.DataManager.SelectedRowSupply = false;
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 
