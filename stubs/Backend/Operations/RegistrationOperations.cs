@@ -83,6 +83,12 @@ namespace Backend
             string phone = body["phoneNumber"]?.ToString();
             var claim = body["attributes"]?[0]?["claims"]?[0];
             string document = claim?["value"]?.ToString() ?? "";
+            if (claim?["name"]?.ToString() == "businessId")
+            {
+                // A NIT comes formatted as 900.123.456-7: the number with its check digit.
+                document = "NIT-" + document.Replace(".", "").Replace("-", "");
+            }
+
             if (Users.Any(u => (!string.IsNullOrEmpty(email) && string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase))
                 || (!string.IsNullOrEmpty(phone) && u.TelefonoPrincipal == phone)) || UserByDocument(document) != null)
             {
@@ -195,7 +201,9 @@ namespace Backend.Operations
             profile.ApellidoPaterno = call.Str("ApellidoPaterno") ?? profile.ApellidoPaterno;
             profile.ApellidoMaterno = call.Str("ApellidoMaterno") ?? profile.ApellidoMaterno;
             profile.Email = call.Str("Email") ?? profile.Email;
-            profile.TelefonoPrincipal = call.Str("TelefonoPrincipal") ?? profile.TelefonoPrincipal;
+            // The mobile (the profile tab's edit sends it as typed, 3001234567) is kept with the dial code, as the log-in sends it.
+            string mobile = call.Str("TelefonoPrincipal");
+            profile.TelefonoPrincipal = string.IsNullOrEmpty(mobile) ? profile.TelefonoPrincipal : mobile.StartsWith("+") ? mobile : "+57" + mobile;
 
             return Esb.Body("0", "OK");
         }
