@@ -69,6 +69,9 @@ namespace Backend
             {
                 lock (Store) return Store.Files.TryGetValue(name, out var file) ? Results.File(file, name.EndsWith(".pdf") ? "application/pdf" : "application/octet-stream") : Results.NotFound();
             });
+            // The maps geocoding and the outage schedule sheet, outside services called without the backend's token (Operations/AddressOperations.cs).
+            app.MapGet("/maps/api/geocode/json", (HttpRequest request) => { lock (Store) return Operations.AddressOperations.Geocode(Store, request); });
+            app.MapGet("/v4/spreadsheets/{id}/values/{range}", (HttpRequest request) => { lock (Store) return Operations.AddressOperations.OutageSheet(Store, request); });
             app.Map("/{**path}", Dispatch);
         }
 

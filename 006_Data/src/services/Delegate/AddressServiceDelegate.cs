@@ -314,7 +314,7 @@ namespace Data.services.Delegate
             {
                 if (GetNetworkStatus())
                 {
-                    string urlServices = "https://sheets.googleapis.com/v4/spreadsheets/YOUR_SCHEDULE_SPREADSHEET_ID/values/mantenimientos?key=YOUR_GOOGLE_API_KEY";
+                    string urlServices = (ServicesConstants.BackendUrl ?? "https://sheets.googleapis.com") + "/v4/spreadsheets/YOUR_SCHEDULE_SPREADSHEET_ID/values/mantenimientos?key=YOUR_GOOGLE_API_KEY";
 
                     HttpResponseMessage requestNewRequest = await HttpClientWithoutSSLPinning.GetAsync(urlServices);
                     string htmlResult = await requestNewRequest.Content.ReadAsStringAsync();

@@ -11,7 +11,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.A
     /// </summary>
     public class ApiGeoCode
     {
-        private const string GEOCODE_URL = "https://maps.googleapis.com/maps/api/geocode/json?components=country:CO&address={0}&key={1}";
+        private const string GEOCODE_HOST = "https://maps.googleapis.com";
+        private const string GEOCODE_URL = "/maps/api/geocode/json?components=country:CO&address={0}&key={1}";
 
         public List<GeoCodeResult> results { get; set; }
         public string status { get; set; }
@@ -25,7 +26,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.A
             {
                 using (var client = new HttpClient())
                 {
-                    string url = string.Format(GEOCODE_URL, System.Uri.EscapeDataString(address), apiKey);
+                    string url = (Data.services.Properties.ServicesConstants.BackendUrl ?? GEOCODE_HOST) + string.Format(GEOCODE_URL, System.Uri.EscapeDataString(address), apiKey);
                     string json = await client.GetStringAsync(url);
                     return JsonConvert.DeserializeObject<ApiGeoCode>(json);
                 }

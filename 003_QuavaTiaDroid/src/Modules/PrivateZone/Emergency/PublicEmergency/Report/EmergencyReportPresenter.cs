@@ -164,7 +164,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.PublicEmergency.Report
                 TelefonoPrincipal = string.IsNullOrEmpty(userSession.userData.TelefonoPrincipal) ? string.Empty: userSession.userData.TelefonoPrincipal,
                 TelefonoSecundario = string.IsNullOrEmpty(userSession.userData.TelefonoSecundario)?string.Empty: userSession.userData.TelefonoSecundario,
                 Direccion = address,
-                Nota = observation,
+                // The street-lighting request reads the note as lights#/#power#/#reference#/#observation.
+                Nota = string.Join("#/#", string.Empty, string.Empty, reference, observation),
                 Email = string.IsNullOrEmpty(userSession.userData.Email)? string.Empty: userSession.userData.Email,
                 TipoSolicitud = reason,
                 SolicitudSubTipo = subReason,
