@@ -44,14 +44,14 @@ namespace Backend.Operations
     static class CaseOperations
     {
         /// <summary>
-        /// Files a request for a supply: "0" with its NumeroCaso; "1" for an unknown supply or an
-        /// empty observation.
+        /// Files a request for a supply, or for a public place (no supply, e.g. the public-area
+        /// emergency): "0" with its NumeroCaso; "1" for an unknown supply or an empty observation.
         /// </summary>
         [Esb("/case/create", "newRequest")]
         static JsonObject NewRequest(EsbCall call)
         {
             string supply = call.Str("NumeroSuministro");
-            if (call.Store.Supply(supply) == null || string.IsNullOrWhiteSpace(call.Str("Nota")))
+            if ((!string.IsNullOrEmpty(supply) && call.Store.Supply(supply) == null) || string.IsNullOrWhiteSpace(call.Str("Nota")))
             {
                 return Esb.Body("1", "No se pudo registrar la solicitud");
             }
