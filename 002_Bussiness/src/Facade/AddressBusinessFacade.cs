@@ -191,7 +191,7 @@ namespace Bussiness.Facade
         }
 
         /// <summary>
-        /// Maps each row (city, address at 2, start at 3, end at 4, "lat lon" at 5) to a schedule;
+        /// Maps each row (city, place at 1, address at 2, start at 3, end at 4, "lat lon" at 5) to a schedule;
         /// rows that fail to parse are logged and skipped, so the result can be shorter than the
         /// input.
         /// </summary>
@@ -205,6 +205,7 @@ namespace Bussiness.Facade
                 {
                     var item_model = new BlackouSchedule();
                     item_model.city = array[i][0].ToString();
+                    item_model.place = array[i][1].ToString();
                     item_model.address = array[i][2].ToString();
                     item_model.startDate = array[i][3].ToString();
                     item_model.endDate = array[i][4].ToString();
