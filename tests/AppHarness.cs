@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using Android.Host;
 using Backend;
+using System.Linq;
+using Data.services.Caching;
 using Data.services.Properties;
 using QuavaTia.Droid.Modules.Main;
 
@@ -19,6 +21,8 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
+            // A fresh app holds no service token from an earlier run's backend.
+            foreach (var service in ServiceDataManager.tokensServices.Keys.ToList()) ServiceDataManager.tokensServices[service] = string.Empty;
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 

@@ -1,0 +1,201 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.Host;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The meter self-reading and the emergency tab: public-area emergency, street light, scheduled outages.</summary>
+    public class EmergencyTests
+    {
+        static void Tap(string view)
+        {
+            Device.Click(view);
+            Device.WaitIdle();
+        }
+
+        static string Text(string view) => Device.GetView(view).Text;
+
+        static string Dialog() => Device.GetScreen().Dialogs.Last().Views.Single(v => v.IdName == "dialog_generic_textview_message").Text;
+
+        static string Photo()
+        {
+            var photo = Path.Combine(Path.GetTempPath(), "meter-dial.png");
+            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg=="));
+            return photo;
+        }
+
+        /// <summary>From the summary tab to step two of the self-reading, then a photo of the dial into the selection sheet.</summary>
+        static void PhotographTheDial()
+        {
+            Tap("option_resume_enter_reading_CardView");
+            Assert.Equal("MeterReadingActivity", Device.CurrentActivity);
+            Tap("meterReadingAcceptCheckBox");
+            Tap("meterReadingStartButton");
+            Assert.Equal("88001122", Text("meterSerialNumberTextView"));
+            Tap("'Sí, es mi medidor'");
+            Tap("takePhotoButton");
+            Tap("takePhotoButton");
+            Device.HandInPhoto(Photo());
+            Device.WaitIdle();
+        }
+
+        static void TypeTheReading(string reading)
+        {
+            Tap("keyBoardOptionButton");
+            Device.Type("readingEditText", reading);
+            Tap("confirmKeyboardButton");
+        }
+
+        [Fact]
+        public void APhotoOfTheDialIsReadAndTheConfirmedReadingClosesTheTask()
+        {
+            using (var app = new AppHarness())
+            {
+                AppHarness.LogIn();
+                PhotographTheDial();
+
+                Assert.Equal("Leímos 12140 en tu medidor. ¿Es correcto?", Text("rateTitleTextView"));
+                Tap("'Sí, es correcta'");
+                Assert.Equal("12140", Text("photoTextView"));
+                Tap("'Enviar lectura'");
+
+                Assert.Equal("¡Recibimos tu lectura!", Text("titleTextView[1]"));
+                var task = app.Store.ReadingTasks.Single(t => t.taskId == "AL-3001234-01");
+                var reading = task.Execution["taskExecutionUserDataPayload"]["valueMetering"][0];
+                Assert.Equal((12140.0, "AE", "Lectura desde foto"), ((double)reading["value"], reading["tag"].ToString(), reading["readingMode"].ToString()));
+                Assert.NotNull(task.Images.Single().File);
+
+                Tap("resumeButton");
+                Tap("option_resume_enter_reading_CardView");
+                Assert.Equal("HomeActivity", Device.CurrentActivity);
+                Assert.StartsWith("Hoy no corresponde ingresar la lectura de tu medidor.", Dialog());
+            }
+        }
+
+        [Fact]
+        public void ATypedReadingOfZeroKeepsSendOffAndOneOutOfRangeShowsTheRangeScreen()
+        {
+            using (var app = new AppHarness())
+            {
+                AppHarness.LogIn();
+                PhotographTheDial();
+                TypeTheReading("0");
+                Assert.False(Device.GetView("'Enviar lectura'").Enabled);
+
+                Tap("takePhotoButton");
+                Tap("takePhotoButton");
+                Device.HandInPhoto(Photo());
+                Device.WaitIdle();
+                TypeTheReading("99999");
+                Tap("'Enviar lectura'");
+
+                Assert.True(Device.GetView("retryButton").Shown);
+                Assert.Null(app.Store.ReadingTasks.Single().Execution);
+                Tap("retryButton");
+                Assert.True(Device.GetView("meterReadingAcceptCheckBox").Shown);
+            }
+        }
+
+        [Fact]
+        public void APublicAreaEmergencyAtTheAddressFoundIsFiledAsACase()
+        {
+            using (var app = new AppHarness())
+            {
+                AppHarness.LogIn();
+                Device.SetLocation(4.6330, -74.0680);
+                Tap("navigation_menu_emergency");
+                Tap("emergencyLinearLayout");
+                Assert.Equal("Calle 45 12-30, Bogota D C", Text("emergencyMapHeaderAddressTextView"));
+
+                Tap("findAddreassRelativeLayout");
+                Device.Type("searchAddressTextInputEditText", "Calle 26 68");
+                Tap("searchAddressButton");
+                Device.Pick("searchAddressRecyclerView", 0);
+                Device.WaitIdle();
+                Assert.Equal("Calle 26 68-35, Bogota D C", Text("emergencyMapHeaderAddressTextView"));
+                Tap("emergencyMapConfirmAddressButton");
+
+                Device.Type("observationEditText", "Poste inclinado sobre la calle");
+                Device.Type("referenceEditText", "Frente al parque");
+                Assert.False(Device.GetView("reportButton").Enabled);
+                Device.Pick("reasonMaterialSpinner", 2);
+                Tap("reportButton");
+
+                var filed = app.Store.Cases.Single();
+                Assert.Equal("Número de solicitud: " + filed.NumeroProtocolo, Text("caseNumberTextView"));
+                Assert.Equal(("MOTCO001", "SUBCO047"), (filed.TipoSolicitud, filed.SolicitudSubTipo));
+                Assert.Equal("(Poste inclinado sobre la calle) / App /  / Ref: Frente al parque / Obs: ", filed.Notas);
+            }
+        }
+
+        [Fact]
+        public void APointWithNoAddressNearOrASearchWithNoMatchLeavesNothingToConfirm()
+        {
+            using (new AppHarness())
+            {
+                AppHarness.LogIn();
+                Device.SetLocation(4.7000, -74.2000);
+                Tap("navigation_menu_emergency");
+                Tap("emergencyLinearLayout");
+                Assert.False(Device.GetView("emergencyMapConfirmAddressButton").Enabled);
+
+                Device.TapMap(4.6560, -74.0950);
+                Device.WaitIdle();
+                Assert.True(Device.GetView("emergencyMapConfirmAddressButton").Enabled);
+                Device.TapMap(4.6600, -74.1000);
+                Device.WaitIdle();
+                Assert.False(Device.GetView("emergencyMapConfirmAddressButton").Enabled);
+
+                Tap("findAddreassRelativeLayout");
+                Device.Type("searchAddressTextInputEditText", "Avenida Inexistente 999");
+                Tap("searchAddressButton");
+                Assert.Empty(Device.GetView("searchAddressRecyclerView").Items);
+            }
+        }
+
+        [Fact]
+        public void TheStreetLightOptionExplainsTheChatAndItsButtonOpensIt()
+        {
+            using (new AppHarness())
+            {
+                AppHarness.LogIn();
+                Tap("navigation_menu_emergency");
+                Tap("streetLightingLinearLayout");
+
+                Assert.Equal("StreetLightingMessageActivity", Device.CurrentActivity);
+                Tap("btnContactUs");
+                Assert.Contains("act=android.intent.action.VIEW dat=https://api.whatsapp.com/send/", Device.ExternalIntents.Last());
+            }
+        }
+
+        [Fact]
+        public void TheScheduledOutagesAreMarkedAndATappedOneShowsItsAreaAndDates()
+        {
+            using (var app = new AppHarness())
+            {
+                AppHarness.LogIn();
+                Device.SetLocation(4.6330, -74.0680);
+                Tap("navigation_menu_emergency");
+                Tap("blackoutScheduleLinearLayout");
+
+                Assert.Equal("Cortes programados: 3", Text("blackoutScheduleHeaderTextView"));
+                Assert.Equal(3, Device.GetView("googleMapView").Items.Count);
+
+                Device.Type("searchAutoCompleteTextView", "Calle 80");
+                Device.WaitIdle();
+                Device.Pick("searchAutoCompleteTextView", 0);
+                Device.WaitIdle();
+                Assert.StartsWith("camera 4.6935,-74.087", Text("googleMapView"));
+
+                var chapinero = app.Store.ScheduledOutages.Single(o => o.Sector == "Chapinero");
+                Device.TapMap(chapinero.Latitud, chapinero.Longitud);
+                Device.WaitIdle();
+                Assert.Equal("Chapinero, Bogotá", Text("blackoutSchedulePlaceTextView"));
+                Assert.Equal("Cl 57 a Cl 63 entre Cra 7 y Cra 13", Text("blackoutScheduleAddressTextView"));
+                Assert.Equal("Desde " + chapinero.FechaInicio + " 08:00 hasta " + chapinero.FechaFin + " 14:00", Text("blackoutScheduleDatesTextView"));
+            }
+        }
+    }
+}
