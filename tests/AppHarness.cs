@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Android.Host;
 using Backend;
 using Data.services.Properties;
+using QuavaTia.Droid.Modules.Firebase;
 using QuavaTia.Droid.Modules.Main;
 
 namespace Tests
@@ -19,6 +21,10 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
+            // A fresh process too: the app's remote-config holder sets its defaults again on the
+            // fresh device (kept from an earlier test, it would read none, and the SSL check after
+            // any failed call would throw instead of letting the screen show its message).
+            typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 
