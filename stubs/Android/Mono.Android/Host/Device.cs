@@ -439,6 +439,11 @@ namespace Android.Host
             Notify(DeviceEventKind.Intent, text);
             OpenPdf(intent);
             OpenLocalPdf(intent);
+            if (intent.Action == Intent.ActionView && intent.Data != null && Redirect(intent.Data.ToString()) is string link)
+            {
+                // The browser shows a page of this machine that sends a link back (a sign-in's code).
+                Notify(DeviceEventKind.Intent, "browser: the page sends back " + link);
+            }
             if (requestCode < 0 || from == null) return;
             var answer = ExternalActivity?.Invoke(intent);
             if (answer == null && IsPhotoIntent(intent))
@@ -480,6 +485,25 @@ namespace Android.Host
                 text = "the PDF viewer could not open " + uri + ": " + e.Message;
             }
             Notify(DeviceEventKind.File, text);
+        }
+
+        // Where a page of this machine (http on a loopback address) redirects to, as a browser or a
+        // web view would follow it; null for another page or no redirect.
+        internal static string Redirect(string url)
+        {
+            if (!System.Uri.TryCreate(url, UriKind.Absolute, out var uri) || uri.Scheme != "http" || !uri.IsLoopback) return null;
+            try
+            {
+                using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }))
+                {
+                    var response = client.GetAsync(uri).GetAwaiter().GetResult();
+                    return (int)response.StatusCode / 100 == 3 ? response.Headers.Location?.ToString() : null;
+                }
+            }
+            catch (System.Net.Http.HttpRequestException)
+            {
+                return null;
+            }
         }
 
         // The PDF viewer given a file of the app (file://...pdf) opens it where it is.

@@ -1,7 +1,9 @@
 // Stand-in for Android.Webkit.WebView (Mono.Android): a page view with a history. Loading a page
 // (by the app, or by the host: Android.Host.Device.Navigate, standing for what the user does in the
-// page) tells the WebViewClient that the page started and finished; the stand-in fetches nothing.
-// The host sees the address, or the text of HTML the app loads itself.
+// page) tells the WebViewClient that the page started and finished. The stand-in fetches only pages
+// of this machine (the backend replacement's), to follow their redirects as a web view does (a
+// sign-in page that sends back its code); others are not fetched. The host sees the address, or the
+// text of HTML the app loads itself.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Android.Content;
@@ -76,10 +78,12 @@ namespace Android.Webkit
             if (destroyed) return;
             history.Add(url);
             client.OnPageStarted(this, url, null);
+            var redirect = Host.Device.Redirect(url);
             Host.Device.Loop.Post(() =>
             {
                 if (destroyed || Url != url) return;
                 client.OnPageFinished(this, url);
+                if (redirect != null) Load(redirect);
             });
         }
 
