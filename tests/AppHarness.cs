@@ -21,10 +21,11 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
-            // A fresh process too for the remote-config holder, which sets its defaults once: the
-            // device's start wipes them, and without them an error response throws in the app's
-            // SSL check.
+            // A fresh process too for the remote-config holder, which sets its defaults once, and
+            // for the flag that fetches them first: the device's start wipes them, and without
+            // them an error response throws in the app's SSL check.
             typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            FirebaseRemoteConfigValues.needCallFirebase = true;
             // And the summary's reload flags, which a test ending away from the home leaves raised.
             Common.functions.DataManager.ReloadViewResumen = false;
             Common.functions.DataManager.SelectedRowSupply = false;

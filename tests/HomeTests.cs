@@ -107,8 +107,24 @@ namespace Tests
                 var due = System.DateTime.Today.AddDays(5).ToString("dd/MM");
                 Assert.StartsWith("Vence el 1era " + due, Device.GetView("lblHomeConsumptionDateExpiration").Text);
                 Assert.True(Device.GetView("btnHomeConsumptionBtnPay").Shown);
+                // The chart's last bar is the newest consumption; the badge tells of unread notifications.
+                Assert.Equal(app.Store.Supply("3001234").ListaConsumos[0]["ConsumoEnergia"] + " kwh", Device.GetView("lblConsumptionKwhFifth").Text);
+                Assert.True(Device.GetView("notificationBadgeView").Shown);
                 var texts = Device.GetScreen().Activity.Views.Select(v => v.Text).ToList();
                 Assert.Subset(texts.ToHashSet(), new[] { "Facturas anteriores", "Pagos anteriores", "Falla en el hogar", "Ingresar lectura", "Calendario de facturación" }.ToHashSet());
+            }
+        }
+
+        [Fact]
+        public void WithEveryNotificationReadTheBadgeIsHidden()
+        {
+            using (var app = new AppHarness())
+            {
+                app.Store.Notifications.ForEach(n => n.Estado = "completed");
+                AppHarness.LogIn();
+
+                Assert.Equal("Resumen", Device.GetView("resumeTitleTextView").Text);
+                Assert.Null(Device.GetScreen().Find("notificationBadgeView"));
             }
         }
 
@@ -183,7 +199,8 @@ namespace Tests
                 Assert.Equal("Revisa el número de cliente, parece que no es correcto.", Device.GetView("clientNumberTextInputLayout").Error);
                 Assert.False(Device.GetView("addSupplyButton").Enabled);
 
-                AddSupply("3009012-0", "88004433");
+                // A right check digit, but no supply of the store has the number.
+                AddSupply("3099999-9", "88004433");
                 Assert.Equal("Revisa el número de cliente, parece que no es correcto.", Device.GetView("clientNumberTextInputLayout").Error);
 
                 AddSupply("3004321-9", "88001122");
