@@ -21,9 +21,8 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
-            // A fresh process too for the remote-config holder, which sets its defaults once, and
-            // for the flag that fetches them first: the device's start wipes them, and without
-            // them an error response throws in the app's SSL check.
+            // ... and a fresh app process: the remote config's statics outlive the device in this
+            // process, so its defaults (wiped with the device) would not be set again.
             typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             FirebaseRemoteConfigValues.needCallFirebase = true;
             // And the summary's reload flags, which a test ending away from the home leaves raised.
