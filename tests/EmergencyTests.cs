@@ -99,6 +99,52 @@ namespace Tests
         }
 
         [Fact]
+        public void AnSOSWithNoOpenTicketReportsTheFailureAndTheNextSOSShowsTheTicket()
+        {
+            using (var app = new AppHarness())
+            {
+                AppHarness.LogIn();
+                Tap("option_SOS_CardView");
+                Assert.Equal("PublicFormActivity", Device.CurrentActivity);
+                Device.Type("publicFormInputNameEditText", "Ana");
+                Device.Type("publicFormInputLastnameEditText", "Gomez");
+                Device.Type("publicFormInputDocumentNumberEditText", "1020304050");
+                Device.Type("publicFormInputEmailEditText", "ana.gomez@correo.test");
+                Device.Type("publicFormInputPhoneEditText", "3001234567");
+                Tap("publicFormNextButton");
+
+                Device.Pick("reasonMaterialSpinner", 1);
+                Assert.False(Device.GetView("nextButton").Enabled);
+                Device.Type("observationEditText", "Sin luz en toda la casa");
+                Tap("nextButton");
+
+                var ticket = app.Store.FailureTickets.Single(t => t.NumeroSuministro == "3001234");
+                Assert.Equal("Número de caso: " + ticket.NumeroTicket, Text("numberCaseTextView"));
+                Assert.Equal(("SUBCO001", "Sin luz en toda la casa"), (ticket.SolicitudSubTipo, ticket.Nota));
+
+                while (Device.CurrentActivity != "HomeActivity") { Device.Back(); Device.WaitIdle(); }
+                Tap("option_SOS_CardView");
+                Assert.Equal("FailureAtHomeActivity", Device.CurrentActivity);
+                Assert.Equal("Número de ticket: " + ticket.NumeroTicket, Text("lblSubtitleFailureAtHome"));
+            }
+        }
+
+        [Fact]
+        public void TheEmergencyTabsFailureListOpensTheChosenSupplysReport()
+        {
+            using (new AppHarness())
+            {
+                AppHarness.LogIn();
+                Tap("navigation_menu_emergency");
+                Tap("blackoutLinearLayout");
+                Tap("supply_item_button_select[1]");
+
+                Assert.Equal("PublicFormActivity", Device.CurrentActivity);
+                Assert.Equal("Número de cliente 3005678", Text("publicFormNumberSupplyTextView"));
+            }
+        }
+
+        [Fact]
         public void APublicAreaEmergencyAtTheAddressFoundIsFiledAsACase()
         {
             using (var app = new AppHarness())

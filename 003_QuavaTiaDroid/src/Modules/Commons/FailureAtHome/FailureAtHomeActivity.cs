@@ -4,6 +4,10 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Bussiness.Facade;
+using Data.models.Response.Supply.Retrive;
+using Data.services.Result;
+using Newtonsoft.Json;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicForm;
 using QuavaTia.Droid.Modules.PublicZone.PublicHome;
@@ -221,10 +225,20 @@ namespace QuavaTia.Droid.Modules.Commons.FailureAtHome
 
         /// <summary>
         /// No open ticket: the report form takes over with the same supply extras. This screen is
-        /// closed, so Back from the form returns to the screen that opened it.
+        /// closed, so Back from the form returns to the screen that opened it. The private zone's
+        /// supplies carry no detail, so it is looked up first, as the public zone's client-number
+        /// step does.
         /// </summary>
-        public void SentToReport()
+        public async void SentToReport()
         {
+            if (!isPublicZone && JsonConvert.DeserializeObject<SupplyDetailBody>(supply ?? "null") == null)
+            {
+                ServiceResponse response = await SupplyBusinessFacade.Instance.SupplyDetail(supplyNumber, "8");
+                if (response.Success)
+                {
+                    supply = JsonConvert.SerializeObject(((SupplyDetailResponse)response.ResponseBody).Body);
+                }
+            }
             var intent = new Intent(this, typeof(PublicFormActivity));
             intent.PutExtra(PublicFormActivity.EXTRA_SUPPLY, supply);
             intent.PutExtra(PublicFormActivity.EXTRA_SUPPLY_NUMBER, supplyNumber);
