@@ -8,6 +8,8 @@ namespace Tests
     /// <summary>The profile tab ("Mi Evvanix") and the screens it opens.</summary>
     public class ProfileTests
     {
+        const string AnaId = "7c9e6679-7425-40de-944b-e07fc1f90ae7";
+
         static void OpenProfileOption(string option)
         {
             AppHarness.LogIn();
@@ -97,6 +99,45 @@ namespace Tests
         }
 
         [Fact]
+        public void CasesListTheStoreOnesFilterThemAndOpenTheirDetail()
+        {
+            using (new AppHarness())
+            {
+                OpenProfileOption("statusCasesRelativeLayout");
+                Assert.Equal(2, Device.GetView("casesRecyclerView").Items.Count);
+
+                Device.Type("casesFilterEditText", "reclamo");
+                Device.WaitIdle();
+                Assert.StartsWith("Solicitud Nº: 4900012", Device.GetView("casesRecyclerView").Items.Single());
+                Assert.Equal("Estado: Finalizado", Device.GetView("status_textview").Text);
+
+                Device.Click("'CL 45 # 12-30 AP 301'");
+                Device.WaitIdle();
+                Assert.Equal("CaseDetailActivity", Device.CurrentActivity);
+                Assert.Equal("Descripción: El consumo facturado no corresponde a la lectura del medidor.", Device.GetView("description_textview").Text);
+                Assert.Equal("Referencia: Edificio Los Pinos", Device.GetView("reference_textview").Text);
+
+                Device.Back();
+                Device.Type("casesFilterEditText", "sin coincidencias");
+                Device.WaitIdle();
+                Assert.True(Device.GetView("emptyResultLinearLayout").Shown);
+            }
+        }
+
+        [Fact]
+        public void AUserWithoutCasesSeesTheNoCasesView()
+        {
+            using (var app = new AppHarness())
+            {
+                app.Store.Cases.Clear();
+                OpenProfileOption("statusCasesRelativeLayout");
+
+                Assert.NotNull(Device.GetScreen().Find("state_no_cases_resume_button"));
+                Assert.Null(Device.GetScreen().Find("casesRecyclerView"));
+            }
+        }
+
+        [Fact]
         public void CreditCardSpaceShowsTheStoredCardOfThePrincipalSupply()
         {
             using (new AppHarness())
@@ -166,7 +207,7 @@ namespace Tests
                 Device.Click("saveAndValidateDataButton");
                 Device.WaitIdle();
 
-                var user = app.Store.Users.Single();
+                var user = app.Store.UserByEvvanixId(AnaId);
                 Assert.Equal("Luisa", user.Nombre);
                 Assert.Equal("+573109998877", user.TelefonoPrincipal);
                 Device.Click("navigation_menu_consumption");
@@ -208,7 +249,7 @@ namespace Tests
                 Device.Click("btn_change_password");
                 Device.WaitIdle();
                 Assert.Equal("Tu contraseña fue actualizada.", Device.GetView("android:message").Text);
-                Assert.Equal("NuevaClave9#", app.Store.Users.Single().Password);
+                Assert.Equal("NuevaClave9#", app.Store.UserByEvvanixId(AnaId).Password);
 
                 Device.Click("android:button1");
                 Device.WaitIdle();
@@ -231,7 +272,7 @@ namespace Tests
                 Device.WaitIdle();
 
                 Assert.Equal("Revisa tu contraseña, no está correcta", Device.GetView("til_change_password_ancient").Error);
-                Assert.Equal("Clave2024*", app.Store.Users.Single().Password);
+                Assert.Equal("Clave2024*", app.Store.UserByEvvanixId(AnaId).Password);
             }
         }
 
@@ -259,7 +300,7 @@ namespace Tests
                 Device.Click("btnVerifyUsernameFinish");
                 Device.WaitIdle();
                 Assert.Equal("Tu usuario fue actualizado.", Device.GetView("android:message").Text);
-                Assert.Equal("+573109998877", app.Store.Users.Single().TelefonoPrincipal);
+                Assert.Equal("+573109998877", app.Store.UserByEvvanixId(AnaId).TelefonoPrincipal);
 
                 Device.Click("android:button1");
                 Device.WaitIdle();
@@ -280,7 +321,7 @@ namespace Tests
                 Device.Click("btnVerifyUsernameFinish");
                 Device.WaitIdle();
                 Assert.Equal("El código de verificación no es correcto. Revísalo e inténtalo de nuevo.", Device.GetView("lblMessageActionDismiss").Text);
-                Assert.Equal("+573001234567", app.Store.Users.Single().TelefonoPrincipal);
+                Assert.Equal("+573001234567", app.Store.UserByEvvanixId(AnaId).TelefonoPrincipal);
             }
 
             using (var app = new AppHarness())
@@ -313,7 +354,7 @@ namespace Tests
 
                 Assert.Equal("Agregamos el documento a tu cuenta.", Device.GetView("txtDocumentNumber").Text);
                 var added = app.Store.PersonalIds.Single();
-                Assert.Equal(("7c9e6679-7425-40de-944b-e07fc1f90ae7", "CO"), (added.EvvanixId, added.Country));
+                Assert.Equal((AnaId, "CO"), (added.EvvanixId, added.Country));
                 Assert.EndsWith("-52998877", added.Value);
             }
         }
@@ -374,13 +415,13 @@ namespace Tests
                 OpenProfileOption("deleteAccountRelativeLayout");
                 Device.Click("btnCancel");
                 Assert.Empty(Device.GetScreen().Dialogs);
-                Assert.Single(app.Store.Users);
+                Assert.NotNull(app.Store.UserByEvvanixId(AnaId));
 
                 Device.Click("deleteAccountRelativeLayout");
                 Device.Click("btnDeleteUser");
                 Device.WaitIdle();
                 Assert.Equal("PublicHomeActivity", Device.CurrentActivity);
-                Assert.Empty(app.Store.Users);
+                Assert.Null(app.Store.UserByEvvanixId(AnaId));
 
                 LogInAgain("ana.gomez@correo.test", "Clave2024*");
                 Assert.Equal("LoginActivity", Device.CurrentActivity);

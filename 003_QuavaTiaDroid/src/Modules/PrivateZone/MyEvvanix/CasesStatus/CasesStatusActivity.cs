@@ -42,7 +42,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.CasesStatus
             backLinearLayout = FindViewById<LinearLayout>(Resource.Id.backLinearLayout);
             loadingRedLinearLayout = FindViewById<LinearLayout>(Resource.Id.loadingRedLinearLayout);
 
-            titleTextView.Text = GetString(Resource.String.cases_status);
+            titleTextView.Text = GetString(Resource.String.cases_status_title);
             backLinearLayout.Visibility = ViewStates.Visible;
 
             presenter = new CasesStatusPresenter(this);
