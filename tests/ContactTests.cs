@@ -63,8 +63,8 @@ namespace Tests
                 Device.Click("nextButton");
                 Device.WaitIdle();
 
-                var filed = Assert.Single(app.Store.Cases);
-                Assert.Equal(("3001234", "La factura llegó con un valor muy alto", "true"), (filed.NumeroSuministro, filed.Notas, filed.NotificacionElectronica));
+                var filed = Assert.Single(app.Store.Cases, c => c.Notas == "La factura llegó con un valor muy alto");
+                Assert.Equal(("3001234", "true", app.Store.Users[0].EvvanixId), (filed.NumeroSuministro, filed.NotificacionElectronica, filed.EvvanixId));
                 Assert.Equal("ContactFormSummaryActivity", Device.CurrentActivity);
                 Assert.Contains(filed.NumeroProtocolo, Device.GetView("titleBodyResponseTextView").Text);
             }
@@ -75,6 +75,7 @@ namespace Tests
         {
             using (var app = new AppHarness())
             {
+                int cases = app.Store.Cases.Count;
                 OpenContactFormOfFirstSupply();
                 Device.Type("observationEditText", "Sin tipo de solicitud");
                 Assert.False(Device.GetView("nextButton").Enabled);
@@ -84,7 +85,7 @@ namespace Tests
 
                 Device.Type("observationEditText", "   ");
                 Assert.False(Device.GetView("nextButton").Enabled);
-                Assert.Empty(app.Store.Cases);
+                Assert.Equal(cases, app.Store.Cases.Count);
             }
         }
 

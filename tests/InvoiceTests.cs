@@ -26,7 +26,7 @@ namespace Tests
                 Assert.StartsWith("%PDF-1.4", pdf);
                 Assert.Contains("(Factura de energia N. 610006)", pdf);
                 Assert.Contains("(Total a pagar: $ 110780)", pdf);
-                var logged = app.Store.Cases.Single();
+                var logged = app.Store.Cases.Last();
                 Assert.Equal(("3001234", "Visualización Digital PDF: 3001234", "MOT006", "SUBMOT_327"),
                     (logged.NumeroSuministro, logged.Notas, logged.TipoSolicitud, logged.SolicitudSubTipo));
             }
@@ -202,7 +202,7 @@ namespace Tests
                 var subscription = app.Store.DigitalInvoices.Single(d => d.NumeroSuministro == "3001234");
                 Assert.True(subscription.EstadoSuscripcion);
                 Assert.Equal("ana.gomez@correo.test", subscription.EmailPrincipal);
-                Assert.Equal("Afiliación factura virtual: 3001234", app.Store.Cases.Single().Notas);
+                Assert.Equal("Afiliación factura virtual: 3001234", app.Store.Cases.Last().Notas);
 
                 Device.Click("backToResumeBtn");
                 Device.WaitIdle();

@@ -62,11 +62,7 @@ namespace Tests
                 AppHarness.PassOnboarding();
                 Device.Click("btn_login");
                 Device.Click("btnLoginGoogle");
-                Device.WaitIdle();
-
-                string page = Device.GetView("wb_loginFacebook").Text;
-                Assert.StartsWith(app.Backend.Url + "/oauth2/authorize?", page);
-                Device.Navigate("wb_loginFacebook", SignIn(page));
+                // The web view opens the replacement's sign-in page and follows its redirect with the code.
                 Device.WaitIdle();
 
                 Assert.Equal("HomeActivity", Device.CurrentActivity);

@@ -109,6 +109,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm.Report
                 InformacionContacto = new InformacionContacto { NumeroDocumento = user.IdCliente ?? string.Empty },
                 ListaDocumento = new List<ListaDocumento> { new ListaDocumento { Tipo = "image/png", ArchivoAdjunto = PhotoToBase64(view.GetAttachPhoto()) } },
                 NotificacionElectronica = view.GetElectronicNotifCheckBox() ? "true" : "false",
+                evvanixID = Bussiness.Properties.BusinessConstants.EvvanixID(),
                 Token = "1",
                 Estado = "ESTA007"
             };
