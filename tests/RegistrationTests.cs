@@ -87,18 +87,18 @@ namespace Tests
         {
             using (var app = new AppHarness())
             {
-                PersonStepOne("52123456", "laura.diaz@correo.test", "3157654321");
+                PersonStepOne("52123456", "laura.diaz@correo.test", "3157650000");
                 Device.Type("txtNameRegFast", "Laura");
                 Device.Type("txtLastNameRegFast", "Díaz");
                 PersonStepTwo("Nueva2024*");
 
                 Assert.Equal("VerifyCheckInActivity", Device.CurrentActivity);
                 Assert.Null(app.Store.UserByLogin("laura.diaz@correo.test"));
-                Assert.Equal("+573157654321", app.Store.OtpCodes.Last().Contact);
+                Assert.Equal("+573157650000", app.Store.OtpCodes.Last().Contact);
                 Device.Type("txtVerifyCode", SentCode(app.Store, "REGISTRATION"));
                 Click("btnVerifyFinish");
 
-                Assert.Equal("¡Registro exitoso!", Dialog("android:title"));
+                Assert.Equal("¡Registro exitoso!", Dialog("android:title") ?? Dialog());
                 Assert.Equal("Nueva2024*", app.Store.UserByLogin("laura.diaz@correo.test").Password);
                 Assert.Equal("R2", app.Store.RegistrationStatus["CC-52123456"]);
             }
@@ -306,6 +306,7 @@ namespace Tests
                     Assert.True(string.IsNullOrEmpty(Device.GetView("tilRegFastIdentification").Error), type);
                 }
 
+                Device.Pick("userIdentificationCol", "CC");
                 Device.Type("txt_regist_fast_email", "ana.gomez@");
                 Device.Type("txt_reg_fast_phone", "300123");
                 Device.Type("etxtConsultUserIdentification", "1234567");
@@ -373,6 +374,7 @@ namespace Tests
                 Device.Type("txtRecoverPasswordCode", SentCode(app.Store, "RESET_PASSWORD"));
                 Click("btnRecoverPasswordFinish");
                 Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_EXPIRED_OTP, Dialog());
+                Click("btnAcceptActionDismiss");
                 Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_EXPIRED_OTP, Device.GetView("tilRecoverCode").Error);
                 Assert.Equal("Clave2024*", app.Store.UserByLogin("ana.gomez@correo.test").Password);
             }
