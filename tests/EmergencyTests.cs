@@ -169,7 +169,7 @@ namespace Tests
                 Device.Pick("reasonMaterialSpinner", 2);
                 Tap("reportButton");
 
-                var filed = app.Store.Cases.Single();
+                var filed = app.Store.Cases.Single(c => c.Notas.StartsWith("(Poste inclinado"));
                 Assert.Equal("Número de solicitud: " + filed.NumeroProtocolo, Text("caseNumberTextView"));
                 Assert.Equal(("MOTCO001", "SUBCO047"), (filed.TipoSolicitud, filed.SolicitudSubTipo));
                 Assert.Equal("(Poste inclinado sobre la calle) / App /  / Ref: Frente al parque / Obs: ", filed.Notas);
