@@ -101,8 +101,21 @@ namespace Tests
         [Fact]
         public void CasesListTheStoreOnesFilterThemAndOpenTheirDetail()
         {
-            using (new AppHarness())
+            using (var app = new AppHarness())
             {
+                // Two requests filed earlier (as the contact form files them): one closed, one open.
+                app.Store.Cases.Add(new Case
+                {
+                    NumeroProtocolo = "4900012", NumeroSuministro = "3001234", FechaApertura = "2024-05-02", Estado = "Cerrado",
+                    Detalle = "Reclamo - Cobro de consumo", Direccion = "CL 45 # 12-30 AP 301", Notas = "El consumo facturado no corresponde a la lectura del medidor.",
+                    Origen = "APP", Referencia = "Edificio Los Pinos", EvvanixId = AnaId
+                });
+                app.Store.Cases.Add(new Case
+                {
+                    NumeroProtocolo = "4900031", NumeroSuministro = "3005678", FechaApertura = "2024-06-10", Estado = "Abierto",
+                    Detalle = "Solicitud - Cambio de medidor", Direccion = "KR 7 # 80-15", Notas = "La pantalla del medidor no enciende.",
+                    Origen = "APP", Referencia = "Frente al parque", EvvanixId = AnaId
+                });
                 OpenProfileOption("statusCasesRelativeLayout");
                 Assert.Equal(2, Device.GetView("casesRecyclerView").Items.Count);
 
@@ -127,9 +140,8 @@ namespace Tests
         [Fact]
         public void AUserWithoutCasesSeesTheNoCasesView()
         {
-            using (var app = new AppHarness())
+            using (new AppHarness())
             {
-                app.Store.Cases.Clear();
                 OpenProfileOption("statusCasesRelativeLayout");
 
                 Assert.NotNull(Device.GetScreen().Find("state_no_cases_resume_button"));
