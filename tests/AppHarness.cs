@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Android.Host;
 using Backend;
+using Data.services.Caching;
 using Data.services.Properties;
+using QuavaTia.Droid.Modules.Firebase;
 using QuavaTia.Droid.Modules.Main;
 
 namespace Tests
@@ -19,6 +23,16 @@ namespace Tests
         {
             // A fresh device: nothing stored by an earlier run of the app.
             Realms.Realm.GetInstance().RemoveAll();
+            // A fresh app process too: the app's statics outlive the device in this process. The
+            // remote-config holder sets its defaults once (the device's start wipes them, and
+            // without them an error response throws in the app's SSL check), and the summary's
+            // reload flags stay raised by a test that ends away from the home, and the service tokens
+            // belong to an earlier run's backend.
+            typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            FirebaseRemoteConfigValues.needCallFirebase = true;
+            Common.functions.DataManager.ReloadViewResumen = false;
+            Common.functions.DataManager.SelectedRowSupply = false;
+            foreach (var service in ServiceDataManager.tokensServices.Keys.ToList()) ServiceDataManager.tokensServices[service] = string.Empty;
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 

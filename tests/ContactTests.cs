@@ -44,6 +44,51 @@ namespace Tests
             }
         }
 
+        static void OpenContactFormOfFirstSupply()
+        {
+            OpenContactOption("contactToEvvanixLinearLayout");
+            Device.Click("supply_item_button_select");
+            Device.WaitIdle();
+        }
+
+        [Fact]
+        public void ContactFormFilesTheRequestAndShowsTheCaseNumberTheStoreHolds()
+        {
+            using (var app = new AppHarness())
+            {
+                OpenContactFormOfFirstSupply();
+                Device.Pick("reasonTypeSpinner", "Queja");
+                Device.Type("observationEditText", "La factura llegó con un valor muy alto");
+                Device.Click("activityContactFormNotifCheck");
+                Device.Click("nextButton");
+                Device.WaitIdle();
+
+                var filed = Assert.Single(app.Store.Cases, c => c.Notas == "La factura llegó con un valor muy alto");
+                Assert.Equal(("3001234", "true", app.Store.Users[0].EvvanixId), (filed.NumeroSuministro, filed.NotificacionElectronica, filed.EvvanixId));
+                Assert.Equal("ContactFormSummaryActivity", Device.CurrentActivity);
+                Assert.Contains(filed.NumeroProtocolo, Device.GetView("titleBodyResponseTextView").Text);
+            }
+        }
+
+        [Fact]
+        public void ContactFormIsNotSentWithoutATypeOrAnObservation()
+        {
+            using (var app = new AppHarness())
+            {
+                int cases = app.Store.Cases.Count;
+                OpenContactFormOfFirstSupply();
+                Device.Type("observationEditText", "Sin tipo de solicitud");
+                Assert.False(Device.GetView("nextButton").Enabled);
+
+                Device.Pick("reasonTypeSpinner", "Petición");
+                Assert.True(Device.GetView("nextButton").Enabled);
+
+                Device.Type("observationEditText", "   ");
+                Assert.False(Device.GetView("nextButton").Enabled);
+                Assert.Equal(cases, app.Store.Cases.Count);
+            }
+        }
+
         [Theory]
         [InlineData("scheduleAppointmentLinearLayout", "scheduleAppointmentButton", "ScheduleAppointmentActivity")]
         [InlineData("chatToAtentionLinearLayout", "chatToAttentionButton", "ChatToAttentionActivity")]

@@ -1,8 +1,9 @@
 // Stand-in for Android.Webkit.WebView (Mono.Android): a page view with a history. Loading a page
 // (by the app, or by the host: Android.Host.Device.Navigate, standing for what the user does in the
-// page) tells the WebViewClient that the page started and finished. Pages on this machine (the
-// backend replacement's, e.g. the payment gateway's) are requested, so their server sees the visit;
-// nothing else is fetched. The host sees the address, or the text of HTML the app loads itself.
+// page) tells the WebViewClient that the page started and finished. The stand-in fetches only pages
+// of this machine (the backend replacement's), to follow their redirects as a web view does (a
+// sign-in page that sends back its code); others are not fetched. The host sees the address, or the
+// text of HTML the app loads itself.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Android.Content;
@@ -76,31 +77,14 @@ namespace Android.Webkit
         {
             if (destroyed) return;
             history.Add(url);
-            FetchLocal(url);
             client.OnPageStarted(this, url, null);
+            var redirect = Host.Device.Redirect(url);
             Host.Device.Loop.Post(() =>
             {
                 if (destroyed || Url != url) return;
                 client.OnPageFinished(this, url);
+                if (redirect != null) Load(redirect);
             });
-        }
-
-        // A page served on this machine is requested (GET, redirects not followed, the answer
-        // unused), as the browser's visit reaches its server; no network, no visit.
-        static void FetchLocal(string url)
-        {
-            if (!Host.Device.Network || !System.Uri.TryCreate(url, System.UriKind.Absolute, out var uri)
-                || (uri.Scheme != "http" && uri.Scheme != "https") || !uri.IsLoopback) return;
-            try
-            {
-                using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false }))
-                {
-                    client.GetAsync(uri).GetAwaiter().GetResult().Dispose();
-                }
-            }
-            catch (System.Net.Http.HttpRequestException)
-            {
-            }
         }
 
         internal override void Describe(Host.ViewInfo info)
