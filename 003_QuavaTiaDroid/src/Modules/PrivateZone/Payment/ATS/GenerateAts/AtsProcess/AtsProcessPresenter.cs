@@ -184,6 +184,12 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
                         break;
                 }
             }
+            else if (response.StatusCode == -100)
+            {
+                // The delegate returns every code but its success ones as unsuccessful (StatusCode
+                // -100, the code in Message): an answered refusal.
+                view.SendToDissaprove();
+            }
             else
             {
                 view.ShowError();
