@@ -16,7 +16,7 @@ namespace Tests
         }
 
         [Fact]
-        public void BranchesMapShowsTheStorePointsOfTheChosenCityAndCategoryAndOpensOneInMaps()
+        public void BranchesMapShowsTheStorePointsOfTheChosenCityAndCategoryOpensOneInMapsAndFindsAnAddress()
         {
             using (var app = new AppHarness())
             {
@@ -41,6 +41,12 @@ namespace Tests
                 Device.Click("googleMapLauncherButton");
                 Device.WaitIdle();
                 Assert.Contains("geo:0,0?q=4.5794,-74.2168Oficina Soacha", Device.ExternalIntents.Last());
+
+                Device.Type("searchAutoCompleteTextView", "Calle 80");
+                Device.WaitIdle();
+                Device.Pick("searchAutoCompleteTextView", 0);
+                Device.WaitIdle();
+                Assert.StartsWith("camera 4.6935,-74.087 ", Device.GetView("googleMapView").Text);
             }
         }
 
