@@ -33,6 +33,8 @@ namespace Tests
             Common.functions.DataManager.ReloadViewResumen = false;
             Common.functions.DataManager.SelectedRowSupply = false;
             foreach (var service in ServiceDataManager.tokensServices.Keys.ToList()) ServiceDataManager.tokensServices[service] = string.Empty;
+            foreach (var service in ServiceDataManager.tokensServicesUID.Keys.ToList()) ServiceDataManager.tokensServicesUID[service] = string.Empty;
+            foreach (var service in ServiceDataManager.tokensServicesUniqueId.Keys.ToList()) ServiceDataManager.tokensServicesUniqueId[service] = string.Empty;
             Backend = Server.Start(0);
             ServicesConstants.BackendUrl = Backend.Url;
 
