@@ -261,7 +261,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheAlternativeFormCreatesTheAccountWithTheEmailedCode()
+        public void TheAlternativeFormCreatesTheAccountWithTheEmailedCodeAndOpensTheSession()
         {
             using (var app = new AppHarness())
             {
@@ -276,6 +276,8 @@ namespace Tests
                 var user = app.Store.UserByLogin("pedro.rojas@correo.test");
                 Assert.Equal(("80111222", "Pedro2024*"), (user.NumeroDocumentoIdentidad, user.Password));
                 Assert.NotNull(user.EvvanixId);
+                // The session opens: the private home, through the session check.
+                Assert.Equal("HomeActivity", Device.CurrentActivity);
             }
         }
 

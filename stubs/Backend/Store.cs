@@ -29,12 +29,12 @@ namespace Backend
             return Users.FirstOrDefault(u => u.EvvanixId == evvanixId);
         }
 
-        /// <summary>The user whose username, e-mail or phone is the given login name.</summary>
+        /// <summary>The user whose username, e-mail, phone or identity document is the given login name.</summary>
         public User UserByLogin(string login)
         {
             return Users.FirstOrDefault(u => string.Equals(u.Username, login, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(u.Email, login, StringComparison.OrdinalIgnoreCase)
-                || u.TelefonoPrincipal == login);
+                || u.TelefonoPrincipal == login) ?? UserByDocument(login);
         }
 
         public Supply Supply(string numeroSuministro)

@@ -14,8 +14,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
 {
     /// <summary>
     /// Checks the stored session at startup: the refresh token is exchanged for new tokens and the
-    /// profile is read again, then the private home opens. A rejected token closes the session; a
-    /// connection or server failure keeps it and offers a retry.
+    /// profile is read again, then the private home opens. A rejected token is tried as the stored
+    /// password, and when that fails too the session is closed; a connection or server failure
+    /// keeps it and offers a retry.
     /// </summary>
     public class ValidateSessionPresenter : BasePresenter
     {
@@ -46,15 +47,23 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
 
             if (!tokenResponse.Success)
             {
-                ValidateResponseCode(tokenResponse.StatusCode);
-                return;
+                // The registration, the password recovery and the password change keep the
+                // password itself in that field: a rejected token is tried as the password once
+                // (a log-in that stores the session anew).
+                if (!IsRejection(tokenResponse.StatusCode) || !await LogInWithStoredPassword(userSession))
+                {
+                    ValidateResponseCode(tokenResponse.StatusCode);
+                    return;
+                }
             }
-
-            string responseBody = JsonConvert.SerializeObject(tokenResponse.ResponseBody);
-            DataSession dataSession = JsonConvert.DeserializeObject<DataSession>(responseBody);
-            DataManager.SessionData = dataSession;
-            ValidationUtility.UpdateRefreshToken(dataSession.refresh_token);
-            ValidationUtility.UpdateTokenId(dataSession.id_token);
+            else
+            {
+                string responseBody = JsonConvert.SerializeObject(tokenResponse.ResponseBody);
+                DataSession dataSession = JsonConvert.DeserializeObject<DataSession>(responseBody);
+                DataManager.SessionData = dataSession;
+                ValidationUtility.UpdateRefreshToken(dataSession.refresh_token);
+                ValidationUtility.UpdateTokenId(dataSession.id_token);
+            }
 
             // The profile is read again for the screens that show or send the user's data. The
             // token already proved the session valid, so a failed read keeps the stored profile
@@ -72,6 +81,27 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
             }
 
             view?.NavigateToHome();
+        }
+
+        private static bool IsRejection(int statusCode)
+        {
+            return statusCode != -1 && statusCode != -999 && statusCode != -888456 && statusCode != -100;
+        }
+
+        /// <summary>
+        /// A password log-in with the stored username and password; on success the session holds
+        /// the refresh token from then on.
+        /// </summary>
+        private static async System.Threading.Tasks.Task<bool> LogInWithStoredPassword(UserSession userSession)
+        {
+            try
+            {
+                return await QuavaTia.Droid.App.Utils.LoginUtils.CallServiceLogin(userSession.Username, userSession.Password);
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
