@@ -437,9 +437,7 @@ namespace Android.Host
             var text = intent.ToString();
             lock (externalIntents) externalIntents.Add(text);
             Notify(DeviceEventKind.Intent, text);
-            OpenPdf(intent);
-            OpenLocalPdf(intent);
-            if (intent.Action == Intent.ActionView && intent.Data != null && Redirect(intent.Data.ToString()) is string link)
+            if (!OpenPdf(intent) && !OpenLocalPdf(intent) && intent.Action == Intent.ActionView && intent.Data != null && Redirect(intent.Data.ToString()) is string link)
             {
                 // The browser shows a page of this machine that sends a link back (a sign-in's code).
                 Notify(DeviceEventKind.Intent, "browser: the page sends back " + link);
@@ -459,22 +457,24 @@ namespace Android.Host
             Reply(from, requestCode, answer?.ResultCode ?? Result.Canceled, answer?.Data);
         }
 
+        // The device's own folder for files, in this process's temp space.
+        static string FilesFolder => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId);
+
         // The phone's PDF viewer: a link to a .pdf given to ACTION_VIEW is downloaded and kept in a
-        // folder of the device, as a viewer would before showing it.
-        static void OpenPdf(Intent intent)
+        // folder of the device, as a viewer would before showing it. False for another intent.
+        static bool OpenPdf(Intent intent)
         {
             var uri = intent.Data;
             if (intent.Action != Intent.ActionView || uri == null || (uri.Scheme != "http" && uri.Scheme != "https")
-                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return;
+                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return false;
             string text;
             try
             {
                 using (var client = new System.Net.Http.HttpClient())
                 {
                     var bytes = client.GetByteArrayAsync(uri.ToString()).GetAwaiter().GetResult();
-                    var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId);
-                    System.IO.Directory.CreateDirectory(folder);
-                    var path = System.IO.Path.Combine(folder, System.IO.Path.GetFileName(uri.Path));
+                    System.IO.Directory.CreateDirectory(FilesFolder);
+                    var path = System.IO.Path.Combine(FilesFolder, System.IO.Path.GetFileName(uri.Path));
                     System.IO.File.WriteAllBytes(path, bytes);
                     lock (openedFiles) openedFiles.Add(path);
                     text = "the PDF viewer opened " + path + " (" + bytes.Length + " bytes)";
@@ -485,6 +485,7 @@ namespace Android.Host
                 text = "the PDF viewer could not open " + uri + ": " + e.Message;
             }
             Notify(DeviceEventKind.File, text);
+            return true;
         }
 
         // Where a page of this machine (http on a loopback address) redirects to, as a browser or a
@@ -506,24 +507,26 @@ namespace Android.Host
             }
         }
 
-        // The PDF viewer given a file of the app (file://...pdf) opens it where it is.
-        static void OpenLocalPdf(Intent intent)
+        // The PDF viewer given a file of the app (file://...pdf) opens it where it is. False for
+        // another intent.
+        static bool OpenLocalPdf(Intent intent)
         {
             var uri = intent.Data;
             if (intent.Action != Intent.ActionView || uri == null || uri.Scheme != "file"
-                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return;
+                || uri.Path == null || !uri.Path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase)) return false;
             var text = System.IO.File.Exists(uri.Path)
                 ? "the PDF viewer opened " + uri.Path + " (" + new System.IO.FileInfo(uri.Path).Length + " bytes)"
                 : "the PDF viewer could not open " + uri + ": no such file";
             if (System.IO.File.Exists(uri.Path)) lock (openedFiles) openedFiles.Add(uri.Path);
             Notify(DeviceEventKind.File, text);
+            return true;
         }
 
         // The app's own files folder (Environment.SpecialFolder.Personal, as on Android), a folder
         // of the device; .NET reads it from XDG_DOCUMENTS_DIR and answers "" while it doesn't exist.
         static void AppFilesFolder()
         {
-            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "device-files-" + Environment.ProcessId, "app");
+            var folder = System.IO.Path.Combine(FilesFolder, "app");
             System.IO.Directory.CreateDirectory(folder);
             Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", folder);
         }
