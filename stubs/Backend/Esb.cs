@@ -8,7 +8,7 @@
 //     [Esb("/supply/retrieve", "getSupplies")]
 //     static JsonObject GetSupplies(EsbCall call)
 //     {
-//         var user = call.Store.UserByEvvanixId(call.Str("evvanixID"));
+//         var user = call.Account();
 //         return Esb.Body("0", "OK", new { ListaSuministro = ... });
 //     }
 //
@@ -46,6 +46,12 @@ namespace Backend
 
         public string SistemaOrigen => Header["SistemaOrigen"]?.ToString();
         public string CodSistema => Header["CodSistema"]?.ToString();
+
+        /// <summary>The account the envelope names: its evvanixID, else the login name in the given field (null when none).</summary>
+        public User Account(string loginField = "Username")
+        {
+            return Store.UserByEvvanixId(Str("evvanixID")) ?? Store.UserByLogin(Str(loginField));
+        }
 
         /// <summary>A Body field as text (null when absent); the name is matched ignoring case.</summary>
         public string Str(string name)

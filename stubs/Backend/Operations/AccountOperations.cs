@@ -61,7 +61,7 @@ namespace Backend.Operations
         [Esb("/user/retrieve", "getProfile")]
         static JsonObject GetProfile(EsbCall call)
         {
-            var user = call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("Username"));
+            var user = call.Account();
             if (user == null)
             {
                 return Esb.Body("1", "Usuario no encontrado");

@@ -71,7 +71,7 @@ namespace Backend.Operations
 
         static User Owner(EsbCall call)
         {
-            return call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("IdCliente"));
+            return call.Account("IdCliente");
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Backend.Operations
         [Esb("/supply/retrieve", "getSupplies")]
         static JsonObject GetSupplies(EsbCall call)
         {
-            var user = call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("Username"));
+            var user = call.Account();
             if (user == null)
             {
                 return Esb.Body("1", "Usuario no encontrado");
@@ -93,7 +93,7 @@ namespace Backend.Operations
         [Esb("/supply/create", "addSupply")]
         static JsonObject AddSupply(EsbCall call)
         {
-            var user = call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("Username"));
+            var user = call.Account();
             if (user == null)
             {
                 return Esb.Body("1", "Usuario no encontrado");
@@ -124,7 +124,7 @@ namespace Backend.Operations
         [Esb("/supply/delete", "removeSupply")]
         static JsonObject RemoveSupply(EsbCall call)
         {
-            var user = call.Store.UserByEvvanixId(call.Str("evvanixID")) ?? call.Store.UserByLogin(call.Str("Username"));
+            var user = call.Account();
             if (user == null)
             {
                 return Esb.Body("1", "Usuario no encontrado");
