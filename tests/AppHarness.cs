@@ -50,6 +50,13 @@ namespace Tests
         /// <summary>What the backend holds, for the assertions.</summary>
         public Store Store => Backend.Store;
 
+        /// <summary>Taps a view and waits until the device is idle again.</summary>
+        public static void Tap(string view)
+        {
+            Device.Click(view);
+            Device.WaitIdle();
+        }
+
         /// <summary>Passes the three onboarding pages of a fresh start to the public home.</summary>
         public static void PassOnboarding()
         {

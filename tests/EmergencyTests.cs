@@ -3,18 +3,13 @@ using System.IO;
 using System.Linq;
 using Android.Host;
 using Xunit;
+using static Tests.AppHarness;
 
 namespace Tests
 {
     /// <summary>The meter self-reading and the emergency tab: public-area emergency, street light, scheduled outages.</summary>
     public class EmergencyTests
     {
-        static void Tap(string view)
-        {
-            Device.Click(view);
-            Device.WaitIdle();
-        }
-
         static string Text(string view) => Device.GetView(view).Text;
 
         static string Dialog() => Device.GetScreen().Dialogs.Last().Views.Single(v => v.IdName == "dialog_generic_textview_message").Text;

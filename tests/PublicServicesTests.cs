@@ -5,26 +5,16 @@ using System.Net.Http;
 using System.Text.RegularExpressions;
 using Android.Host;
 using Xunit;
+using static Tests.AppHarness;
 
 namespace Tests
 {
     /// <summary>The public services without logging in: paying bills, a failure at home, the client-number help.</summary>
     public class PublicServicesTests
     {
-        static void Tap(string view)
-        {
-            Device.Click(view);
-            Device.WaitIdle();
-        }
-
-        static void Onboard()
-        {
-            for (int page = 0; page < 3; page++) Tap("btnOnboardingStart");
-        }
-
         static void OpenPublicService(string entry, string numberField, string number, string nextButton)
         {
-            Onboard();
+            PassOnboarding();
             Tap(entry);
             Device.Type(numberField, number);
             Tap(nextButton);
@@ -108,7 +98,7 @@ namespace Tests
         {
             using (new AppHarness())
             {
-                Onboard();
+                PassOnboarding();
                 Tap("linear_payment");
                 Device.Type("supply_number_client_edit", "3001234-5");
                 Device.WaitIdle();
@@ -213,7 +203,7 @@ namespace Tests
         {
             using (new AppHarness())
             {
-                Onboard();
+                PassOnboarding();
                 Tap("linear_report");
                 Tap("numberClientLinearLayout");
 

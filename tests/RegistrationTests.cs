@@ -4,17 +4,12 @@ using Android.Host;
 using Backend;
 using Common.functions;
 using Xunit;
+using static Tests.AppHarness;
 
 namespace Tests
 {
     public class RegistrationTests
     {
-        static void Click(string view)
-        {
-            Device.Click(view);
-            Device.WaitIdle();
-        }
-
         static string Dialog(string view = "lblMessageActionDismiss") => Device.GetScreen().Find(view)?.Text;
 
         /// <summary>The last code the backend sent for the process, as the SMS or e-mail would show it.</summary>
@@ -24,12 +19,12 @@ namespace Tests
         static void PersonStepOne(string document, string email, string phone)
         {
             AppHarness.PassOnboarding();
-            Click("btn_register");
+            Tap("btn_register");
             Device.Type("etxtConsultUserIdentification", document);
             Device.Type("txt_regist_fast_email", email);
             Device.Pick("phoneidentificationspinner", "Colombia,(+57)");
             Device.Type("txt_reg_fast_phone", phone);
-            Click("btnConsultar");
+            Tap("btnConsultar");
         }
 
         /// <summary>Step two: the phone prefix, the password twice and both consents, then Crear cuenta.</summary>
@@ -39,23 +34,23 @@ namespace Tests
             Device.Type("txtRegFastPassword1", password);
             Device.Type("txtRegFastPasswordConfirm", password);
             AcceptConsents("checkTermsAndConditions", "checkTermsAndConditionsText2");
-            Click("btnRegFast2Next");
+            Tap("btnRegFast2Next");
         }
 
         static void AcceptConsents(string terms, string privacy)
         {
-            Click(terms);
-            Click("btnAgree");
-            Click(privacy);
-            Click("btnAgree");
+            Tap(terms);
+            Tap("btnAgree");
+            Tap(privacy);
+            Tap("btnAgree");
         }
 
         static void LogInHere(string user, string password)
         {
             Device.Type("txtLoginUser", user);
             Device.Type("txtLoginPassword", password);
-            Click("btnLoginEnter");
-            Click("btnLoginDialogMessageDeny");
+            Tap("btnLoginEnter");
+            Tap("btnLoginDialogMessageDeny");
         }
 
         [Fact]
@@ -75,7 +70,7 @@ namespace Tests
                 Assert.Equal(("+573109876543", "79888777", "Nueva2024*"), (user.TelefonoPrincipal, user.NumeroDocumentoIdentidad, user.Password));
                 Assert.Equal("R4", app.Store.RegistrationStatus["CC-79888777"]);
 
-                Click("android:button1");
+                Tap("android:button1");
                 LogInHere("carlos.perez@correo.test", "Nueva2024*");
                 Assert.Equal("HomeActivity", Device.CurrentActivity);
                 Assert.Equal("Hola Carlos Andrés", Device.GetView("supplyUserNameTextView").Text);
@@ -96,7 +91,7 @@ namespace Tests
                 Assert.Null(app.Store.UserByLogin("laura.diaz@correo.test"));
                 Assert.Equal("+573157650000", app.Store.OtpCodes.Last().Contact);
                 Device.Type("txtVerifyCode", SentCode(app.Store, "REGISTRATION"));
-                Click("btnVerifyFinish");
+                Tap("btnVerifyFinish");
 
                 Assert.Equal("¡Registro exitoso!", Dialog("android:title") ?? Dialog());
                 Assert.Equal("Nueva2024*", app.Store.UserByLogin("laura.diaz@correo.test").Password);
@@ -112,7 +107,7 @@ namespace Tests
                 PersonStepOne("1020304050", "ana.gomez@correo.test", "");
 
                 Assert.Equal("Ya tienes una cuenta registrada. Inicia sesión con tu usuario y contraseña.", Dialog("android:message"));
-                Click("android:button1");
+                Tap("android:button1");
                 Assert.Equal("LoginActivity", Device.CurrentActivity);
             }
         }
@@ -124,7 +119,7 @@ namespace Tests
             {
                 AppHarness.PassOnboarding();
                 Device.Click("btn_business");
-                Click("btn_register");
+                Tap("btn_register");
                 Device.Type("txtCheckInFirstName", "Panaderia");
                 Device.Type("txtCheckInFirstSurname", "Marta");
                 Device.Type("userIdentificationTextB2B", "900123456");
@@ -134,9 +129,9 @@ namespace Tests
                 Device.Type("txtCheckInPassword", "Empresa2024*");
                 Device.Type("txtCheckInReenterPassword", "Empresa2024*");
                 AcceptConsents("termsAndConditionCheck", "privacyCheck");
-                Click("btnCheckInNext");
+                Tap("btnCheckInNext");
                 Device.Type("txtVerifyCode", SentCode(app.Store, "REGISTRATION"));
-                Click("btnVerifyFinish");
+                Tap("btnVerifyFinish");
 
                 Assert.Equal("¡Registro exitoso!", Dialog("android:title"));
                 var user = app.Store.UserByLogin("contacto@panaderiasol.test");
@@ -151,22 +146,22 @@ namespace Tests
             using (var app = new AppHarness())
             {
                 AppHarness.PassOnboarding();
-                Click("btn_login");
-                Click("btnLoginRecoverPassword");
+                Tap("btn_login");
+                Tap("btnLoginRecoverPassword");
                 Device.Type("txtUsername", "ana.gomez@correo.test");
-                Click("btnEnterUsernameNext");
+                Tap("btnEnterUsernameNext");
                 Assert.Equal("ana.gomez@correo.test", app.Store.OtpCodes.Last().Contact);
 
                 Device.Type("txtRecoverPasswordCode", SentCode(app.Store, "RESET_PASSWORD"));
                 Device.Type("txtRecoverPasswordNewPassword", "Otra2025#");
                 Device.Type("txtRecoverPasswordConfirmNewPassword", "Otra2025#");
-                Click("btnRecoverPasswordFinish");
+                Tap("btnRecoverPasswordFinish");
                 Assert.Equal("Tu contraseña fue actualizada. Ya puedes iniciar sesión.", Dialog("android:message"));
-                Click("android:button1");
+                Tap("android:button1");
 
                 LogInHere("ana.gomez@correo.test", "Clave2024*");
                 Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_INVALIDDATA, Dialog());
-                Click("btnAcceptActionDismiss");
+                Tap("btnAcceptActionDismiss");
                 LogInHere("ana.gomez@correo.test", "Otra2025#");
                 Assert.Equal("HomeActivity", Device.CurrentActivity);
             }
@@ -178,13 +173,13 @@ namespace Tests
             using (new AppHarness())
             {
                 AppHarness.PassOnboarding();
-                Click("btn_login");
-                Click("btnLoginRecoverPassword");
+                Tap("btn_login");
+                Tap("btnLoginRecoverPassword");
                 Device.Type("txtUsername", "nadie@correo.test");
-                Click("btnEnterUsernameNext");
+                Tap("btnEnterUsernameNext");
 
                 Assert.Equal("No encontramos una cuenta con ese usuario. Regístrate para ingresar.", Dialog("viewPopUpRecoverPasswordNoCliente"));
-                Click("buttonPopUpRecoverPasswordNoCliente");
+                Tap("buttonPopUpRecoverPasswordNoCliente");
                 Assert.Equal("RegistrationFastActivity", Device.CurrentActivity);
             }
         }
@@ -196,19 +191,19 @@ namespace Tests
             {
                 AppHarness.PassOnboarding();
                 FillAlternativeForm("Ana", "1020304050", "ana.gomez@correo.test", "Pedro2024*");
-                Click("updatePasswordButton");
+                Tap("updatePasswordButton");
                 Assert.Equal("PasswordRecoveryActivity", Device.CurrentActivity);
                 Assert.Equal("1020304050", Device.GetView("documentEditText").Text);
-                Click("'Continuar'");
+                Tap("'Continuar'");
 
                 Assert.Equal("Ingresa el código que enviamos a tu correo(ana.gomez@correo.test)", Device.GetView("descriptionEmailTextView").Text);
                 Device.Type("verificationCodeEditText", SentCode(app.Store, "RECOVER_PASSWORD"));
                 Device.Type("passwordEditText", "Nueva2025$");
                 Device.Type("passwordConfirmationEditText", "Nueva2025$");
-                Click("'Guardar contraseña'");
+                Tap("'Guardar contraseña'");
 
                 Assert.Equal("Nueva2025$", app.Store.UserByLogin("ana.gomez@correo.test").Password);
-                Click("btn_login");
+                Tap("btn_login");
                 LogInHere("ana.gomez@correo.test", "Nueva2025$");
                 Assert.Equal("HomeActivity", Device.CurrentActivity);
             }
@@ -220,24 +215,24 @@ namespace Tests
             using (var app = new AppHarness())
             {
                 AppHarness.PassOnboarding();
-                Click("btn_login");
-                Click("btnLoginRecoverUsername");
+                Tap("btn_login");
+                Tap("btnLoginRecoverUsername");
                 Device.Type("txtRecoverUsernameDni", "1020304050");
-                Click("btnEnterDocumentNext");
+                Tap("btnEnterDocumentNext");
                 Assert.Equal("+573001234567", Device.GetView("txtRecoverUserPhone").Text);
-                Click("rbtnEmail");
-                Click("btnRecoverUserFinish");
+                Tap("rbtnEmail");
+                Tap("btnRecoverUserFinish");
 
                 Assert.Equal("+573001234567", app.Store.OtpCodes.Last().Contact);
                 Device.Type("txtRecoverUsernameNewUsernameCode", SentCode(app.Store, "RESET_USERNAME"));
                 Device.Type("txtRecoverUsernameNewUsername", "ana.nueva@correo.test");
-                Click("btnRecoverUsernameNewUsernameFinish");
+                Tap("btnRecoverUsernameNewUsernameFinish");
 
                 Assert.Equal("ana.nueva@correo.test", app.Store.OtpCodes.Last().Contact);
                 Device.Type("txtVeriyUsernameCode", SentCode(app.Store, "RESET_USERNAME").Substring(1));
                 Assert.False(Device.GetView("btnVerifyUsernameFinish").Enabled);
                 Device.Type("txtVeriyUsernameCode", SentCode(app.Store, "RESET_USERNAME"));
-                Click("btnVerifyUsernameFinish");
+                Tap("btnVerifyUsernameFinish");
 
                 Assert.Equal("LoginActivity", Device.CurrentActivity);
                 LogInHere("ana.nueva@correo.test", "Clave2024*");
@@ -256,8 +251,8 @@ namespace Tests
             Device.Type("RegisterData_CellphonenumberEditText", "3112223344");
             Device.Type("RegisterData_PasswordEditText", password);
             Device.Type("RegisterData_PasswordConfirmationEditText", password);
-            Click("RegisterData_DataProtectionCheckBox");
-            Click("RegisterData_NextButton");
+            Tap("RegisterData_DataProtectionCheckBox");
+            Tap("RegisterData_NextButton");
         }
 
         [Fact]
@@ -271,7 +266,7 @@ namespace Tests
                 Assert.Null(app.Store.UserByLogin("pedro.rojas@correo.test"));
 
                 Device.Type("register_verification_code", SentCode(app.Store, "ACTIVATION"));
-                Click("RegisterVerification_FinishButton");
+                Tap("RegisterVerification_FinishButton");
 
                 var user = app.Store.UserByLogin("pedro.rojas@correo.test");
                 Assert.Equal(("80111222", "Pedro2024*"), (user.NumeroDocumentoIdentidad, user.Password));
@@ -287,7 +282,7 @@ namespace Tests
             using (new AppHarness())
             {
                 AppHarness.PassOnboarding();
-                Click("btn_register");
+                Tap("btn_register");
                 var cases = new[]
                 {
                     ("CC", "12345", "La cédula de ciudadanía debe tener entre 6 y 8 o 10 caracteres."),
@@ -330,7 +325,7 @@ namespace Tests
             {
                 AppHarness.PassOnboarding();
                 Device.Click("btn_business");
-                Click("btn_register");
+                Tap("btn_register");
                 Device.Type("txtCheckInFirstName", "Panaderia");
                 Device.Type("txtCheckInFirstSurname", "Marta");
                 Device.Type("userIdentificationTextB2B", "900123456");
@@ -360,23 +355,23 @@ namespace Tests
             using (var app = new AppHarness())
             {
                 AppHarness.PassOnboarding();
-                Click("btn_login");
-                Click("btnLoginRecoverPassword");
+                Tap("btn_login");
+                Tap("btnLoginRecoverPassword");
                 Device.Type("txtUsername", "ana.gomez@correo.test");
-                Click("btnEnterUsernameNext");
+                Tap("btnEnterUsernameNext");
                 Device.Type("txtRecoverPasswordNewPassword", "Otra2025#");
                 Device.Type("txtRecoverPasswordConfirmNewPassword", "Otra2025#");
 
                 Device.Type("txtRecoverPasswordCode", SentCode(app.Store, "RESET_PASSWORD") == "000000" ? "111111" : "000000");
-                Click("btnRecoverPasswordFinish");
+                Tap("btnRecoverPasswordFinish");
                 Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_INVALID_OTP, Dialog());
-                Click("btnAcceptActionDismiss");
+                Tap("btnAcceptActionDismiss");
 
                 app.Store.OtpCodes.Last().Expires = DateTime.UtcNow.AddMinutes(-1);
                 Device.Type("txtRecoverPasswordCode", SentCode(app.Store, "RESET_PASSWORD"));
-                Click("btnRecoverPasswordFinish");
+                Tap("btnRecoverPasswordFinish");
                 Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_EXPIRED_OTP, Dialog());
-                Click("btnAcceptActionDismiss");
+                Tap("btnAcceptActionDismiss");
                 Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_EXPIRED_OTP, Device.GetView("tilRecoverCode").Error);
                 Assert.Equal("Clave2024*", app.Store.UserByLogin("ana.gomez@correo.test").Password);
             }
