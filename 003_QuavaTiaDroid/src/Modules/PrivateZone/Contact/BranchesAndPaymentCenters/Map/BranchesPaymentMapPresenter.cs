@@ -17,8 +17,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.M
     /// </summary>
     public class BranchesPaymentMapPresenter : BasePresenter
     {
-        private const int MIN_SEARCH_LENGTH = 3;
-
         private IBranchesPaymentMapView view;
 
         public BranchesPaymentMapPresenter(IBranchesPaymentMapView view)
@@ -148,16 +146,10 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.M
         /// </summary>
         public async void AutoCompletedTextChange()
         {
-            string text = view?.GetAutoCompletedOptions();
-            if (string.IsNullOrEmpty(text) || text.Trim().Length < MIN_SEARCH_LENGTH)
+            string[] suggestions = await ApiGeoCode.Suggestions(view?.GetAutoCompletedOptions(), view?.GetApiKey());
+            if (suggestions != null)
             {
-                return;
-            }
-
-            ApiGeoCode geoCode = await ApiGeoCode.Find(text.Trim(), view?.GetApiKey());
-            if (geoCode?.results != null && geoCode.results.Count > 0)
-            {
-                view?.ShowAutoCompletedOptions(geoCode.results.Select(x => x.formatted_address).ToArray());
+                view?.ShowAutoCompletedOptions(suggestions);
             }
         }
 
@@ -173,9 +165,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.M
             }
 
             view?.ShowLoading();
-            ApiGeoCode geoCode = await ApiGeoCode.Find(text.Trim(), view?.GetApiKey());
+            ApiGeoCode geoCode = await ApiGeoCode.FindLocated(text, view?.GetApiKey());
             view?.HideLoading();
-            if (geoCode?.results != null && geoCode.results.Count > 0 && geoCode.results[0].geometry?.location != null)
+            if (geoCode != null)
             {
                 view?.ShowSelectedPosition(geoCode);
             }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Bussiness.Base;
 using Bussiness.Facade;
 using Data.models.Response.Maps;
@@ -17,8 +16,6 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.BlackoutSchedule.Map
     /// </summary>
     public class BlackoutScheduleMapPresenter : BasePresenter
     {
-        private const int MIN_SEARCH_LENGTH = 3;
-
         private IBlackoutScheduleMapView view;
 
         public BlackoutScheduleMapPresenter(IBlackoutScheduleMapView view)
@@ -93,15 +90,10 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.BlackoutSchedule.Map
 
         public async void AutoCompletedTextChange()
         {
-            string text = view?.GetAutoCompletedOptions();
-            if (string.IsNullOrEmpty(text) || text.Trim().Length < MIN_SEARCH_LENGTH)
+            string[] suggestions = await ApiGeoCode.Suggestions(view?.GetAutoCompletedOptions(), view?.GetApiKey());
+            if (suggestions != null)
             {
-                return;
-            }
-            ApiGeoCode geoCode = await ApiGeoCode.Find(text.Trim(), view?.GetApiKey());
-            if (geoCode?.results != null && geoCode.results.Count > 0)
-            {
-                view?.ShowAutoCompletedOptions(geoCode.results.Select(x => x.formatted_address).ToArray());
+                view?.ShowAutoCompletedOptions(suggestions);
             }
         }
 
@@ -113,8 +105,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.BlackoutSchedule.Map
             {
                 return;
             }
-            ApiGeoCode geoCode = await ApiGeoCode.Find(text.Trim(), view?.GetApiKey());
-            if (geoCode?.results != null && geoCode.results.Count > 0 && geoCode.results[0].geometry?.location != null)
+            ApiGeoCode geoCode = await ApiGeoCode.FindLocated(text, view?.GetApiKey());
+            if (geoCode != null)
             {
                 view?.ShowSelectedPosition(geoCode);
             }
