@@ -25,13 +25,15 @@ namespace Tests
             Realms.Realm.GetInstance().RemoveAll();
             // A fresh app process too: the app's statics outlive the device in this process. The
             // remote-config holder sets its defaults once (the device's start wipes them, and
-            // without them an error response throws in the app's SSL check), and the summary's
-            // reload flags stay raised by a test that ends away from the home, and the service tokens
-            // belong to an earlier run's backend.
+            // without them an error response throws in the app's SSL check), DataManager keeps what
+            // an earlier test's flows left (the summary's reload flags, a pending migration), and
+            // the service tokens belong to an earlier run's backend.
             typeof(RemoteFirebaseAndroid).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             FirebaseRemoteConfigValues.needCallFirebase = true;
             Common.functions.DataManager.ReloadViewResumen = false;
             Common.functions.DataManager.SelectedRowSupply = false;
+            Common.functions.DataManager.MigrationToken = null;
+            Common.functions.DataManager.MigrationAccountBody = null;
             foreach (var service in ServiceDataManager.tokensServices.Keys.ToList()) ServiceDataManager.tokensServices[service] = string.Empty;
             foreach (var service in ServiceDataManager.tokensServicesUID.Keys.ToList()) ServiceDataManager.tokensServicesUID[service] = string.Empty;
             foreach (var service in ServiceDataManager.tokensServicesUniqueId.Keys.ToList()) ServiceDataManager.tokensServicesUniqueId[service] = string.Empty;
