@@ -186,6 +186,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAccountWithNoSuppliesShowsTheNoSupplyViewWhoseButtonAddsOne()
+        {
+            using (var app = new AppHarness())
+            {
+                app.Store.UserByLogin("ana.gomez@correo.test").Supplies.Clear();
+                AppHarness.LogIn();
+
+                Assert.True(Device.GetView("notSupplyLinearLayout").Shown);
+                Device.Click("addSupplyButton");
+                Device.WaitIdle();
+                AddSupply("3004321-9", "88004433");
+                Assert.Equal(new[] { "Nº de cliente 3004321-9" }, ListedSupplies());
+            }
+        }
+
+        [Fact]
         public void AddSupplyRefusesAWrongCheckDigitAnUnknownNumberAWrongMeterAndASupplyAlreadyThere()
         {
             using (var app = new AppHarness())

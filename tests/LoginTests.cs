@@ -121,6 +121,15 @@ namespace Tests
                 Assert.Equal("+573112223344", user.TelefonoPrincipal);
                 Assert.Equal(user.EvvanixId, app.Store.LegacyByLogin("pedro.ramirez").MergedInto);
                 Assert.True(app.Store.Migrations.Single().Notified);
+                Assert.Equal("M2", app.Store.RegistrationStatus["80123456"]);
+
+                // Logging in again with the legacy name signs in to the account it now belongs to.
+                LogOut();
+                Device.Click("btn_login");
+                EnterCredentials("pedro.ramirez", "Portal2019*");
+                Device.Click("btnLoginDialogMessageDeny");
+                Device.WaitIdle();
+                Assert.Equal("Hola Pedro", Device.GetView("supplyUserNameTextView").Text);
             }
         }
 
@@ -150,6 +159,11 @@ namespace Tests
                 AppHarness.LogIn("luis.martinez@correo.test");
                 Assert.Equal("MergeActivity", Device.CurrentActivity);
                 Assert.Equal("luis.martinez@correo.test (PORTAL)", Device.GetView("account_name").Text);
+                // This country has no legacy reset page: the app's own password recovery opens.
+                Device.Click("btnMergeRecoverPassword");
+                Device.WaitIdle();
+                Assert.Equal("PasswordRecoveryEnterUsernameActivity", Device.CurrentActivity);
+                Device.Back();
 
                 Device.Click("account_check");
                 Device.Type("txtMergePassword", "Oficina2018*");

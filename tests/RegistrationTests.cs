@@ -104,7 +104,8 @@ namespace Tests
         {
             using (new AppHarness())
             {
-                PersonStepOne("1020304050", "ana.gomez@correo.test", "");
+                // A new document with the e-mail of an account: found by the e-mail alone.
+                PersonStepOne("71222333", "ana.gomez@correo.test", "");
 
                 Assert.Equal("Ya tienes una cuenta registrada. Inicia sesión con tu usuario y contraseña.", Dialog("android:message"));
                 Tap("android:button1");
@@ -203,9 +204,8 @@ namespace Tests
                 Tap("'Guardar contraseña'");
 
                 Assert.Equal("Nueva2025$", app.Store.UserByLogin("ana.gomez@correo.test").Password);
-                Tap("btn_login");
-                LogInHere("ana.gomez@correo.test", "Nueva2025$");
-                Assert.Equal("HomeActivity", Device.CurrentActivity);
+                // The session check logs in with the stored 10-digit document as it stands.
+                Assert.Equal("Hola Ana", Device.GetView("supplyUserNameTextView").Text);
             }
         }
 

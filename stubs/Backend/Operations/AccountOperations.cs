@@ -26,25 +26,31 @@ namespace Backend.Operations
             return Uid.Ok(new { accounts = accounts.ToArray() });
         }
 
-        /// <summary>The accounts of a login name or document (values encrypted outside production), legacy ones too.</summary>
+        /// <summary>
+        /// The accounts of a login name or document (values encrypted outside production): an
+        /// account that has either, the account that a migrated or merged legacy account of them
+        /// now belongs to, and the legacy accounts of both that belong to no account yet.
+        /// </summary>
         [Rest("GET", "/migration/retrieveAccount")]
         static IResult GetUserAccounts(RestCall call)
         {
-            var users = Find(call).Select(u => new
-            {
-                usernames = new { email = u.Email, phoneNumber = u.TelefonoPrincipal, alphaNumeric = (string)null },
-                legacyChannel = (string)null,
-                isEvvanixId = true,
-                personalIds = new[] { new { personalId = u.NumeroDocumentoIdentidad, personalIdCountry = "CO" } },
-                legacySocialProviders = u.SocialProviders.ToArray()
-            });
-
-            // The legacy accounts of the name or document that belong to no account yet.
             string username = Uid.Decrypt(call.Query("username"));
             string personalId = Uid.Decrypt(call.Query("personalId"));
-            var legacyAccounts = call.Store.LegacyAccounts.Where(l => l.MergedInto == null
-                    && (username == "" || call.Store.LegacyByLogin(username, l.LegacyChannel) == l)
-                    && (personalId == "" || l.PersonalId == personalId))
+            var legacyOfBoth = call.Store.LegacyAccounts.Where(l => (username == "" || call.Store.LegacyByLogin(username, l.LegacyChannel) == l)
+                    && (personalId == "" || l.PersonalId == personalId)).ToList();
+            var users = call.Store.Users.Where(u => (username != "" && call.Store.UserByLogin(username) == u)
+                    || (personalId != "" && call.Store.UserByDocument(personalId) == u)
+                    || legacyOfBoth.Any(l => l.MergedInto == u.EvvanixId))
+                .Select(u => new
+                {
+                    usernames = new { email = u.Email, phoneNumber = u.TelefonoPrincipal, alphaNumeric = (string)null },
+                    legacyChannel = (string)null,
+                    isEvvanixId = true,
+                    personalIds = new[] { new { personalId = u.NumeroDocumentoIdentidad, personalIdCountry = "CO" } },
+                    legacySocialProviders = u.SocialProviders.ToArray()
+                });
+
+            var legacyAccounts = legacyOfBoth.Where(l => l.MergedInto == null)
                 .Select(l => new
                 {
                     usernames = new { email = l.Email, phoneNumber = l.PhoneNumber, alphaNumeric = l.Email == null && l.PhoneNumber == null ? l.Username : null },

@@ -275,14 +275,18 @@ namespace Backend.Operations
             return Uid.Ok(new { evvanixId = user.EvvanixId });
         }
 
-        /// <summary>Records the registration status (R2: code sent, R4: registered) of a document.</summary>
+        /// <summary>
+        /// Records the registration status (R2: code sent, R4: registered, M2: migrated) of a
+        /// document: the registrations send it as evvanixID, the migration (with evvanixID empty)
+        /// as username.
+        /// </summary>
         [Rest("POST", "/changestatus/update")]
         static IResult ChangeStatus(RestCall call)
         {
-            string document = call.Str("evvanixID");
+            string document = string.IsNullOrEmpty(call.Str("evvanixID")) ? call.Str("username") : call.Str("evvanixID");
             if (string.IsNullOrEmpty(document) || string.IsNullOrEmpty(call.Str("statusUID")))
             {
-                return Results.Json(new { Body = new { code = "400", message = "KO: evvanixID and statusUID are required" } }, Json.Options);
+                return Results.Json(new { Body = new { code = "400", message = "KO: evvanixID (or username) and statusUID are required" } }, Json.Options);
             }
 
             call.Store.RegistrationStatus[document] = call.Str("statusUID");

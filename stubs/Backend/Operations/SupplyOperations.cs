@@ -35,7 +35,11 @@ namespace Backend.Operations
                 s.Tarifa
             });
 
-            return Esb.Body("0", "OK", new { ListaSuministro = supplies.ToArray() });
+            // An account with no supplies is answered without the list: the app reads a missing
+            // list as "no supplies" (-5) and shows its no-supply view.
+            return supplies.Any()
+                ? Esb.Body("0", "OK", new { ListaSuministro = supplies.ToArray() })
+                : Esb.Body("0", "OK");
         }
     
         /// <summary>

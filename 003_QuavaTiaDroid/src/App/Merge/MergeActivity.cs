@@ -66,10 +66,17 @@ namespace QuavaTia.Droid.App.Merge
                 MergePresenter.Intance.ClickButtonMergeNext(this, new Dictionary<Account, bool>(), btnMergeEnter);
             };
             // The passwords asked here are those of the legacy accounts, which are reset on the
-            // legacy site.
+            // legacy site; a country with no such page (an empty URL) uses the app's own password
+            // recovery, as the reverse merge does.
             btnMergeRecoverPassword.Click += async (sender, e) =>
             {
-                await Browser.OpenAsync(new Uri(UserBusinessFacade.GetUrlResetPasswordOld("CO")), BrowserLaunchMode.SystemPreferred);
+                string url = UserBusinessFacade.GetUrlResetPasswordOld("CO");
+                if (string.IsNullOrEmpty(url))
+                {
+                    ReverseMerge.ReverseMergePresenter.Intance.ClickRecoverPassword(this, btnMergeRecoverPassword);
+                    return;
+                }
+                await Browser.OpenAsync(new Uri(url), BrowserLaunchMode.SystemPreferred);
             };
 
             MergePresenter.Intance.TextChangeEditText(this, accountsToMerge, btnMergeEnter);

@@ -49,15 +49,17 @@ namespace QuavaTia.Droid.App.Utils
         /// <summary>
         /// Password login. True when the token endpoint accepted the credentials and the account
         /// was stored as the session. False when the account belongs to the legacy store (status
-        /// 444) or the SSL process took over; any other failure throws with its message.
+        /// 444) or the SSL process took over; any other failure throws with its message. A typed
+        /// username gets the Colombian phone prefix when it reads as a mobile; a stored one is sent
+        /// as it stands (addPhonePrefix false).
         /// </summary>
-        public static async Task<bool> CallServiceLogin(string username, string password)
+        public static async Task<bool> CallServiceLogin(string username, string password, bool addPhonePrefix = true)
         {
             legacyExuid = string.Empty;
             LoginBody loginBody = new LoginBody
             {
                 grant_type = "password",
-                username = TransverseUtilitiesAndroid.AddPrefixToPhoneCO(username),
+                username = addPhonePrefix ? TransverseUtilitiesAndroid.AddPrefixToPhoneCO(username) : username,
                 password = password,
                 scope = "openid"
             };

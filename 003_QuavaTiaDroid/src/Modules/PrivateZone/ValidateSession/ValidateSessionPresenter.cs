@@ -96,7 +96,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
         {
             try
             {
-                return await QuavaTia.Droid.App.Utils.LoginUtils.CallServiceLogin(userSession.Username, userSession.Password);
+                return await QuavaTia.Droid.App.Utils.LoginUtils.CallServiceLogin(userSession.Username, userSession.Password, false);
             }
             catch (System.Exception)
             {
