@@ -100,27 +100,32 @@ namespace Tests
             {
                 AppHarness.LogIn();
                 Tap("option_SOS_CardView");
-                Assert.Equal("PublicFormActivity", Device.CurrentActivity);
-                Device.Type("publicFormInputNameEditText", "Ana");
-                Device.Type("publicFormInputLastnameEditText", "Gomez");
-                Device.Type("publicFormInputDocumentNumberEditText", "1020304050");
-                Device.Type("publicFormInputEmailEditText", "ana.gomez@correo.test");
-                Device.Type("publicFormInputPhoneEditText", "3001234567");
-                Tap("publicFormNextButton");
+                Assert.Equal("BlackoutReportActivity", Device.CurrentActivity);
+                Assert.Equal("Número de cliente 3001234 · CL 45 # 12-30 AP 301", Text("numberSupplyTextView"));
 
                 Device.Pick("reasonMaterialSpinner", 1);
                 Assert.False(Device.GetView("nextButton").Enabled);
                 Device.Type("observationEditText", "Sin luz en toda la casa");
+                Tap("photoLinearLayout");
+                Tap("btn_Camera");
+                Device.HandInPhoto(Photo());
+                Device.WaitIdle();
                 Tap("nextButton");
 
+                Assert.Equal("BlackoutSummaryActivity", Device.CurrentActivity);
                 var ticket = app.Store.FailureTickets.Single(t => t.NumeroSuministro == "3001234");
                 Assert.Equal("Número de caso: " + ticket.NumeroTicket, Text("numberCaseTextView"));
-                Assert.Equal(("SUBCO001", "Sin luz en toda la casa"), (ticket.SolicitudSubTipo, ticket.Nota));
+                Assert.Equal(("SUBCO001", "Sin luz en toda la casa", "Ana", "1020304050"), (ticket.SolicitudSubTipo, ticket.Nota, ticket.Nombre, ticket.NumeroDocumento));
+                Assert.NotEmpty(ticket.ArchivoAdjunto);
 
-                while (Device.CurrentActivity != "HomeActivity") { Device.Back(); Device.WaitIdle(); }
+                Tap("resumeButton");
+                Assert.Equal("HomeActivity", Device.CurrentActivity);
                 Tap("option_SOS_CardView");
                 Assert.Equal("FailureAtHomeActivity", Device.CurrentActivity);
                 Assert.Equal("Número de ticket: " + ticket.NumeroTicket, Text("lblSubtitleFailureAtHome"));
+                Device.Back();
+                Device.Back();
+                Assert.Null(Device.CurrentActivity);
             }
         }
 
@@ -134,8 +139,8 @@ namespace Tests
                 Tap("blackoutLinearLayout");
                 Tap("supply_item_button_select[1]");
 
-                Assert.Equal("PublicFormActivity", Device.CurrentActivity);
-                Assert.Equal("Número de cliente 3005678", Text("publicFormNumberSupplyTextView"));
+                Assert.Equal("BlackoutReportActivity", Device.CurrentActivity);
+                Assert.Equal("Número de cliente 3005678 · KR 15 # 40-22", Text("numberSupplyTextView"));
             }
         }
 

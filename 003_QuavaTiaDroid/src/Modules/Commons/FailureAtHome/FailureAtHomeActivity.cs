@@ -9,6 +9,7 @@ using Data.models.Response.Supply.Retrive;
 using Data.services.Result;
 using Newtonsoft.Json;
 using QuavaTia.Droid.Modules.Core;
+using QuavaTia.Droid.Modules.PrivateZone.Emergency.Blackout.Report;
 using QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicForm;
 using QuavaTia.Droid.Modules.PublicZone.PublicHome;
 using QuavaTia.Droid.Modules.Utils;
@@ -224,7 +225,8 @@ namespace QuavaTia.Droid.Modules.Commons.FailureAtHome
         }
 
         /// <summary>
-        /// No open ticket: the report form takes over with the same supply extras. This screen is
+        /// No open ticket: the report form takes over with the same supply extras; in the private
+        /// zone its own report, with the session's data instead of the contact form. This screen is
         /// closed, so Back from the form returns to the screen that opened it. The private zone's
         /// supplies carry no detail, so it is looked up first, as the public zone's client-number
         /// step does.
@@ -239,7 +241,7 @@ namespace QuavaTia.Droid.Modules.Commons.FailureAtHome
                     supply = JsonConvert.SerializeObject(((SupplyDetailResponse)response.ResponseBody).Body);
                 }
             }
-            var intent = new Intent(this, typeof(PublicFormActivity));
+            var intent = new Intent(this, isPublicZone ? typeof(PublicFormActivity) : typeof(BlackoutReportActivity));
             intent.PutExtra(PublicFormActivity.EXTRA_SUPPLY, supply);
             intent.PutExtra(PublicFormActivity.EXTRA_SUPPLY_NUMBER, supplyNumber);
             StartActivity(intent);

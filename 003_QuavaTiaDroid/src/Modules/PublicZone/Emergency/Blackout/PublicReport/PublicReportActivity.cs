@@ -81,7 +81,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicReport
 
             FindViews();
             GetExtras();
-            presenter = new PublicReportPresenter(this);
+            presenter = CreatePresenter();
             loadingDialog = new LoadingDialog(this);
             attachPhotoView = new AttachPhotoView(this, reportScrollView, this);
             SetTitle();
@@ -90,6 +90,11 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicReport
             presenter.LoadPhoto();
         }
 
+        /// <summary>
+        /// The private zone's report is this screen with its own presenter.
+        /// </summary>
+        protected virtual PublicReportPresenter CreatePresenter() => new PublicReportPresenter(this);
+
         protected override void OnResume()
         {
             base.OnResume();
@@ -97,12 +102,13 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicReport
         }
 
         /// <summary>
-        /// All three extras are set by the form step; SUPPLY_NUMBER already carries its label.
+        /// All three extras are set by the form step; SUPPLY_NUMBER already carries its label. The
+        /// private zone's failure screen sends no REGISTER: the contact data come from the session.
         /// </summary>
         private void GetExtras()
         {
             supplyDetail = JsonConvert.DeserializeObject<SupplyDetailBody>(Intent.Extras.GetString(EXTRA_SUPPLY));
-            publicFormModel = JsonConvert.DeserializeObject<PublicFormModel>(Intent.Extras.GetString(EXTRA_REGISTER));
+            publicFormModel = JsonConvert.DeserializeObject<PublicFormModel>(Intent.Extras.GetString(EXTRA_REGISTER) ?? "null");
             supplyNumber = Intent.Extras.GetString(EXTRA_SUPPLY_NUMBER);
         }
 
@@ -252,12 +258,17 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicReport
         /// </summary>
         public void NavigateToBlackoutSummary(ServiceResponse response, NewRequestEmergenciesBody responseBody)
         {
-            var intent = new Intent(this, typeof(PublicSummaryActivity));
+            var intent = SummaryIntent();
             intent.PutExtra(PublicSummaryActivity.EXTRA_RESPONSE, JsonConvert.SerializeObject(response));
             intent.PutExtra(PublicSummaryActivity.EXTRA_BODY, JsonConvert.SerializeObject(responseBody));
             intent.PutExtra(PublicSummaryActivity.EXTRA_SUPPLY, supplyNumber);
             StartActivity(intent);
         }
+
+        /// <summary>
+        /// The summary this report opens; the private zone's report opens its own.
+        /// </summary>
+        protected virtual Intent SummaryIntent() => new Intent(this, typeof(PublicSummaryActivity));
 
         public void ShowSystemError()
         {

@@ -23,7 +23,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicReport
             view = publicReportView;
         }
 
-        public void OnClickedBackButton()
+        public virtual void OnClickedBackButton()
         {
             view.NavigateToPublicForm();
         }
@@ -79,16 +79,20 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicReport
             return !string.IsNullOrEmpty(view.GetObservation());
         }
 
-        public async void OnReporttButtonClicked()
+        public virtual void OnReporttButtonClicked()
         {
-            var FirstName = view?.getPublicFormModel().FirstName;
-            var Surname = view?.getPublicFormModel().Surname;
-            var CellphoneNumber = view?.getPublicFormModel().CellphoneNumber;
-            var SecondNumber = view?.getPublicFormModel().SecondNumber;
-            var Direccion = view?.getSupplyDetail().Direccion;
-            var Email = view?.getPublicFormModel().Email;
-            var NoSuministro = view?.getSupplyDetail().NumeroSuministro;
-            var NoDocument = view?.getPublicFormModel().DocumentNumber;
+            var form = view?.getPublicFormModel();
+            Report(form.FirstName, form.Surname, form.CellphoneNumber, form.SecondNumber, view?.getSupplyDetail().Direccion,
+                   form.Email, view?.getSupplyDetail().NumeroSuministro, form.DocumentNumber);
+        }
+
+        /// <summary>
+        /// Files the report with the contact data and supply given; what happens, where and the
+        /// photo come from the view. The private zone's report gives the session's data.
+        /// </summary>
+        protected async void Report(string FirstName, string Surname, string CellphoneNumber, string SecondNumber, string Direccion,
+                                    string Email, string NoSuministro, string NoDocument)
+        {
             var FileFormat = "image/png";
             var Observation = view?.GetObservation();
             var Reason = view?.GetReason();

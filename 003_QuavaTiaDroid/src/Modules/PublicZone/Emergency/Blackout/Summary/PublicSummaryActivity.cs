@@ -54,12 +54,17 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.Summary
             // Extras are parsed before the presenter is built, so GetResponse, GetResponseBody and
             // GetSupplyNumber already hold values when CheckStatusCode runs.
             GetExtras();
-            publicSummaryPresenter = new PublicSummaryPresenter(this);
+            publicSummaryPresenter = CreatePresenter();
             // CheckStatusCode runs before the button handler is attached, so the result text is
             // set before any tap is possible.
             publicSummaryPresenter.CheckStatusCode();
             SetFieldsEvents();
         }
+
+        /// <summary>
+        /// The private zone's summary is this screen with its own presenter.
+        /// </summary>
+        protected virtual PublicSummaryPresenter CreatePresenter() => new PublicSummaryPresenter(this);
 
         protected override void OnResume()
         {
@@ -110,7 +115,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.Summary
             tolbarTitleTextView.Text = Resources.GetString(QuavaTia.Droid.Resource.String.emergency_action_title);
         }
 
-        private void SetSupplyNumber()
+        protected virtual void SetSupplyNumber()
         {
             numberSupplyTextView.Text = numberSupply;
         }

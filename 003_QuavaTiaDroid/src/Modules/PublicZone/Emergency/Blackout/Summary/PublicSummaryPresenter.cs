@@ -49,7 +49,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.Summary
             }
         }
 
-        internal void OnClickedResumeButton()
+        internal virtual void OnClickedResumeButton()
         {
             view?.NavigateToPublicHome();
         }
