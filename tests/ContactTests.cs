@@ -71,6 +71,8 @@ namespace Tests
 
                 var filed = Assert.Single(app.Store.Cases, c => c.Notas == "La factura llegó con un valor muy alto");
                 Assert.Equal(("3001234", "true", app.Store.Users[0].EvvanixId), (filed.NumeroSuministro, filed.NotificacionElectronica, filed.EvvanixId));
+                // The first reason and sub-reason of the form, by their names in the catalogue; the app's channel.
+                Assert.Equal(("Facturación - Valor facturado", "App"), (filed.Detalle, filed.Origen));
                 Assert.Equal("ContactFormSummaryActivity", Device.CurrentActivity);
                 Assert.Contains(filed.NumeroProtocolo, Device.GetView("titleBodyResponseTextView").Text);
             }

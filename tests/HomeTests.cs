@@ -174,8 +174,10 @@ namespace Tests
             {
                 AppHarness.LogIn();
                 OpenSupplyList();
-                Device.Click("addAccountButton");
+                // The list's own "Agregar cuenta" (the supplies fragment's) opens the add form too.
+                Device.Click("addSupplyButton");
                 Device.WaitIdle();
+                Assert.Equal("AddSupplyActivity", Device.CurrentActivity);
                 AddSupply("3004321-9", "88004433");
 
                 Assert.Equal("AddSupplyListActivity", Device.CurrentActivity);

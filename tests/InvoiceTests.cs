@@ -46,6 +46,7 @@ namespace Tests
                 Assert.Equal("HistoricalInvoicesActivity", Device.CurrentActivity);
                 var years = new[] { DateTime.Now.Year - 1, DateTime.Now.Year };
                 Assert.Equal(years.Select(y => y.ToString()), Device.GetView("tl_information_history").Items);
+                Assert.Equal(years[1].ToString(), Device.GetView("tl_information_history").Selected);
                 for (int tab = 0; tab < 2; tab++)
                 {
                     Device.Pick("tl_information_history", tab);
@@ -77,6 +78,7 @@ namespace Tests
 
                 Device.Click("option_payment_Cardview");
                 Device.WaitIdle();
+                Assert.Equal(DateTime.Now.Year.ToString(), Device.GetView("tabsHistoricalPayment").Selected);
                 Device.Pick("tabsHistoricalPayment", Date(newest, "FechaPago").Year.ToString());
                 Device.WaitIdle();
 
@@ -134,10 +136,19 @@ namespace Tests
                 Device.Click("moreImageView");
                 Device.WaitIdle();
 
-                // The detail opens on the day of the newest monthly reading, by hour.
+                // The detail opens on its selected tab, the week ending on the day of the newest monthly reading.
                 var day = Day(app.Store.Supply("3005678").ListaConsumos.Max(c => c["Dia"].ToString()));
                 var hours = readings[day];
+                var es = CultureInfo.GetCultureInfo("es-CO");
                 Assert.Equal("SmartMeterDetailActivity", Device.CurrentActivity);
+                Assert.Equal("Semana", Device.GetView("smartmeter_period_type_tablayout").Selected);
+                int weekToDay = Enumerable.Range(0, 7).Sum(d => readings[day.AddDays(-d)].Sum());
+                Assert.Equal(Dotted(weekToDay), Device.GetView("smartmeter_total_consumption_value_textview").Text);
+                string start = day.AddDays(-6).ToString(day.AddDays(-6).Month == day.Month ? "dd" : "dd 'de' MMMM", es);
+                Assert.Equal("Consumo total del " + start + " al " + day.ToString("dd 'de' MMMM", es), Device.GetView("smartmeter_total_consumption_text_textview").Text);
+
+                Device.Pick("smartmeter_period_type_tablayout", 1);
+                Device.WaitIdle();
                 Assert.Equal(Dotted(hours.Sum()), Device.GetView("smartmeter_total_consumption_value_textview").Text);
                 Assert.Equal("Mínimo: " + Dotted(hours.Min()) + " kWh", Device.GetView("smartmeter_detail_min_value_textview").Text);
                 Assert.Equal("Máximo: " + Dotted(hours.Max()) + " kWh", Device.GetView("smartmeter_detail_max_value_textview").Text);
@@ -146,11 +157,6 @@ namespace Tests
                 Device.WaitIdle();
                 var bars = Device.GetScreen().Top.Views.Where(v => v.IdName == "graphicBarValueTextView").Select(v => v.Text);
                 Assert.Equal(new[] { 0, 6, 12, 18 }.Select(h => Dotted(hours.Skip(h).Take(6).Sum())), bars);
-
-                Device.Pick("smartmeter_period_type_tablayout", 0);
-                Device.WaitIdle();
-                int weekToDay = Enumerable.Range(0, 7).Sum(d => readings[day.AddDays(-d)].Sum());
-                Assert.Equal(Dotted(weekToDay), Device.GetView("smartmeter_total_consumption_value_textview").Text);
             }
         }
 

@@ -125,6 +125,8 @@ namespace Tests
                 Assert.Equal("Comprobante", Device.GetView("barcodeDocumentTypeTextView").Text);
                 Assert.Equal(receipt.NumeroComprobante, Device.GetView("barcodeBillNumberTextView").Text);
                 Assert.Equal("$100.980", Device.GetView("barcodeValueTextView").Text);
+                string reference = receipt.CodigoBarrasEAN.Split("(8020)")[1].Split("(3900)")[0];
+                Assert.Equal(reference, Device.GetView("barcodeReferenceTextView").Text);
 
                 Device.Click("textDownloadInvoice");
                 Device.WaitIdle();
@@ -161,6 +163,13 @@ namespace Tests
                 Assert.Equal(("3005678", "3", "47100", "Aprobado"), (agreement.NumeroSuministro, agreement.NumeroCuotas, agreement.ValorCuota, agreement.Estado));
                 Assert.Equal("ApprovedAgreementActivity", Device.CurrentActivity);
                 Assert.Equal("Convenio Nº " + agreement.NumeroConvenio, Device.GetView("agreementSuccessProcessTextView").Text);
+
+                // The initial fee is then the supply's one debt to pay.
+                Assert.Equal(agreement.CuotaInicial, app.Store.Supply("3005678").CuentasContrato.Single()["MontoAbierto"].ToString());
+                Device.Click("payFeeInSummaryButton");
+                Device.WaitIdle();
+                Device.Click("checkboxtoPayCheckBox");
+                Assert.Equal("Total a pagar: $15.240", Device.GetView("totalamounttopayTextView").Text);
             }
         }
 
@@ -185,6 +194,9 @@ namespace Tests
                 OpenPaymentOption("atsRelativeLayout", 0);
                 string dueDate = app.Store.Supply("3001234").CuentasContrato[0]["FechaVencimiento"].ToString();
                 Assert.Equal(Date(dueDate), Device.GetView("ats_payment_date").Text);
+                Assert.Equal("$110.780", Device.GetView("atsTotalDebtTextView").Text);
+                var invoice = app.Store.Supply("3001234").ListaFacturas[0];
+                string secondDate = DateTime.ParseExact(invoice["FechaSegundoVencimiento"].ToString(), "yyyy-MM-dd", CultureInfo.InvariantCulture).AddDays(10).ToString("yyyy-MM-dd");
 
                 Device.Pick("atsNewDateSpinner", "Plazo: 10");
                 Device.Click("button_agree_ats");
@@ -194,6 +206,7 @@ namespace Tests
                 string newDate = DateTime.ParseExact(dueDate, "yyyy-MM-dd", CultureInfo.InvariantCulture).AddDays(10).ToString("yyyy-MM-dd");
                 Assert.Equal((dueDate, newDate), (extension.FechaInicial, extension.FechaFinal));
                 Assert.All(app.Store.Supply("3001234").CuentasContrato, d => Assert.Equal(newDate, d["FechaVencimiento"].ToString()));
+                Assert.Equal((newDate, secondDate), (invoice["FechaVencimiento"].ToString(), invoice["FechaSegundoVencimiento"].ToString()));
                 Assert.Equal(Date(newDate), Device.GetView("atsApprovedPaymentDate").Text);
                 Assert.Equal("Solicitud Nº " + extension.NumeroCaso, Device.GetView("atsApprovedCase").Text);
             }

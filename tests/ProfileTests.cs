@@ -206,7 +206,7 @@ namespace Tests
         }
 
         [Fact]
-        public void EditedNameAndMobileAreStoredAndTheSummaryGreetsTheNewName()
+        public void EditedNameAndPhonesAreStoredAndTheSummaryGreetsTheNewName()
         {
             using (var app = new AppHarness())
             {
@@ -216,12 +216,20 @@ namespace Tests
 
                 Device.Type("firstNameTextInputEditText", "Luisa");
                 Device.Type("celNumberTextInputEditText", "3109998877");
+                Device.Type("housePhoneNumberTextInputEditText", "6012345");
                 Device.Click("saveAndValidateDataButton");
                 Device.WaitIdle();
 
                 var user = app.Store.UserByEvvanixId(AnaId);
                 Assert.Equal("Luisa", user.Nombre);
                 Assert.Equal("+573109998877", user.TelefonoPrincipal);
+                Assert.Equal("16012345", user.TelefonoSecundario);
+                Device.Click("navigation_menu_profile");
+                Device.Click("editPersonalDataRelativeLayout");
+                Device.WaitIdle();
+                Assert.Equal("6012345", Device.GetView("housePhoneNumberTextInputEditText").Text);
+                Assert.True(string.IsNullOrEmpty(Device.GetView("housePhoneNumberTextInputLayout").Error));
+                Device.Back();
                 Device.Click("navigation_menu_consumption");
                 Device.WaitIdle();
                 Assert.Equal("Hola Luisa", Device.GetView("supplyUserNameTextView").Text);
@@ -304,7 +312,8 @@ namespace Tests
         {
             using (var app = new AppHarness())
             {
-                AskForNewPhone("3109998877");
+                // Typed as the field's hint shows it, with the dial code.
+                AskForNewPhone("+573109998877");
                 var code = app.Store.OtpCodes.Last();
                 Assert.Equal("+573109998877", code.Contact);
 

@@ -136,6 +136,8 @@ namespace Backend
         public string Email { get; set; }
         /// <summary>With the dial code, as the app sends it (e.g. +573001234567).</summary>
         public string TelefonoPrincipal { get; set; }
+        /// <summary>The home phone, as the profile edit sends it (a 7-digit number gets a leading 1).</summary>
+        public string TelefonoSecundario { get; set; }
         public string Nombre { get; set; }
         public string SegundoNombre { get; set; }
         public string ApellidoPaterno { get; set; }

@@ -69,8 +69,8 @@ namespace Common.functions
         /// Splits a GS1-128 payment barcode into its parts. The code is read either with the
         /// application identifiers in parentheses, "(415)GLN(8020)REFERENCE(3900)VALUE", or as
         /// plain digits, "415" + 13-digit GLN + "8020" + reference + "3900" + value, with or
-        /// without a group separator (FNC1) after the reference. The reference holds the
-        /// document type (2 digits, "01" to "04"), the supply number with its check
+        /// without a group separator (FNC1) after the reference. The reference (kept in Id_8020)
+        /// holds the document type (2 digits, "01" to "04"), the supply number with its check
         /// digit (8 digits), the bill number and a final check digit.
         /// </summary>
         public static Barcode extractBarcode(string codigoBarrasEAN)
@@ -153,7 +153,7 @@ namespace Common.functions
 
             barcode.Id_415 = AI_GLN;
             barcode.Id_EAN_PV = gln;
-            barcode.Id_8020 = AI_REFERENCE;
+            barcode.Id_8020 = reference;
             barcode.Id_3900 = AI_AMOUNT;
             barcode.InvoiceValue = amount.TrimStart('0').Length > 0 ? amount.TrimStart('0') : amount;
 

@@ -78,6 +78,7 @@ namespace Backend.Operations
                 user.TipoDocumentoIdentidad,
                 user.NumeroDocumentoIdentidad,
                 user.TelefonoPrincipal,
+                user.TelefonoSecundario,
                 user.TipoCliente,
                 IdUsuario = user.EvvanixId
             });

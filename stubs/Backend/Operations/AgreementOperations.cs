@@ -93,9 +93,9 @@ namespace Backend.Operations
 
         /// <summary>
         /// Approves the agreement of option NumeroOpcion (0 is the first plan, 1 instalment) for
-        /// the supply's holder (DatosPersona.NumeroDocumento) and keeps it; the reply carries its
-        /// NumeroConvenio and IDKEY. ERR004 for an applicant who is not the holder, ERR005 for an
-        /// option not offered.
+        /// the supply's holder (DatosPersona.NumeroDocumento) and keeps it, the supply's open debts
+        /// then being its initial fee alone; the reply carries its NumeroConvenio and IDKEY.
+        /// ERR004 for an applicant who is not the holder, ERR005 for an option not offered.
         /// </summary>
         [Esb("/debt/update", "setDebtsParcelOption")]
         static JsonObject SetDebtsParcelOption(EsbCall call)
@@ -127,6 +127,16 @@ namespace Backend.Operations
             agreement.Nombre = (person?["Nombre"] + " " + person?["ApellidoPaterno"]).Trim();
             agreement.Estado = "Aprobado";
             call.Store.Agreements.Add(agreement);
+
+            // The debt goes into the agreement; what is left to pay now is its initial fee.
+            var fee = (JsonObject)supply.CuentasContrato[0].DeepClone();
+            fee["NumeroFactura"] = (800000 + call.Store.Agreements.Count).ToString(CultureInfo.InvariantCulture);
+            fee["DocumentoItemSubitem"] = fee["NumeroFactura"] + "0001001";
+            fee["DescripcionOperacionPrincipal"] = "Cuota inicial del convenio " + agreement.NumeroConvenio;
+            fee["FechaVencimiento"] = agreement.FechaCreacion;
+            fee["MontoAbierto"] = agreement.CuotaInicial;
+            supply.CuentasContrato.Clear();
+            supply.CuentasContrato.Add(fee);
 
             return Esb.Body("0", "Convenio aprobado", new
             {

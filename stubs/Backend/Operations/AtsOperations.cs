@@ -61,7 +61,8 @@ namespace Backend.Operations
         /// <summary>
         /// Grants the extension from FechaInicial (the due date) to FechaFinal, at most MaxAtsDays
         /// later, for case NumeroCaso: the open debts and the pending invoice due then fall due on
-        /// FechaFinal. A supply that may not have it answers the check's code; a date out of range ERR001.
+        /// FechaFinal (the invoice's second due date as many days later). A supply that may not have
+        /// it answers the check's code; a date out of range ERR001.
         /// </summary>
         [Esb("/payment/create", "CreateATS")]
         static JsonObject CreateAts(EsbCall call)
@@ -89,6 +90,10 @@ namespace Backend.Operations
             foreach (var invoice in supply.ListaFacturas.Where(i => i["FechaVencimiento"]?.ToString() == dueDate && i["EstadoFactura"]?.ToString() != "Pagada"))
             {
                 invoice["FechaVencimiento"] = newDate;
+                if (TryDate(invoice["FechaSegundoVencimiento"]?.ToString(), out DateTime second))
+                {
+                    invoice["FechaSegundoVencimiento"] = second.AddDays(days).ToString("yyyy-MM-dd");
+                }
             }
 
             call.Store.AtsRequests.Add(new AtsRequest { CuentaContrato = account, NumeroCaso = call.Str("NumeroCaso"), FechaInicial = dueDate, FechaFinal = newDate });

@@ -14,6 +14,9 @@ namespace Backend
     {
         /// <summary>Requests filed by users (seed.json's "Cases").</summary>
         public List<Case> Cases { get; set; } = new List<Case>();
+
+        /// <summary>Names by reason, sub-reason and channel code (seed.json's "CaseCatalogue").</summary>
+        public Dictionary<string, string> CaseCatalogue { get; set; } = new Dictionary<string, string>();
     }
 
     /// <summary>A request under the names the cases list reads (CaseRetrieveListaSolicitud), with who filed it.</summary>
@@ -45,7 +48,8 @@ namespace Backend.Operations
     {
         /// <summary>
         /// Files a request for a supply, or for a public place (no supply, e.g. the public-area
-        /// emergency): "0" with its NumeroCaso; "1" for an unknown supply or an empty observation.
+        /// emergency), with the catalogue's names of its reason, sub-reason and channel: "0" with
+        /// its NumeroCaso; "1" for an unknown supply or an empty observation.
         /// </summary>
         [Esb("/case/create", "newRequest")]
         static JsonObject NewRequest(EsbCall call)
@@ -63,10 +67,11 @@ namespace Backend.Operations
                 NumeroSuministro = supply,
                 FechaApertura = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                 Estado = "Abierto",
-                Detalle = string.Join(" - ", new[] { call.Str("TipoSolicitud"), call.Str("SolicitudSubTipo") }.Where(s => !string.IsNullOrEmpty(s))),
+                Detalle = string.Join(" - ", new[] { call.Str("TipoSolicitud"), call.Str("SolicitudSubTipo") }.Where(s => !string.IsNullOrEmpty(s)).Select(s => call.Store.CaseCatalogue.GetValueOrDefault(s, s))),
                 Direccion = call.Str("Direccion"),
                 Notas = call.Str("Nota"),
-                Origen = call.Str("Canal"),
+                // The contact form sends no channel: it is the app's.
+                Origen = call.Store.CaseCatalogue.GetValueOrDefault(call.Str("Canal") ?? "CAN002", call.Str("Canal")),
                 Referencia = call.Body["InformacionDireccion"]?["PuntoReferencia"]?.ToString(),
                 EvvanixId = call.Str("evvanixID"),
                 TipoAtencion = call.Str("TipoAtencion"),

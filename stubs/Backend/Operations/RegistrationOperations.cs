@@ -245,6 +245,7 @@ namespace Backend.Operations
             // The mobile (the profile tab's edit sends it as typed, 3001234567) is kept with the dial code, as the log-in sends it.
             string mobile = call.Str("TelefonoPrincipal");
             profile.TelefonoPrincipal = string.IsNullOrEmpty(mobile) ? profile.TelefonoPrincipal : mobile.StartsWith("+") ? mobile : "+57" + mobile;
+            profile.TelefonoSecundario = call.Str("TelefonoSecundario") ?? profile.TelefonoSecundario;
 
             return Esb.Body("0", "OK");
         }

@@ -33,8 +33,9 @@ namespace QuavaTia.Droid.Modules.Utils
         }
 
         /// <summary>
-        /// "Consumo total del 10 al 16 de marzo" for a week, "Consumo total del 16 de marzo" for a
-        /// day; the wording comes from the period's string resource.
+        /// "Consumo total del 10 al 16 de marzo" for a week ("del 26 de noviembre al 02 de diciembre"
+        /// across two months), "Consumo total del 16 de marzo" for a day; the wording comes from the
+        /// period's string resource.
         /// </summary>
         public static string GetTotalConsumptionText(Context context, string periodType, string startDate, string endDate)
         {
@@ -44,7 +45,7 @@ namespace QuavaTia.Droid.Modules.Utils
             {
                 case "W":
                     return context.GetString(Resource.String.smartmeter_weekly_total_consumption_text,
-                        start.ToString("dd", CultureCO), end.ToString("dd 'de' MMMM", CultureCO));
+                        start.ToString(start.Month == end.Month ? "dd" : "dd 'de' MMMM", CultureCO), end.ToString("dd 'de' MMMM", CultureCO));
                 case "D":
                     return context.GetString(Resource.String.smartmeter_daily_total_consumption_text, start.ToString("dd 'de' MMMM", CultureCO));
                 default:

@@ -52,14 +52,11 @@ namespace QuavaTia.Droid.App.Profile.ChangeUsername
 										   Button btnResetPasswordFinish, MaterialSpinner phoneidentificationspinner)
 		{
 			string mobileprefix = "";
-			// A new phone gets the dial code chosen in the list; an e-mail is kept as typed.
-			if (DataManager.resetUsername.Key !="EMAIL"){
+			if (DataManager.resetUsername.Key =="EMAIL"){
 				mobileprefix = Composemobileprefix(phoneidentificationspinner, txtModifyUsernameNewUsername.Text);
 			}
-			else {
-				mobileprefix = TransverseUtilitiesAndroid.AddPrefixToPhoneCO(txtModifyUsernameNewUsername.Text);
-			}
 			btnResetPasswordFinish.Enabled = false;
+			mobileprefix = TransverseUtilitiesAndroid.AddPrefixToPhoneCO(txtModifyUsernameNewUsername.Text);
 			DataManager.NewUsername = mobileprefix;
 			ValidationAndroid.NavegationConfirmResetUsername(activity);
 			btnResetPasswordFinish.Enabled = true;

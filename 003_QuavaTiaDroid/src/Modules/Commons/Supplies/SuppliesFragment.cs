@@ -7,7 +7,7 @@ using AndroidX.RecyclerView.Widget;
 using Data.models.Home;
 using QuavaTia.Droid.Modules.Core;
 using QuavaTia.Droid.Modules.PrivateZone.NavigationMenu;
-using QuavaTia.Droid.Modules.PrivateZone.Resume.AddSupply.ListSupply;
+using QuavaTia.Droid.Modules.PrivateZone.Resume.AddSupply;
 using QuavaTia.Droid.Modules.Utils;
 
 namespace QuavaTia.Droid.Modules.Commons.Supplies
@@ -71,7 +71,7 @@ namespace QuavaTia.Droid.Modules.Commons.Supplies
         }
 
         /// <summary>
-        /// Loaded on every return, so supplies added from the supply list show at once.
+        /// Loaded on every return, so supplies added from the add form show at once.
         /// </summary>
         public override void OnResume()
         {
@@ -179,7 +179,7 @@ namespace QuavaTia.Droid.Modules.Commons.Supplies
 
         public void NavigateToListSupply()
         {
-            StartActivity(new Intent(Context, typeof(AddSupplyListActivity)));
+            StartActivity(new Intent(Context, typeof(AddSupplyActivity)));
         }
 
         public override void OnDestroy()

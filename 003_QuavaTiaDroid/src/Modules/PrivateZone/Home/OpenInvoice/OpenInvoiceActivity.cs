@@ -190,7 +190,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Home.OpenInvoice
             barcodeDocumentTypeTextView.Text = barcode.DocumentType;
             barcodeBillNumberTextView.Text = barcode.BillNumber;
             barcodeValueTextView.Text = ValidationUtility.ReturnFormattedAmountWithSymbols(barcode.InvoiceValue);
-            barcodeReferenceTextView.Text = barcode.Id_415 + " " + barcode.Id_8020 + " " + barcode.Id_3900;
+            barcodeReferenceTextView.Text = barcode.Id_8020;
         }
 
         public void ShowNoDebt()

@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Linq;
 using Bussiness.Base;
 using Bussiness.Facade;
+using Bussiness.LoadData;
 using Common.functions;
 using Data.models.Home;
 using Data.models.Response.Payment.Retrieve;
@@ -49,11 +50,13 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts
 
             SupplyNumber = supply.CodigoSuministro;
             Address = CultureInfo.CurrentCulture.TextInfo.ToTitleCase(string.Concat((supply.Direccion ?? string.Empty).Replace(".", "").Trim(), ", ", supply.CodigoMunicipio).ToLower());
-            TotalDebt = supply.SupplyGeneralData?.ListaInformacionSuministro?.TotalBalance;
             view?.SetAddress(Address);
             view?.SetFormatTextInView(view.SetSupply(), view.GetResourceClientNumber(), SupplyNumber + "-" + ValidationUtility.AddCheckDigitCol(SupplyNumber));
 
             view?.ShowLoading();
+            // The debt of the supply's general data, as the summary loads and reads it.
+            await BusinessBase<LoadSupplyPrincipalBusinessFacade>.Instance.ChargeDataGeneralData(SupplyNumber);
+            TotalDebt = supply.SupplyGeneralDataFaro.FirstOrDefault()?.TotalBalance;
             ServiceResponse response = await BusinessBase<PaymentBusinessFacade>.Instance.GetValidateATS(SupplyNumber);
             if (await SSLExceptionManagerCore.RetrieveResponse(response))
             {

@@ -56,7 +56,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.SmartMeter.Detail
 
             presenter = new SmartMeterDetailPresenter(this, this);
             presenter.SetIsDetailScreen(true);
-            ShowInfo("D");
+            // The tab layout opens on its first tab, the week.
+            ShowInfo("W");
         }
 
         protected override void OnResume()

@@ -1,7 +1,8 @@
 // Stand-in for Google.Android.Material.Tabs.TabLayout (Xamarin.Google.Android.Material): a row of
 // tabs, from the layout's TabItems or from a ViewPager's page titles (SetupWithViewPager, after
-// which the tabs and the pages follow each other). The first tab added is selected; the host picks
-// a tab, which raises TabSelected as a tap does (a tap on the selected tab changes nothing).
+// which the tabs and the pages follow each other). The first tab added is selected, or the
+// pager's current page for a pager's tabs; the host picks a tab, which raises TabSelected as a
+// tap does (a tap on the selected tab changes nothing).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,7 +35,7 @@ namespace Google.Android.Material.Tabs
         {
             var tab = new Tab(this, text);
             tabs.Add(tab);
-            if (selected == null) SelectTab(tab);
+            if (selected == null && pager == null) SelectTab(tab);
         }
 
         void RemoveAllTabs()
