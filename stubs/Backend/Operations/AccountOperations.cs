@@ -84,6 +84,7 @@ namespace Backend.Operations
                 user.TipoDocumentoIdentidad,
                 user.NumeroDocumentoIdentidad,
                 user.TelefonoPrincipal,
+                user.TelefonoSecundario,
                 user.TipoCliente,
                 IdUsuario = user.EvvanixId
             });
