@@ -193,7 +193,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Notifications.List
         /// </summary>
         public void ShowDeleteSuccess()
         {
-            Toast.MakeText(Context, Resources.GetString(Resource.String.notifications_delete_message_text), ToastLength.Short).Show();
+            Toast.MakeText(Context, Resources.GetString(Resource.String.app4_notifications_delete_success_text), ToastLength.Short).Show();
             deleteMode = false;
             deleteModeTextView.Visibility = ViewStates.Gone;
             presenter.GetNotificationList();
