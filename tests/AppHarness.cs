@@ -76,8 +76,16 @@ namespace Tests
         public static void LogIn(string user = "ana.gomez@correo.test", string password = "Clave2024*")
         {
             PassOnboarding();
-            Device.Click("btn_login");
-            Device.WaitIdle();
+            Tap("btn_login");
+            LogInHere(user, password);
+        }
+
+        /// <summary>
+        /// On the log-in screen: types the user and password, enters, and says No to the
+        /// fingerprint offer (when it comes).
+        /// </summary>
+        public static void LogInHere(string user, string password)
+        {
             Device.Type("txtLoginUser", user);
             Device.Type("txtLoginPassword", password);
             Device.Click("btnLoginEnter");

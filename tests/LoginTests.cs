@@ -125,10 +125,8 @@ namespace Tests
 
                 // Logging in again with the legacy name signs in to the account it now belongs to.
                 LogOut();
-                Device.Click("btn_login");
-                EnterCredentials("pedro.ramirez", "Portal2019*");
-                Device.Click("btnLoginDialogMessageDeny");
-                Device.WaitIdle();
+                AppHarness.Tap("btn_login");
+                AppHarness.LogInHere("pedro.ramirez", "Portal2019*");
                 Assert.Equal("Hola Pedro", Device.GetView("supplyUserNameTextView").Text);
             }
         }
@@ -231,11 +229,9 @@ namespace Tests
             using (new AppHarness())
             {
                 AppHarness.PassOnboarding();
-                Device.Click("btn_login");
+                AppHarness.Tap("btn_login");
                 Device.Network = false;
-                EnterCredentials("ana.gomez@correo.test", "Clave2024*");
-                Device.Click("btnLoginDialogMessageDeny");
-                Device.WaitIdle();
+                AppHarness.LogInHere("ana.gomez@correo.test", "Clave2024*");
 
                 Assert.Equal("LoginActivity", Device.CurrentActivity);
                 Assert.Equal("No tienes conexión a internet. Revisa tu conexión e inténtalo de nuevo.", Device.GetView("lblMessageActionDismiss").Text);

@@ -28,14 +28,8 @@ namespace Tests
 
         static void LogInAgain(string user, string password)
         {
-            Device.Click("btn_login");
-            Device.WaitIdle();
-            Device.Type("txtLoginUser", user);
-            Device.Type("txtLoginPassword", password);
-            Device.Click("btnLoginEnter");
-            Device.WaitIdle();
-            Device.Click("btnLoginDialogMessageDeny");
-            Device.WaitIdle();
+            AppHarness.Tap("btn_login");
+            AppHarness.LogInHere(user, password);
         }
 
         [Fact]

@@ -45,14 +45,6 @@ namespace Tests
             Tap("btnAgree");
         }
 
-        static void LogInHere(string user, string password)
-        {
-            Device.Type("txtLoginUser", user);
-            Device.Type("txtLoginPassword", password);
-            Tap("btnLoginEnter");
-            Tap("btnLoginDialogMessageDeny");
-        }
-
         [Fact]
         public void AKnownClientRegistersFromHisClientRecordAndLogsIn()
         {
