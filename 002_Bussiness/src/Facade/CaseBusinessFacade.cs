@@ -151,8 +151,8 @@ namespace Bussiness.Facade
 
         #region NewRequest
         /// <summary>
-        /// CodigoEmpresa, Tipo and ArchivoAdjunto are accepted but never reach the body.
-        /// PrepareBodyNewRequest sets CodigoEmpresa to "8" and sends an empty document list.
+        /// CodigoEmpresa is accepted but never reaches the body. PrepareBodyNewRequest sets
+        /// CodigoEmpresa to "8" and sends Tipo and ArchivoAdjunto as a document when both are set.
         /// </summary>
         public async Task<ServiceResponse> NewRequest(string Nombre, string SegundoNombre, string ApellidoPaterno, string ApellidoMaterno, string TelefonoPrincipal, string TelefonoSecundario, string Direccion, string Nota, string Email, string TipoSolicitud, string SolicitudSubTipo, string NumeroSuministro, string CodigoMunicipio, string CodigoEmpresa, string PuntoReferencia, string NumeroDocumento, string Tipo, string ArchivoAdjunto, string TipoAtencion = "", string Asunto = null, string Estado = null, string Favorabilidad = null, string TipoRegistro = null, string Responsable = null, string NotificacionElectronica = "false")
         {
@@ -324,7 +324,7 @@ namespace Bussiness.Facade
                     NumeroDocumento = NumeroDocumento
                 },
 
-                ListaDocumento = new List<ListaDocumento>() {},
+                ListaDocumento = ListaDocumentoValidate(Tipo, ArchivoAdjunto),
                 Canal = "CAN002",
                 evvanixID = Properties.BusinessConstants.EvvanixID(),
                 Token = "1",
