@@ -433,7 +433,7 @@ namespace Bussiness.LoadData
                                                 // independent and are not else-if branches.
                                                 if (item.Dia.Contains(currentYear.ToString()))
                                                 {
-                                                    var getInvoiceValue = ((getHistoricalConsumptionsServiceResponse.Body.ListaConsumos.Where(x => x.Dia.Substring(0,10) == item.Dia.Substring(0,10))).FirstOrDefault()).ToString();
+                                                    var getInvoiceValue = supplyPrincipal.ListHistoricalInvoicesFaro.SelectMany(h => h.ListInvoices).Where(x => x.NumeroFactura == item.Factura).FirstOrDefault()?.TotalDocumento;
                                                         
                                                     if (!string.IsNullOrEmpty(getInvoiceValue))
                                                     {
@@ -449,7 +449,7 @@ namespace Bussiness.LoadData
 
                                                 if (item.Dia.Contains(oneYear.ToString()))
                                                 {
-                                                    var getInvoiceValue = ((getHistoricalConsumptionsServiceResponse.Body.ListaConsumos.Where(x => x.Dia.Substring(0,10) == item.Dia.Substring(0,10) )).FirstOrDefault()).ToString();
+                                                    var getInvoiceValue = supplyPrincipal.ListHistoricalInvoicesFaro.SelectMany(h => h.ListInvoices).Where(x => x.NumeroFactura == item.Factura).FirstOrDefault()?.TotalDocumento;
 
                                                     if (!string.IsNullOrEmpty(getInvoiceValue))
                                                     {
@@ -463,7 +463,7 @@ namespace Bussiness.LoadData
                                                 if (item.Dia.Contains(twoYears.ToString()))
                                                 {
 
-                                                    var getInvoiceValue = ((getHistoricalConsumptionsServiceResponse.Body.ListaConsumos.Where(x => x.Dia.Substring(0,10) == item.Dia.Substring(0,10) )).FirstOrDefault()).ToString();
+                                                    var getInvoiceValue = supplyPrincipal.ListHistoricalInvoicesFaro.SelectMany(h => h.ListInvoices).Where(x => x.NumeroFactura == item.Factura).FirstOrDefault()?.TotalDocumento;
 
 
                                                     if (!string.IsNullOrEmpty(getInvoiceValue))
@@ -630,11 +630,11 @@ namespace Bussiness.LoadData
                 // Payments use the dd/MM/yyyy format. The start date is taken by parsing
                 // dateActual back, so both ends are one day ahead. On 15/03/2024 the range is
                 // 16/03/2023 to 16/03/2024.
-                var dateActual = DateTime.Now.AddDays(1).ToString("dd/MM/yyyy");
+                var dateActual = DateTime.Now.AddDays(1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                 // ParseExact with the invariant culture must use the same pattern as the line
                 // above, or it throws and the catch returns the default response.
                 var dateOneYear = DateTime.ParseExact(dateActual, "dd/MM/yyyy", CultureInfo.InvariantCulture)
-                    .AddYears(-1).ToString("dd/MM/yyyy");
+                    .AddYears(-1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                 var oneYear = DateTime.Now.AddYears(-1).Year;
                 var twoYears = DateTime.Now.AddYears(-2).Year;
                 var dateTwoYear = (new DateTime(twoYears, 1, 1)).ToString("dd/MM/yyyy");
