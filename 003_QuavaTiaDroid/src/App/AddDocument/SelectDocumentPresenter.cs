@@ -274,13 +274,13 @@ namespace QuavaTia.Droid.App.AddDocument
             // "900.123.456-7" fails the \w patterns on its dots and becomes "NIT-900.123.456-7".
             if (countryAbbreviation == "CO")
             {
-                if (Regex.IsMatch(newDocument, "^(\\w{6,8}|\\w{10})$"))
-                {
-                    newDocument = "CE-" + newDocument;
-                }
-                else if (Regex.IsMatch(newDocument, "^(\\d{6,8}|\\d{10})$"))
+                if (Regex.IsMatch(newDocument, "^(\\d{6,8}|\\d{10})$"))
                 {
                     newDocument = "CC-" + newDocument;
+                }
+                else if (Regex.IsMatch(newDocument, "^(\\w{6,8}|\\w{10})$"))
+                {
+                    newDocument = "CE-" + newDocument;
                 }
                 else if (Regex.IsMatch(newDocument, "^(\\w{10}|\\d{11})$"))
                 {
