@@ -156,8 +156,11 @@ namespace QuavaTia.Droid.App.Completion
 
                                 if (SSLExceptionManagerCore.RetrieveResponse(changeStatusResponse, false).Result) { LoadingDialog.CloseDialogoLoading(); return; };
 
-                                Intent intent = new Intent(activity, typeof(VerifyCheckInActivity));
-                                activity.StartActivity(intent);
+                                if (changeStatusResponse.Success)
+                                {
+                                    Intent intent = new Intent(activity, typeof(VerifyCheckInActivity));
+                                    activity.StartActivity(intent);
+                                }
                             }
                             else
                             {
