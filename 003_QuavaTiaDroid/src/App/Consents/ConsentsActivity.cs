@@ -1,5 +1,6 @@
 #region Namespaces
 using System;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -65,7 +66,7 @@ namespace QuavaTia.Droid.App.Consents
         /// </summary>
         public async void GetConstents() {
             ShowLoading();
-            var consentsString = LoadConsents();
+            var consentsString = await Task.Run(() => LoadConsents());
 
             if (consentsString != null) {
                 var consent = JsonConvert.DeserializeObject<RetrieveConsentsResponse>(consentsString).Consents;
@@ -97,8 +98,8 @@ namespace QuavaTia.Droid.App.Consents
         }
 
         /// <summary>
-        /// Returns only once DataManager.UserConsents is non-null. Because the caller runs
-        /// synchronously from OnCreate, the UI thread waits until then.
+        /// Returns only once DataManager.UserConsents is non-null. The caller runs it on a
+        /// background thread, so the UI thread does not wait.
         /// </summary>
         private string LoadConsents() {
             var loadConsentsResult = "";
