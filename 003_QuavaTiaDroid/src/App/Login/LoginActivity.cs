@@ -42,6 +42,7 @@ namespace QuavaTia.Droid.App.Login
     public class LoginActivity : BaseActivity, ILoginView, EditText.IOnEditorActionListener
     {
         BiometricLogin biometricLogin;
+        private bool biometricLoginStarted;
         private LoginPresenter presenter;
         private SocialLoginPresenter socialLoginPresenter;
 
@@ -104,8 +105,9 @@ namespace QuavaTia.Droid.App.Login
                 // Failures in the biometric check or login are only written to the console, so the
                 // credential form stays usable.
                 var canTryBiometricLogin = await biometricLogin.ShouldTryBiometricLogin();
-                if (canTryBiometricLogin)
+                if (canTryBiometricLogin && !biometricLoginStarted)
                 {
+                    biometricLoginStarted = true;
                     await presenter.LoginUsingBiometric();
                 }
             } catch (Exception ex) {
@@ -212,8 +214,9 @@ namespace QuavaTia.Droid.App.Login
             try
             {
                 var canTryBiometricLogin = await biometricLogin.ShouldTryBiometricLogin();
-                if (canTryBiometricLogin)
+                if (canTryBiometricLogin && !biometricLoginStarted)
                 {
+                    biometricLoginStarted = true;
                     await presenter.LoginUsingBiometric();
                 }
             } catch (Exception ex) {
