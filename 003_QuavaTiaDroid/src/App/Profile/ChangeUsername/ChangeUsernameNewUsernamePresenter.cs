@@ -51,12 +51,11 @@ namespace QuavaTia.Droid.App.Profile.ChangeUsername
 		public void ClickEnterUsernameNext(Activity activity, EditText txtModifyUsernameNewUsername,
 										   Button btnResetPasswordFinish, MaterialSpinner phoneidentificationspinner)
 		{
-			string mobileprefix = "";
-			if (DataManager.resetUsername.Key =="EMAIL"){
+			string mobileprefix = txtModifyUsernameNewUsername.Text;
+			if (DataManager.resetUsername.Key !="EMAIL" && !mobileprefix.StartsWith("+")){
 				mobileprefix = Composemobileprefix(phoneidentificationspinner, txtModifyUsernameNewUsername.Text);
 			}
 			btnResetPasswordFinish.Enabled = false;
-			mobileprefix = TransverseUtilitiesAndroid.AddPrefixToPhoneCO(txtModifyUsernameNewUsername.Text);
 			DataManager.NewUsername = mobileprefix;
 			ValidationAndroid.NavegationConfirmResetUsername(activity);
 			btnResetPasswordFinish.Enabled = true;
