@@ -110,7 +110,14 @@ namespace QuavaTia.Droid.App.Register
         {
             btnConsultar.Click += async (a,b) =>
             {
-                await PressButtonAndCallServicePreRegister();
+                try
+                {
+                    await PressButtonAndCallServicePreRegister();
+                }
+                catch (Exception e)
+                {
+                    System.Console.WriteLine("PressButtonAndCallServicePreRegister Exception : " + e.Message);
+                }
             };
             
             //Cedula
@@ -214,6 +221,8 @@ namespace QuavaTia.Droid.App.Register
             bool userWhitEmail = false;
             bool userWhitPhone = false;
             LoadingDialog.ViewDialogoLoading(this);
+            try
+            {
             string selectedTypeDocument = userIdentificationCol.SelectedItem.ToString();
             // The personal ID is sent as "type-number", e.g. "CC-123456".
             var cc = selectedTypeDocument + "-" +txtCedula.Text;
@@ -236,6 +245,9 @@ namespace QuavaTia.Droid.App.Register
             DataManager.isEmailClientInfo = false;
             DataManager.isPhoneClientInfo = false;
             DataManager.isGetClienInfo = false;
+            DataManager.isPhoneGetClienInfo = false;
+            DataManager.isMailGetClienInfo = false;
+            DataManager.ClientInfoResponse = null;
 
             if (!userWhitPhone && !userWhitEmail)
             {
@@ -291,9 +303,12 @@ namespace QuavaTia.Droid.App.Register
             {
                 userExisting();
             }
-            // The loading dialog is closed only on normal completion; an exception in the awaited
-            // calls leaves it open.
-            LoadingDialog.CloseDialogoLoading();
+            }
+            finally
+            {
+                // The loading dialog is closed on normal completion and when an awaited call throws.
+                LoadingDialog.CloseDialogoLoading();
+            }
         }
 
         private async Task<bool> ValidateUserData(GetUserAccountsRequest request)
