@@ -65,7 +65,7 @@ namespace QuavaTia.Droid.App.AddDocument
                 var response = await BusinessBase<UserBusinessFacade>.Instance.AddPersonalId(addPersonalIdRequest, session.evvanixId);
                 // True means the security handler already showed a dialog or the error screen, so
                 // stop here; the button stays disabled on this path.
-                if (SSLExceptionManagerCore.RetrieveResponse(response).Result) { LoadingDialog.CloseDialogoLoading(); return; }
+                if (await SSLExceptionManagerCore.RetrieveResponse(response)) { LoadingDialog.CloseDialogoLoading(); return; }
 
                 if (response.Success)
                 {
@@ -129,7 +129,7 @@ namespace QuavaTia.Droid.App.AddDocument
                 var request = GetEvvanixIdRequest();
                 // The account search always uses "CO", whatever country was chosen.
                 var response = await BusinessBase<UserBusinessFacade>.Instance.SearchAccountInfo(request, "CO", FirebaseRemoteConfigValues.EncryptionKeyUat);
-                if (SSLExceptionManagerCore.RetrieveResponse(response).Result) { LoadingDialog.CloseDialogoLoading(); return; }
+                if (await SSLExceptionManagerCore.RetrieveResponse(response)) { LoadingDialog.CloseDialogoLoading(); return; }
 
                 if (response.Success)
                 {

@@ -89,9 +89,9 @@ namespace QuavaTia.Droid.App.Completion
                 var facaderesponse = await BusinessBase<UserBusinessFacade>.Instance.GetUserAccounts(requestBody, "CO", FirebaseRemoteConfigValues.EncryptionKeyUat);
                 var getUserAccounts = facaderesponse;
 
-                // RetrieveResponse is awaited through .Result; when it returns true the response
+                // RetrieveResponse is awaited; when it returns true the response
                 // has been handled there, so the loading dialog is closed and nothing else runs.
-                if (SSLExceptionManagerCore.RetrieveResponse(facaderesponse, false).Result) { LoadingDialog.CloseDialogoLoading(); return; };
+                if (await SSLExceptionManagerCore.RetrieveResponse(facaderesponse, false)) { LoadingDialog.CloseDialogoLoading(); return; };
 
                 if (getUserAccounts.Success)
                 {
@@ -123,7 +123,7 @@ namespace QuavaTia.Droid.App.Completion
                         var facaderesponse2 = await BusinessBase<UserBusinessFacade>.Instance.GetUserAccounts(requestBody, "CO", FirebaseRemoteConfigValues.EncryptionKeyUat);
                         getUserAccounts = facaderesponse2;
 
-                        if (SSLExceptionManagerCore.RetrieveResponse(facaderesponse2, false).Result) { LoadingDialog.CloseDialogoLoading(); return; };
+                        if (await SSLExceptionManagerCore.RetrieveResponse(facaderesponse2, false)) { LoadingDialog.CloseDialogoLoading(); return; };
 
                         if (getUserAccounts.Success)
                         {
@@ -154,7 +154,7 @@ namespace QuavaTia.Droid.App.Completion
                                 // the user marked with status M2 and sent to verification.
                                 var changeStatusResponse = await BusinessBase<UserBusinessFacade>.Instance.ChangeStatus(body);
 
-                                if (SSLExceptionManagerCore.RetrieveResponse(changeStatusResponse, false).Result) { LoadingDialog.CloseDialogoLoading(); return; };
+                                if (await SSLExceptionManagerCore.RetrieveResponse(changeStatusResponse, false)) { LoadingDialog.CloseDialogoLoading(); return; };
 
                                 if (changeStatusResponse.Success)
                                 {

@@ -567,14 +567,14 @@ namespace QuavaTia.Droid.App.Register
                 ServiceResponse response = await UserBusinessFacade.Instance.GetUserAccounts(getAccountsRequest, "CO", FirebaseRemoteConfigValues.EncryptionKeyUat);
                 // When RetrieveResponse reports true, the flow stops after closing the loading
                 // dialog. The finish button is not re-enabled on this path.
-                if (SSLExceptionManagerCore.RetrieveResponse(response, false).Result)
+                if (await SSLExceptionManagerCore.RetrieveResponse(response, false))
                 {
                     LoadingDialog.CloseDialogoLoading();
                     return;
                 };
 
                 ServiceResponse responsePhone = await UserBusinessFacade.Instance.GetUserAccounts(getAccountsRequestPhone, "CO", FirebaseRemoteConfigValues.EncryptionKeyUat);
-                if (SSLExceptionManagerCore.RetrieveResponse(responsePhone, false).Result)
+                if (await SSLExceptionManagerCore.RetrieveResponse(responsePhone, false))
                 {
                     LoadingDialog.CloseDialogoLoading();
                     return;

@@ -40,7 +40,7 @@ namespace QuavaTia.Droid.App.SocialLogin
             ServiceResponse response = await Bussiness.Base.BusinessBase<UserBusinessFacade>.Instance.SocialLogin(socialLoginBody,
                 "CO");
             // Stops here when the SSL exception manager takes over this response.
-            if (SSLExceptionManagerCore.RetrieveResponse(response, false).Result) return;
+            if (await SSLExceptionManagerCore.RetrieveResponse(response, false)) return;
             if (response.Success)
             {
                 // ResponseBody is untyped, so it is round-tripped through JSON to get a
@@ -66,7 +66,7 @@ namespace QuavaTia.Droid.App.SocialLogin
 
                 await LoginUtils.SearchAccountInfo(dataSession.refresh_token, getProfileBody, emailSocialLogin);
 
-                if (SSLExceptionManagerCore.RetrieveResponse(response, false).Result) return;
+                if (SSLExceptionManagerCore.IsRunningProcess()) return;
                 AccountInfoResponse account = DataManager.AccountInfoResponse;
 
                 // Checks run in order: consent, then synchronization, then merge. A false consent

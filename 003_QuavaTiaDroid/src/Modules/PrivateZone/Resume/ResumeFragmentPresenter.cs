@@ -50,9 +50,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
         {
             view?.ShowLoading();
             var responseService = await LoadSupplyPrincipalBusinessFacade.Instance.ChargeListSupplies();
-            // Blocks on .Result inside an async method; a true result means the SSL check already
+            // A true result means the SSL check already
             // handled the error, so the screen only hides its loading dialog.
-            bool showError = SSLExceptionManagerCore.RetrieveResponse(responseService, false).Result;
+            bool showError = await SSLExceptionManagerCore.RetrieveResponse(responseService, false);
 
             if (showError)
             {

@@ -55,7 +55,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice
             view?.HideLoadingDialog();
             // When the SSL manager consumes the response, the method stops before any local change
             // or view callback.
-            if (App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse).Result) return;
+            if (await App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse)) return;
 
             if (serviceResponse.Success)
             {
@@ -104,7 +104,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice
             view?.ShowLoadingDialog();
             var serviceResponse = await BusinessBase<InvoiceBusinessFacade>.Instance.UpdateDigitalInvoice(supplyPrincipal.CodigoSuministro, userSession.Username, email, "true");
             view?.HideLoadingDialog();
-            if (App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse).Result) return;
+            if (await App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse)) return;
             if (serviceResponse.Success)
             {
                 if (serviceResponse.StatusCode == 0)
@@ -291,7 +291,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice
             };
 
             var serviceResponse = await BusinessBase<CaseBusinessFacade>.Instance.NewRequest(newcase);
-            var response = App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse).Result;
+            var response = await App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse);
         }
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.EditPersonalData
             ServiceResponse response = await BusinessBase<UserBusinessFacade>.Instance.SetProfile(userData);
             // When this check reports the response as handled, only the loading dialog is hidden
             // and nothing else happens.
-            if (SSLExceptionManagerCore.RetrieveResponse(response, false).Result)
+            if (await SSLExceptionManagerCore.RetrieveResponse(response, false))
             {
                 View?.HideLoading();
                 return;

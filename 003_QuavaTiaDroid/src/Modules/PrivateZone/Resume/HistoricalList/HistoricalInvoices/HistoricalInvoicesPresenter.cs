@@ -60,11 +60,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
 
             ServiceResponse result = await BusinessBase<Bussiness.LoadData.LoadSupplyPrincipalBusinessFacade>.Instance.GetHistoricalInvoices(supplyPrincipal.CodigoSuministro);
 
-            var response = SSLExceptionManagerCore.RetrieveResponse(result, false);
+            var response = await SSLExceptionManagerCore.RetrieveResponse(result, false);
 
-            // When RetrieveResponse reports Result true, only the loading animation stops; no
+            // When RetrieveResponse reports true, only the loading animation stops; no
             // pager is built and no analytics event is sent.
-            if (response.Result)
+            if (response)
             {
                 View?.StopLottieLoading();
                 return;

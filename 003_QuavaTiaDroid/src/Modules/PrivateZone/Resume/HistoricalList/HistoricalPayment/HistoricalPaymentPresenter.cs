@@ -54,7 +54,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalPay
 
                 // When the SSL exception manager takes the response, loading is hidden and neither
                 // a list nor an error view is produced.
-                if (SSLExceptionManagerCore.RetrieveResponse(serviceResponse, false).Result)
+                if (await SSLExceptionManagerCore.RetrieveResponse(serviceResponse, false))
                 {
                     View?.HideLoading();
                     return;

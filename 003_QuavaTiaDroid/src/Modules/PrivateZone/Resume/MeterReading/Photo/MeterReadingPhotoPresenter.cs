@@ -48,7 +48,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Photo
             var response = await SelfReadingBussinesFacade.Instance.GetUriTaskImage(bodyGetUriTaskImage);
             // When the SSL check reports a handled failure, the chain stops here and only the
             // loading indicator is cleared.
-            if(SSLExceptionManagerCore.RetrieveResponse(response).Result)
+            if(await SSLExceptionManagerCore.RetrieveResponse(response))
             {
                 view?.HideLoading();
                 return;

@@ -281,7 +281,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.Register.RegisterForm
             var response = await BusinessBase<UserBusinessFacade>.Instance.CreateNewAccount(newAccountBody);
             // When this reports true, the response counts as handled and this method shows no
             // further message.
-            if (SSLExceptionManagerCore.RetrieveResponse(response, false).Result) {
+            if (await SSLExceptionManagerCore.RetrieveResponse(response, false)) {
                 view?.HideLoadingDialog();
                 return;
             }

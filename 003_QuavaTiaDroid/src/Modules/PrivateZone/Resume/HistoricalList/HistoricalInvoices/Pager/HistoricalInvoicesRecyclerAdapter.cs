@@ -133,8 +133,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
             
             // A true result from the SSL exception manager ends the fetch with the dialog hidden
             // and nothing else shown.
-            if (App.SSLExceptionManager.SSLExceptionManagerCore
-                .RetrieveResponse(serviceResult, false).Result)
+            if (await App.SSLExceptionManager.SSLExceptionManagerCore
+                .RetrieveResponse(serviceResult, false))
             {
                 loadingDialog.HideDialog();
                 return;

@@ -71,7 +71,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Pages.Two
                 var responseAlTask = await SelfReadingBussinesFacade.Instance.PostAlTask(bodyProcessAlTask);
 
                 // A handled SSL failure stops the send without showing a status error.
-                if(SSLExceptionManagerCore.RetrieveResponse(responseAlTask).Result)
+                if(await SSLExceptionManagerCore.RetrieveResponse(responseAlTask))
                 {
                     view?.HideLoading();
                     return;
