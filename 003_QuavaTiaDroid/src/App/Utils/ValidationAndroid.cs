@@ -420,6 +420,7 @@ namespace QuavaTia.Droid.App.Utils
 
                     if (await SSLExceptionManagerCore.RetrieveResponse(response))
                     {
+                        LoadingDialog.CloseDialogoLoading();
                         return;
                     }
 
@@ -679,13 +680,12 @@ namespace QuavaTia.Droid.App.Utils
                     username = DataManager.resetID.Value;
                     break;
                 // Sends to the contact of the other kind: if the user identified by PHONE, the
-                // code goes to the stored EMAIL entry, and the reverse. If several entries differ
-                // from that key, the last one enumerated wins, so a KEYID entry can also be
-                // picked.
+                // code goes to the stored EMAIL entry, and the reverse. The KEYID entry is never
+                // used as the contact.
                 case "RESET_USERNAME_1":
                     foreach (KeyValuePair<string, string> user in DataManager.usernames)
                     {
-                        if (user.Key != DataManager.resetUsername.Key)
+                        if (user.Key != DataManager.resetUsername.Key && user.Key != "KEYID")
                         {
                             contact = user.Value;
                         }
