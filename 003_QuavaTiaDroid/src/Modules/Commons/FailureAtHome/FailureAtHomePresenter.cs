@@ -48,8 +48,8 @@ namespace QuavaTia.Droid.Modules.Commons.FailureAtHome
                 if (!(CaseSearchToDetailBody.ProjectedRestorationDate is null))
                 {
                     var date = Convert.ToDateTime(CaseSearchToDetailBody.ProjectedRestorationDate);
-                    // Unlike the other steps this uses view without a null check.
-                    view.SetHourColor(view.SetFourtyStep(), date.ToString("MM/dd/yyyy hh:mm tt"));
+                    // Like the other steps this is skipped once the view is released.
+                    view?.SetHourColor(view.SetFourtyStep(), date.ToString("MM/dd/yyyy hh:mm tt"));
                 }
             }
             else
