@@ -40,7 +40,7 @@ namespace Tests
 
                 Device.Click("googleMapLauncherButton");
                 Device.WaitIdle();
-                Assert.Contains("geo:0,0?q=4.5794,-74.2168Oficina Soacha", Device.ExternalIntents.Last());
+                Assert.Contains("geo:0,0?q=4.5794,-74.2168(Oficina%20Soacha)", Device.ExternalIntents.Last());
 
                 Device.Type("searchAutoCompleteTextView", "Calle 80");
                 Device.WaitIdle();

@@ -18,6 +18,8 @@ namespace Android.Net
 
         public static Uri Parse(string uriString) => new Uri(uriString);
 
+        public static string Encode(string s) => s == null ? null : System.Uri.EscapeDataString(s);
+
         public string Scheme => uri?.Scheme ?? (text.Contains(":") ? text.Substring(0, text.IndexOf(':')) : null);
 
         public string Host => uri != null && uri.Host.Length > 0 ? uri.Host : null;

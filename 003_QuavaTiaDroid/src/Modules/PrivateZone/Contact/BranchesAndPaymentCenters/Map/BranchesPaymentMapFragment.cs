@@ -158,6 +158,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.M
 
         public override void OnDestroy()
         {
+            locationManager?.RemoveUpdates(this);
             googleMapView.OnDestroy();
             base.OnDestroy();
         }
@@ -600,9 +601,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.M
         public void ShowMapLauncher()
         {
             // latitud and longitud hold the last clicked marker's coordinates. They are null until
-            // a marker is clicked, and null concatenates as empty text. The marker title is
-            // appended directly after the longitude.
-            Uri gmmIntentUri = Uri.Parse("geo:0,0?q=" + latitud + "," + longitud + markerTitleTextView.Text);
+            // a marker is clicked, and null concatenates as empty text. The encoded marker title is
+            // appended in parentheses as the label.
+            Uri gmmIntentUri = Uri.Parse("geo:0,0?q=" + latitud + "," + longitud + "(" + Uri.Encode(markerTitleTextView.Text) + ")");
             Intent intentMap = new Intent(Intent.ActionView, gmmIntentUri);
             StartActivity(intentMap);
         }
