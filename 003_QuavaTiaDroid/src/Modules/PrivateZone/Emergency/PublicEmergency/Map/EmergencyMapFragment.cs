@@ -580,6 +580,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.PublicEmergency.Map
         public override void OnDestroy()
         {
             presenter.OnDestroy();
+            locationManager.RemoveUpdates(this);
             googleMapView.OnDestroy();
             searchAddressView.OnDestroy();
             base.OnDestroy();
