@@ -29,6 +29,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.PublicEmergency.Map
         const int LEVEL_TYPE = 2;
         const int DISTANCE = 15;
 
+        int lookupVersion;
+
         public EmergencyMapPresenter(IEmergencyMapFView view)
         {
             this.view = view;
@@ -101,6 +103,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.PublicEmergency.Map
             }
             view?.ShowLoading();
             view?.DisableConfirmButton();
+            int lookup = ++lookupVersion;
 
             FindDireccionByXYBody body = new FindDireccionByXYBody()
             {
@@ -112,6 +115,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Emergency.PublicEmergency.Map
             };
 
             ServiceResponse serviceResponse = await BusinessBase<AddressBusinessFacade>.Instance.FinddirectionByXYRequest(body);
+
+            if (lookup != lookupVersion)
+            {
+                return;
+            }
             
             if (!serviceResponse.Success)
             {
