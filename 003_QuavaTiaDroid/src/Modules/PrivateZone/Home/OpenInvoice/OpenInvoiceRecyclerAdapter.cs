@@ -46,20 +46,21 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Home.OpenInvoice
         {
 
                 MyView myholder = holder as MyView;
-                 // An empty or null ValorServicio is shown as the fixed amount "10000" rather than
-                 // left blank.
-                 myholder.mtxtAmount.Text = context.GetString(Resource.String.bill_value,
+                 // An empty or null ValorServicio leaves the amount blank.
+                 myholder.mtxtAmount.Text = !String.IsNullOrEmpty(Mitems[position].ValorServicio) ? context.GetString(Resource.String.bill_value,
                  ValidationUtility.FormattedAmount(
-                 !String.IsNullOrEmpty(Mitems[position].ValorServicio)? Mitems[position].ValorServicio:"10000"));
+                 Mitems[position].ValorServicio)) : String.Empty;
                  myholder.mTxtService.Text = !String.IsNullOrEmpty(Mitems[position].DescripcionServicio) ? Mitems[position].DescripcionServicio : context.GetString(Resource.String.open_invoice_service_not_in);
 
-                // This handler is added on every bind, so a recycled row keeps the handlers of
-                // earlier positions and one click can call the listener several times. The lambda
-                // captures the position of the bind that added it.
-                myholder.mCheckButton.Click += (object sender, EventArgs e) => {
+                // The handler of the previous bind is removed before the new one is added, so a
+                // recycled row reports only its current position.
+                if (myholder.ClickHandler != null)
+                    myholder.mCheckButton.Click -= myholder.ClickHandler;
+                myholder.ClickHandler = (object sender, EventArgs e) => {
 
                     listener.listen(Mitems[position], myholder.mCheckButton);
                 };
+                myholder.mCheckButton.Click += myholder.ClickHandler;
             }
         public override int ItemCount => Mitems.Count;
 
@@ -68,6 +69,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Home.OpenInvoice
             public TextView mTxtService { get; set; }
             public TextView mtxtAmount { get; set; }
             public CheckBox mCheckButton { get; set; }
+            public EventHandler ClickHandler { get; set; }
 
             public MyView(View view) : base(view)
             {
