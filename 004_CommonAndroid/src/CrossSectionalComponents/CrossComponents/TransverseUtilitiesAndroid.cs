@@ -601,9 +601,9 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
 
         public static bool ValidateEmail(string email)
         {
-            // Local part is 2 to 64 of the listed characters; the domain ends in a 2 to 4 letter
-            // label or in 1 to 3 digits, with an optional bracket.
-            var regex = new Regex(@"^([a-zA-Z0-9.\-_-[!#$%&’*+/=?^`{|}~àèìòùäëïöüáéíóúãõâêîôûç]]){2,64}@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
+            // Local part is 2 to 64 of the listed characters; the domain ends in a label of 2 or more
+            // letters or in 1 to 3 digits, with an optional bracket.
+            var regex = new Regex(@"^([a-zA-Z0-9.\-_-[!#$%&’*+/=?^`{|}~àèìòùäëïöüáéíóúãõâêîôûç]]){2,64}@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$");
 
             return regex.IsMatch(email);
         }

@@ -117,7 +117,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.EditPersonalData
 
             email.TextChanged += (object sender, TextChangedEventArgs e) =>
             {
-                Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+                Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
                 if (!regex.Match(email.Text ?? "").Success)
                 {
