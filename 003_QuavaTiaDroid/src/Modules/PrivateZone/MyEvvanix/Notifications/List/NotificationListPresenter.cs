@@ -58,7 +58,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Notifications.List
 
             if (!currentState.Success)
             {
-                view.ShowRetryError();
+                view?.ShowRetryError();
                 view?.HideLoadingView();
                 return;
             }
@@ -67,7 +67,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Notifications.List
             // offers a retry.
             if (currentState.ResponseBody.GetType() != typeof(NotificationResponse))
             {
-                view.ShowRetryError();
+                view?.ShowRetryError();
                 view?.HideLoadingView();
                 return;
             }
