@@ -31,6 +31,16 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Notifications
         {
             base.OnCreate(savedInstanceState);
             SetContentView(ProvideLayoutId());
+            if (savedInstanceState != null)
+            {
+                var restoredDetail = SupportFragmentManager.FindFragmentByTag(
+                    nameof(NotificationDetailFragment)
+                );
+                if (restoredDetail != null && !restoredDetail.IsHidden)
+                {
+                    activeFragment = restoredDetail;
+                }
+            }
             presenter = new NotificationPresenter(this);
             presenter.LoadNotificationList();
 
