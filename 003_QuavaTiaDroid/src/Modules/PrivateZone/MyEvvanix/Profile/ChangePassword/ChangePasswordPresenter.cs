@@ -122,11 +122,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Profile.ChangePassword
                 view?.ShowErrorCheckInPasswordSymbol();
             }
 
-            // When any rule fails, the method returns without touching the button, so it keeps
-            // whatever state an earlier call left.
+            // When any rule fails, the button is disabled before the method returns.
             if (!GetStatusNewPasswordValidation(minLength, upperCase, lowerCase, numberPass, specialCharacter))
             {
                 view?.ShowErrorNewPassword();
+                view?.DisableButtonValidation();
                 return;
             }
 
@@ -147,6 +147,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Profile.ChangePassword
             if (string.IsNullOrEmpty(repeatNewPassword))
             {
                 view?.ShowErrorRepeatPassword();
+                view?.DisableButtonValidation();
                 return;
             }
 
@@ -157,6 +158,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.Profile.ChangePassword
             if (!PasswordValidations.IsSamePassword(newPassword, repeatNewPassword))
             {
                 view?.ShowErrorRepeatPassword();
+                view?.DisableButtonValidation();
                 return;
             }
 
