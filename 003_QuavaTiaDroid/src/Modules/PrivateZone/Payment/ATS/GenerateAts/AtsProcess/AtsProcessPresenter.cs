@@ -47,7 +47,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
         /// </summary>
         public async void OnClickedCreateAtsAsync()
         {
-            // The view is only checked here, not again after the awaits, so a screen destroyed
+            // The view is checked here and again after each await, since a screen destroyed
             // mid-request leaves view null for the later calls.
             if (view == null)
                 return;
@@ -56,12 +56,16 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
 
             // Create a new Case
             string caseNumber = await CreateSalesforceRequestCase();
+            if (view == null)
+                return;
             // A null or empty case number means the case request failed, and
             // CreateSalesforceRequestCase has already sent the view to the rejection path. Loading
             // is still hidden below.
             if (!string.IsNullOrEmpty(caseNumber))
             {
                 bool atsCreated = await CreateAts(caseNumber);
+                if (view == null)
+                    return;
                 if (atsCreated)
                 {
                     // The case number is stored only when both the case and the extension succeed.
@@ -106,6 +110,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
             // Assumes at least one SupplyPrincipal is stored. With none, supply is null and this
             // line throws.
             var response = await BusinessBase<LoadSupplyPrincipalBusinessFacade>.Instance.ChargeDataGeneralData(supply.CodigoSuministro);
+            if (view == null)
+                return null;
 
             if (response.Success)
             {
@@ -146,7 +152,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
                 return responseBody.Body.NumeroCaso;
             }
 
-            view.SendToDissaprove();
+            view?.SendToDissaprove();
             return null;
         }
 
@@ -158,6 +164,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
         public async Task<bool> CreateAts(string caseNumber)
         {
             var response = await BusinessBase<PaymentBusinessFacade>.Instance.CreateAts(view.GetSupplyNumber(), view.GetInitialDate(), view.GetNewDate(), caseNumber);
+            if (view == null)
+                return false;
 
             if (response.Success)
             {
