@@ -111,15 +111,14 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalCon
                 if (list != null)
                 {
                     // Years are taken in stored order: the first is tab 1, the second tab 2, the
-                    // third tab 3. All three are dereferenced, so the stored list needs at least
-                    // three years.
+                    // third tab 3. A missing year gives an empty list for its tab.
                     HistoricalConsumptionsByYearFaro firstYear = list.HistoricalByYear.FirstOrDefault();
                     HistoricalConsumptionsByYearFaro secondYear = list.HistoricalByYear.Skip(1).FirstOrDefault();
                     HistoricalConsumptionsByYearFaro thirdYear = list.HistoricalByYear.Skip(2).FirstOrDefault();
 
-                    CurrentYearPresentation = firstYear.ListConsumption.ToList();
-                    OneYearPresentation = secondYear.ListConsumption.ToList();
-                    TwoYearPresentation = thirdYear.ListConsumption.ToList();
+                    CurrentYearPresentation = firstYear?.ListConsumption.ToList() ?? new List<ListaConsumoFaro>();
+                    OneYearPresentation = secondYear?.ListConsumption.ToList() ?? new List<ListaConsumoFaro>();
+                    TwoYearPresentation = thirdYear?.ListConsumption.ToList() ?? new List<ListaConsumoFaro>();
                 }
                 
                 // Always opens tab 1 after loading.
@@ -145,6 +144,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalCon
             {
                 invoiceList = TwoYearPresentation;
             }
+            invoiceList = invoiceList ?? new List<ListaConsumoFaro>();
 
             if (isSmartMeter)
             {
