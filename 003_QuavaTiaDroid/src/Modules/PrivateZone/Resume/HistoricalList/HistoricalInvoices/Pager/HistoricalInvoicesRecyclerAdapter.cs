@@ -52,6 +52,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
             public TextView mtxtAmount { get; set; }
             public TextView mtxtExpirationDate { get; set; }
             public ImageButton mbuttonInvoice { get; set; }
+            public EventHandler mInvoiceClickHandler { get; set; }
             
             public MyView(View view) : base(view) { }
         }
@@ -102,7 +103,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
                     ValidationUtility.FormatStringToDate(ValidationUtility.FormatDateStringToGeneralFormatString(Mitems[position].FechaVencimiento)));
 
             // The handler captures position and myholder as they were at this bind.
-            myholder.mbuttonInvoice.Click += async (a, b) =>
+            if (myholder.mInvoiceClickHandler != null)
+            {
+                myholder.mbuttonInvoice.Click -= myholder.mInvoiceClickHandler;
+            }
+            myholder.mInvoiceClickHandler = async (a, b) =>
             {
                 await GetBill(Mitems[position].FechaExpedicion, supplyNumber);
                 
@@ -113,6 +118,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
                 }
 
             };
+            myholder.mbuttonInvoice.Click += myholder.mInvoiceClickHandler;
         }
 
         public override int ItemCount => Mitems.Count;
