@@ -52,7 +52,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalPay
             }
             if (position == 1 || position == 2)
             {                
-                if (filteredHistorical.FirstOrDefault().ListPayments.Any())
+                if (filteredHistorical.FirstOrDefault()?.ListPayments?.Any() == true)
                 {
                     View?.SetUpAdapter(filteredHistorical, supply.CodigoSuministro);
                 }
