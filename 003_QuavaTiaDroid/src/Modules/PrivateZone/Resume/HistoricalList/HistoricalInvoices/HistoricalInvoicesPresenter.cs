@@ -48,13 +48,14 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
         }
 
         /// <summary>
-        /// Without a stored supply, it returns before the loading animation is stopped.
+        /// Without a stored supply, it stops the loading animation and returns.
         /// </summary>
         public async void GetInvoiceData()
         {
             SupplyPrincipal supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
             if (supplyPrincipal == null)
             {
+                View?.StopLottieLoading();
                 return;
             }
 

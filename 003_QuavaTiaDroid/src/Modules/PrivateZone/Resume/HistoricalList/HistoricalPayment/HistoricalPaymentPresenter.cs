@@ -84,6 +84,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalPay
             else
             {
                 View?.ShowUnavailableView();
+                View?.HideLoading();
             }
         }
 
