@@ -67,7 +67,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalPay
 
             // The handler reads the list at the bound position only when tapped. It passes the raw
             // Monto and FechaPago strings, and the detail screen formats them itself.
-            myHolder.mbuttonDetail.Click += delegate {
+            if (myHolder.detailClick != null)
+                myHolder.mbuttonDetail.Click -= myHolder.detailClick;
+            myHolder.detailClick = delegate {
                 AnalyticsAndroid.SendEvent("Pagos", "Tap", "Detalle");
                 string numberInvoice = ListHistoricalPayments[position].NumeroFactura;
                 Bundle bundle = new Bundle();
@@ -80,6 +82,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalPay
                 intent.PutExtra("payPlaceDetail", ListHistoricalPayments[position].EntidadRecaudadora);
                 context.StartActivity(intent);
             };
+            myHolder.mbuttonDetail.Click += myHolder.detailClick;
 
         }
 
@@ -93,6 +96,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalPay
             public TextView mtxtAmount { get; set; }
             public TextView mtxtPlaceOfPayment { get; set; }
             public TextView mbuttonDetail { get; set; }
+            public EventHandler detailClick { get; set; }
 
             public MyView(View view) : base(view)
             {
