@@ -82,6 +82,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading
             SetContentView(ProvideLayoutId());
 
             FindViews();
+            locationManager = (LocationManager)GetSystemService(LocationService);
             presenter = new MeterReadingPresenter(this);
             // The presenter calls back into ShowMeterCarouselView, so the views must be found
             // before this runs.
@@ -145,6 +146,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading
         public void NavigateToMeterReading()
         {
             var shipMeterReadingIntent = new Intent(this, typeof(MeterReadingActivity));
+            shipMeterReadingIntent.PutExtra(EXTRA_ALTASK, Newtonsoft.Json.JsonConvert.SerializeObject(getAlTask));
+            shipMeterReadingIntent.PutExtra(EXTRA_TOKEN, tokenId);
             shipMeterReadingIntent.AddFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
             Finish();
             StartActivity(shipMeterReadingIntent);
