@@ -37,7 +37,20 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager ParentFragmentManager => Manager;
 
+        public FragmentManager ChildFragmentManager
+        {
+            get
+            {
+                if (Children != null) return Children;
+                Children = new FragmentManager(Activity, this);
+                Children.MoveTo(State);
+                return Children;
+            }
+        }
+
         internal FragmentManager Manager { get; set; }
+
+        internal FragmentManager Children { get; private set; }
 
         internal FragmentState State { get; set; }
 

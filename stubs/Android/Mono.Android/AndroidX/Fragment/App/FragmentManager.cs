@@ -11,6 +11,8 @@ namespace AndroidX.Fragment.App
     public class FragmentManager : Java.Lang.Object
     {
         readonly FragmentActivity activity;
+        // The fragment whose children these are (ChildFragmentManager), or null for the activity's.
+        readonly Fragment host;
         readonly List<Fragment> active = new List<Fragment>();
         readonly List<Fragment> indexed = new List<Fragment>();
         readonly List<FragmentTransaction> backStack = new List<FragmentTransaction>();
@@ -18,7 +20,11 @@ namespace AndroidX.Fragment.App
         FragmentState state;
         bool executing;
 
-        internal FragmentManager(FragmentActivity activity) => this.activity = activity;
+        internal FragmentManager(FragmentActivity activity, Fragment host = null)
+        {
+            this.activity = activity;
+            this.host = host;
+        }
 
         public IList<Fragment> Fragments => active.ToList();
 
@@ -156,15 +162,18 @@ namespace AndroidX.Fragment.App
                     case FragmentState.Initializing:
                         f.PerformCreate();
                         f.State = FragmentState.Created;
+                        f.Children?.MoveTo(f.State);
                         break;
                     case FragmentState.Created:
                         if (f.View == null) CreateView(f);
                         f.PerformStart();
                         f.State = FragmentState.Started;
+                        f.Children?.MoveTo(f.State);
                         break;
                     case FragmentState.Started:
                         f.OnResume();
                         f.State = FragmentState.Resumed;
+                        f.Children?.MoveTo(f.State);
                         break;
                 }
             }
@@ -173,10 +182,12 @@ namespace AndroidX.Fragment.App
                 switch (f.State)
                 {
                     case FragmentState.Resumed:
+                        f.Children?.MoveTo(FragmentState.Started);
                         f.OnPause();
                         f.State = FragmentState.Started;
                         break;
                     case FragmentState.Started:
+                        f.Children?.MoveTo(FragmentState.Created);
                         f.PerformStop();
                         f.State = FragmentState.Created;
                         break;
@@ -184,6 +195,7 @@ namespace AndroidX.Fragment.App
                         if (f.View != null || f is DialogFragment) DestroyView(f);
                         if (target == FragmentState.Initializing)
                         {
+                            f.Children?.MoveTo(FragmentState.Initializing);
                             f.PerformDestroy();
                             f.State = FragmentState.Initializing;
                         }
@@ -195,7 +207,7 @@ namespace AndroidX.Fragment.App
 
         void CreateView(Fragment f)
         {
-            var container = f.Id != 0 ? activity.FindViewById(f.Id) as ViewGroup : null;
+            var container = f.Id != 0 ? (host != null ? host.View?.FindViewById(f.Id) : activity.FindViewById(f.Id)) as ViewGroup : null;
             if (f.Id != 0 && container == null && !(f is DialogFragment))
                 throw new Java.Lang.IllegalArgumentException("No view found for id " + Android.Host.Device.Resources.Describe(f.Id) + " for fragment " + f);
             var view = f.PerformCreateView(container);

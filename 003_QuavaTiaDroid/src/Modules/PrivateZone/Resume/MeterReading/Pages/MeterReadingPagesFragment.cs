@@ -45,7 +45,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Pages
                 "step2"
             };
 
-            adapter = new StepAdapterViewPager(Activity.SupportFragmentManager, titles, this);
+            adapter = new StepAdapterViewPager(ChildFragmentManager, titles, this);
             stepViewPager.SetOnTouchListener(this);
             stepViewPager.Adapter = adapter;
             stepViewPager.CurrentItem = 0;
