@@ -168,9 +168,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Photo
 
         public bool OnSurfaceTextureDestroyed(SurfaceTexture surface)
         {
-            // The camera is dropped without release, and a later GoToTakePhoto or RestartCamera
-            // would then throw.
-            cameraPhoto = null;
+            // The camera is released here and opened again when the surface becomes available.
+            closeCamera();
             return true;
         }
 
@@ -299,7 +298,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Photo
         {
             // Restarts the preview stopped in OnPictureTaken and allows a new capture after an
             // error.
-            cameraPhoto.StartPreview();
+            cameraPhoto?.StartPreview();
             enablePhoto = true;
         }
     }
