@@ -202,6 +202,10 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Photo
         private Bitmap TransformedBitmap()
         {
             Bitmap bitmap = view?.GetBitmap();
+            if (bitmap == null)
+            {
+                return null;
+            }
             Canvas canvas = new Canvas(bitmap);
             Paint paint = new Paint();
             ColorMatrix grayScale = new ColorMatrix();
