@@ -122,9 +122,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.PhotoReadingSel
 
             confirmKeyboardButton.Click += (a, b) => 
             { 
-                 // Parsed with the invariant culture, so a comma decimal separator is rejected.
-                 // Text that is not a number throws here.
-                 view?.ConfirmKeyBoardClicked(bitmap, float.Parse(readingEditText.Text, CultureInfo.InvariantCulture.NumberFormat), GetString(Resource.String.self_reading_photo_dialog_manual_read));
+                 // Parsed with the invariant culture, so a comma is read as a thousands separator.
+                 // Text that is not a number leaves the sheet open.
+                 if (!float.TryParse(readingEditText.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture.NumberFormat, out float reading))
+                     return;
+                 view?.ConfirmKeyBoardClicked(bitmap, reading, GetString(Resource.String.self_reading_photo_dialog_manual_read));
                 Dismiss(); 
             };
 
