@@ -21,7 +21,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Resume
 
         /// <summary>
         /// async void: exceptions from the load are not observable by the caller, and the view is
-        /// called after the await even if OnDestroy cleared it meanwhile.
+        /// called after the await only if OnDestroy has not cleared it meanwhile.
         /// </summary>
         public async void getHistoricalConsumption()
         {
@@ -30,7 +30,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Resume
             if (supply != null)
             {
                 await LoadSupplyPrincipalBusinessFacade.Instance.GetHistoricalConsumption(supply.CodigoSuministro, "MRSEN1");
-                view.ShowChartContent();
+                view?.ShowChartContent();
             }
         }
 
