@@ -42,9 +42,9 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Resume
                 GetALTasksResponse response = getALTask.ResponseBody as GetALTasksResponse;
                 if (response.Body.taskDTOs.Count >= 1)
                 {
-                    // view is called here without ?., unlike the other calls, so this line throws
+                    // view is called here with ?., like the other calls, so this line is skipped
                     // if OnDestroy ran while the request was pending.
-                    view.NavigateToMeterReading(response, tokenId);
+                    view?.NavigateToMeterReading(response, tokenId);
                     AdobeHelper.TrackSelfReading(true, "app:co:selfreading:selfreading:step1", "step1", "step1", "1");
                 }
                 else
