@@ -249,6 +249,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
             presenter.SetUpSuscribeInvoice();
             presenter.ValidateNotificationUnRead();
             resumeContentScrollView.Visibility = ViewStates.Visible;
+            HideCurrentView(resumeContentScrollView);
+            currentView = resumeContentScrollView;
         }
         /// <summary>
         /// Placeholder load: it never reads the smart-meter flag and always uses the classic
