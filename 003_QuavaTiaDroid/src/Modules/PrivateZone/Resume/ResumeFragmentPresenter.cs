@@ -51,12 +51,13 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
             view?.ShowLoading();
             var responseService = await LoadSupplyPrincipalBusinessFacade.Instance.ChargeListSupplies();
             // A true result means the SSL check already
-            // handled the error, so the screen only hides its loading dialog.
+            // handled the error, so the screen only hides its loading dialog and indicator.
             bool showError = await SSLExceptionManagerCore.RetrieveResponse(responseService, false);
 
             if (showError)
             {
                 view?.HideLoadingDialog();
+                view?.HideLoading();
                 return;
             }
             view?.HideLoading();
@@ -185,8 +186,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
         public async void CallOpenInvoice()
         {
             view?.ShowLoadingDialog();
-            // With no main supply the loading dialog stays up, and it also stays up when the
-            // invoice-history call fails.
+            // With no main supply, or when the invoice-history call fails, a generic error is
+            // shown and the loading dialog is hidden.
             var account = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
             if (account != null)
             {
@@ -218,6 +219,16 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
 
                     await GetBill(dateCut, numberSupply);
                 }
+                else
+                {
+                    view?.ShowGenericError();
+                    view?.HideLoadingDialog();
+                }
+            }
+            else
+            {
+                view?.ShowGenericError();
+                view?.HideLoadingDialog();
             }
         }
 
