@@ -74,10 +74,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice.InvoiceSubscribeList
             // Reads every subscription status from Realm on each bind, so binding cost grows with
             // the number of stored statuses.
             var result = DataManager.RealmInstance.All<DigitalTicketStatus>().ToList();
+            viewHolder.LblSupplySuscribeAccion.Visibility = ViewStates.Gone;
+            viewHolder.LblSupplySuscribeAccion.Text = string.Empty;
             foreach (var item in result)
             {
-                // With no matching status the label keeps its old visibility and text, which a
-                // recycled row may have set for another account.
+                // With no matching status the label stays hidden and empty.
                 if (supply.CodigoSuministro == item.NumeroSuministro)
                 {
                     viewHolder.LblSupplySuscribeAccion.Visibility = ViewStates.Visible;
