@@ -84,11 +84,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice
                 {
                     return;
                 }
-                view.GetInvoiceSuscribeSuccess(true, StatusCode);
+                view?.GetInvoiceSuscribeSuccess(true, StatusCode);
             }
             else
             {
-                view.GetInvoiceSuscribeError(false, serviceResponse.StatusCode);
+                view?.GetInvoiceSuscribeError(false, serviceResponse.StatusCode);
             }
 
         }
@@ -133,11 +133,11 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice
                         });
                     }
                 }
-                view.GetInvoiceSuscribeSuccess(true, StatusCodeUpdate);
+                view?.GetInvoiceSuscribeSuccess(true, StatusCodeUpdate);
             }
             else
             {
-                view.GetInvoiceSuscribeError(false, serviceResponse.StatusCode);
+                view?.GetInvoiceSuscribeError(false, serviceResponse.StatusCode);
             }
         }
 
