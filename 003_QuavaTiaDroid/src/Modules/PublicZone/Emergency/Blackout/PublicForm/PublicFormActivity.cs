@@ -37,6 +37,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicForm
         private EditText secondPhoneEditText;
         private Button nextButton;
         private string typeDocument;
+        private int selectedDocumentTypePosition = -1;
 
         public const string EXTRA_SUPPLY = "SUPPLY";
         public const string EXTRA_SUPPLY_NUMBER = "SUPPLY_NUMBER";
@@ -109,6 +110,9 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicForm
                 publicFormPresenter.OnDocumentTypeChanged();
                 publicFormPresenter.OnDocumentNumberChanged();
 
+                if (typeDocumentMaterialSpinner.SelectedItemPosition == selectedDocumentTypePosition)
+                    return;
+                selectedDocumentTypePosition = typeDocumentMaterialSpinner.SelectedItemPosition;
                 documentNumberEditText.Text = string.Empty;
 
             };
@@ -320,6 +324,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.PublicForm
             // typeDocument is only set in SetFields. If SetFields was not called, this looks up a
             // null item.
             typeDocumentMaterialSpinner.SetSelection(typeDocumentAdapter.GetPosition(typeDocument));
+            selectedDocumentTypePosition = typeDocumentMaterialSpinner.SelectedItemPosition;
             typeDocumentMaterialSpinner.SetPaddingSafe(0, 0, 0, 0);
             // The presenter is notified directly here, so it does not depend on the spinner
             // raising ItemSelected for this first selection.
