@@ -126,6 +126,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Emergency.Blackout.ValidateSupply
         /// </summary>
         private void SaveLocalData()
         {
+            if (view == null) return;
             AnonymousUserData anonymousUserData = DataManager.RealmInstance.All<AnonymousUserData>().LastOrDefault();
 
             using (var transaction = DataManager.RealmInstance.BeginWrite())
