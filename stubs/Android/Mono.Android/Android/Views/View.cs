@@ -33,6 +33,12 @@ namespace Android.Views
 
         public Java.Lang.Object Tag { get; set; }
 
+        public bool Post(Action action)
+        {
+            Device.Loop.Post(action);
+            return true;
+        }
+
         public IViewParent Parent { get; internal set; }
 
         public virtual ViewStates Visibility

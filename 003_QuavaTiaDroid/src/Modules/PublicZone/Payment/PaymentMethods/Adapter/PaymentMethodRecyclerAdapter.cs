@@ -5,6 +5,7 @@ using AndroidX.RecyclerView.Widget;
 using Data.models.Response.Payment_method.Retrieve;
 using QuavaTia.Droid.Modules.Commons;
 using System.Net;
+using System.Threading.Tasks;
 
 namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentMethods.Adapter
 {
@@ -43,10 +44,26 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentMethods.Adapter
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var myHolder = holder as MyView;
-            // The icon is downloaded synchronously while binding, so each row waits on the network
-            // before it shows.
-            Bitmap Image = GetImageBitmapFromUrl(Mitems[position].Image_url);
-            myHolder.mimgIcon.SetImageBitmap(Image);
+            // The icon is downloaded in the background and set once it arrives, if the row
+            // still shows the same item.
+            string imageUrl = Mitems[position].Image_url;
+            myHolder.mimgIcon.SetImageBitmap(null);
+            Task.Run(() =>
+            {
+                Bitmap Image = null;
+                try
+                {
+                    Image = GetImageBitmapFromUrl(imageUrl);
+                }
+                catch (WebException)
+                {
+                }
+                myHolder.mimgIcon.Post(() =>
+                {
+                    if (myHolder.AdapterPosition == position)
+                        myHolder.mimgIcon.SetImageBitmap(Image);
+                });
+            });
             myHolder.mtxtPaymentMethodName.Text = Mitems[position].Btn_name;
 
             // A new handler is added on every bind, so a recycled holder can carry several. Each
