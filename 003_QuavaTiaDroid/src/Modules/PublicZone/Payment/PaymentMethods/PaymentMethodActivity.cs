@@ -215,6 +215,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentMethods
 
         public void GetPaymentMethodSuccess(List<Url> urls, int totalDebtsToPay)
         {
+            genericError.Visibility = ViewStates.Gone;
             SetUpAdapter(urls);
             ShowPaymentMethodSuccess(totalDebtsToPay);
             SetTotalAmountToPay();
