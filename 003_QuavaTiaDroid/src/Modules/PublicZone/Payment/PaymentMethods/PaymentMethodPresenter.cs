@@ -97,25 +97,25 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentMethods
                     // nothing to pick.
                     if (urlList.Count() > 0)
                     {
-                        view.GetPaymentMethodSuccess(urlList, totalDebts.Count());
-                        view.HideLoadingDialog();
+                        view?.GetPaymentMethodSuccess(urlList, totalDebts.Count());
+                        view?.HideLoadingDialog();
                     }
                     else
                     {
-                        view.GetPaymentMethodError();
-                        view.HideLoadingDialog();
+                        view?.GetPaymentMethodError();
+                        view?.HideLoadingDialog();
                     }
                 }
                 else
                 {
-                    view.GetPaymentMethodError();
-                    view.HideLoadingDialog();
+                    view?.GetPaymentMethodError();
+                    view?.HideLoadingDialog();
                 }
             }
             catch (Exception)
             {
-                view.GetPaymentMethodError();
-                view.HideLoadingDialog();
+                view?.GetPaymentMethodError();
+                view?.HideLoadingDialog();
             }
         }
 
