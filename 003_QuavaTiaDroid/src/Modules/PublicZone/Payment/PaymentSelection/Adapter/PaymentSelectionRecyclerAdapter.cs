@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using Android.Content;
 using Android.Views;
@@ -21,6 +22,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentSelection.Adapter
         private readonly GenericRecyclerListAdapter<Deuda> Mitems;
         private readonly PaymentSelectionPresenter paymentSelectionPresenter;
         private readonly Context context;
+        private readonly HashSet<Deuda> selectedDebts = new HashSet<Deuda>();
 
         public PaymentSelectionRecyclerAdapter(GenericRecyclerListAdapter<Deuda> Mitems
             , PaymentSelectionPresenter paymentSelectionPresenter)
@@ -87,9 +89,17 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentSelection.Adapter
                 " " + ValidationUtility.FormatDateToStringOnlyDaysAndMonths(
                     ValidationUtility.FormatStringToDate(Mitems[position].fecha_vencimiento));
 
-            // A Click handler is added on every bind. A recycled holder would therefore fire
-            // several handlers for one tap, and each one would update the total.
-            myholder.MtxtCheckbox.Click += delegate
+            bool selected = selectedDebts.Contains(Mitems[position]);
+            myholder.MtxtCheckbox.Checked = selected;
+            myholder.MtxtCheckbox.SetTextColor(context.GetColorStateList(selected ? Resource.Color.primaryblue : Resource.Color.colorGrey));
+
+            // The Click handler from any earlier bind of this holder is removed before the new
+            // one is added, so one tap updates the total once.
+            if (myholder.ClickHandler != null)
+            {
+                myholder.MtxtCheckbox.Click -= myholder.ClickHandler;
+            }
+            myholder.ClickHandler = delegate
             {
                 // The position captured at bind time picks the debt. The checked state is read
                 // after the click has already toggled it.
@@ -98,15 +108,18 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentSelection.Adapter
 
                 if (myholder.MtxtCheckbox.Checked)
                 {
+                    selectedDebts.Add(debt);
                     myholder.MtxtCheckbox.SetTextColor(context.GetColorStateList(Resource.Color.primaryblue));
                     paymentSelectionPresenter.PrepareTotalAmountForPaymentMethods(debt, true);
                 }
                 else
                 {
+                    selectedDebts.Remove(debt);
                     myholder.MtxtCheckbox.SetTextColor(context.GetColorStateList(Resource.Color.colorGrey));
                     paymentSelectionPresenter.PrepareTotalAmountForPaymentMethods(debt, false);
                 }
             };
+            myholder.MtxtCheckbox.Click += myholder.ClickHandler;
         }
 
         private static string paymentCode(string tipo_documento)
@@ -131,6 +144,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentSelection.Adapter
             public TextView MtxtDebtName { get; set; }
             public TextView MtxtAmount { get; set; }
             public TextView MtxtDueDate { get; set; }
+            public EventHandler ClickHandler { get; set; }
 
             public MyView(View view) : base(view)
             {
