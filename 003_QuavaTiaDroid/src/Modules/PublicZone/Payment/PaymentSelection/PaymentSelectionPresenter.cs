@@ -66,6 +66,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.PaymentSelection
                 // The selection resets on every successful fetch, so debts ticked before a retry
                 // do not carry over.
                 totalDebts = new List<Deuda>();
+                totalAmountToPay = 0;
 
                 GetDebtsResponse addressesDebts = (GetDebtsResponse)serviceResponse.ResponseBody;
 
