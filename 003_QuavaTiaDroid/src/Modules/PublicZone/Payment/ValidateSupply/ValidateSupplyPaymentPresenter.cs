@@ -17,6 +17,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.ValidateSupply
     public class ValidateSupplyPaymentPresenter : BasePresenter
     {
         private IValidateSupplyPaymentView view;
+        private string submittedClientNumber;
 
         public ValidateSupplyPaymentPresenter(IValidateSupplyPaymentView validateSupplyView)
         {
@@ -34,6 +35,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.ValidateSupply
             // Drops the last two characters, so "123456-7" becomes "123456". Text shorter than two
             // characters makes Substring throw.
             string supplyNumber = view?.GetClientNumber().Substring(0, view.GetClientNumber().Length - 2);
+            submittedClientNumber = view?.GetClientNumber();
             view?.ShowLoading();
 
             ServiceResponse serviceResponse = await SupplyBusinessFacade.Instance.SupplyDetail(supplyNumber, "8");
@@ -143,7 +145,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.Payment.ValidateSupply
                     localAnonymousUserData = new AnonymousUserData();
                     createNewModel = true;
                 }
-                localAnonymousUserData.numberClient = view.GetClientNumber();
+                localAnonymousUserData.numberClient = view?.GetClientNumber() ?? submittedClientNumber;
                 if (createNewModel)
                 {
                     DataManager.RealmInstance.Add(localAnonymousUserData, update: false);
