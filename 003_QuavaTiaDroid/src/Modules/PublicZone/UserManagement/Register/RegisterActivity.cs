@@ -58,8 +58,9 @@ namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.Register
 			} else {
 				transaction.Show(targetFragment);
 			}
-			if (activeFragment != null) {
-				transaction.Hide(activeFragment);
+			var previousFragment = activeFragment ?? SupportFragmentManager.FindFragmentByTag(RegisterVerificationFragment.TAG);
+			if (previousFragment != null && previousFragment != targetFragment) {
+				transaction.Hide(previousFragment);
 			}
 			transaction.Commit();
 			activeFragment = targetFragment;
@@ -70,12 +71,14 @@ namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.Register
 			FragmentTransaction transaction = SupportFragmentManager.BeginTransaction();
 			var targetFragment = SupportFragmentManager.FindFragmentByTag(RegisterVerificationFragment.TAG);
 			if (targetFragment == null) {
-				// The model is passed only when the verification fragment is first created. If it
-				// already exists, it is shown again with the model it was created with.
+				// The model is passed when the verification fragment is created. An existing one
+				// is replaced, so it always holds the latest model.
 				targetFragment = RegisterVerificationFragment.NewInstance(registerModel);
 				transaction.Add(Resource.Id.ActivityContainer_FrameLayout, targetFragment, RegisterVerificationFragment.TAG);
 			} else {
-				transaction.Show(targetFragment);
+				transaction.Remove(targetFragment);
+				targetFragment = RegisterVerificationFragment.NewInstance(registerModel);
+				transaction.Add(Resource.Id.ActivityContainer_FrameLayout, targetFragment, RegisterVerificationFragment.TAG);
 			}
 			if (activeFragment != null) {
 				transaction.Hide(activeFragment);
