@@ -405,7 +405,7 @@ namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.Register.RegisterForm
 
         bool IsEmailValid()
         {
-            return Regex.IsMatch(view?.GetEmail(), "^[a-zA-Z]{1}[\\wñÑ\\.]+@[\\w]+\\.[a-z]+(?:\\.[a-z]+){0,}$");
+            return Regex.IsMatch(view?.GetEmail(), "^[a-zA-Z]{1}[\\wñÑ\\.]*@[\\w-]+(?:\\.[\\w-]+){0,}\\.[a-zA-Z]+$");
         }
 
         bool IsCellphonenumberValid()
