@@ -27,7 +27,7 @@ namespace QuavaTia.Droid.Modules.Utils
         public void ShowDialog()
         {
             // Shows the dialog only when it is hidden, so repeated calls don't stack shows.
-            if (!dialog.IsShowing)
+            if (dialog != null && !dialog.IsShowing)
             {
                 dialog?.Show();
             }
@@ -35,7 +35,7 @@ namespace QuavaTia.Droid.Modules.Utils
         }
         public void HideDialog()
         {
-            if (dialog.IsShowing)
+            if (dialog != null && dialog.IsShowing)
             {
                 dialog?.Dismiss();
             }
@@ -53,6 +53,7 @@ namespace QuavaTia.Droid.Modules.Utils
         {
             // This replaces the loading dialog in the same field. Later HideDialog or OnDestroy
             // calls then act on this error dialog, not the loading one.
+            dialog?.Dismiss();
             dialog = new Dialog(context, Resource.Style.ThemeDialogNoMargins);
             dialog.SetCancelable(false);
             dialog.SetContentView(Resource.Layout.dialog_error_generic);
