@@ -372,7 +372,7 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
             {
                 //Instructions as regex:
                 // 1.- Must have 6 to 8 or 10 characters
-                documentValidation = "\\w{6,8}|\\w{10}";
+                documentValidation = "^(\\w{6,8}|\\w{10})$";
             }
             else if (documentType.ToUpper() == "PAS")
             {
@@ -421,19 +421,19 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
             {
                 //Instructions as regex:
                 // 1.- Must have 6 to 8 or 10 characters
-                documentValidation = "\\w{6,8}|\\w{10}";
+                documentValidation = "^(\\w{6,8}|\\w{10})$";
             }
             else if (documentType.ToUpper() == "NIT")
             {
                 //Instructions as regex:
                 // 1.- Must have 10 digits
-                documentValidation = "^\\d{10}";
+                documentValidation = "^\\d{10}$";
             }
             else if (documentType.ToUpper() == "NUIP")
             {
                 //Instructions as regex:
                 // 1.- Must have 10 or 11 digits
-                documentValidation = "\\w{10}|\\d{11}";
+                documentValidation = "^(\\w{10}|\\d{11})$";
             }
             else
             {
@@ -477,19 +477,19 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
                 case "COLÔMBIA":
                     if (documentType.ToUpper() == "CC")
                     {
-                        return Regex.IsMatch(documentNumber, "\\w{6,8}|\\w{10}");
+                        return Regex.IsMatch(documentNumber, "^(\\w{6,8}|\\w{10})$");
                     }
                     else if (documentType.ToUpper() == "CE")
                     {
-                        return Regex.IsMatch(documentNumber, "\\w{6,8}|\\w{10}");
+                        return Regex.IsMatch(documentNumber, "^(\\w{6,8}|\\w{10})$");
                     }
                     else if (documentType.ToUpper() == "NUIP")
                     {
-                        return Regex.IsMatch(documentNumber, "\\w{10}|\\d{11}");
+                        return Regex.IsMatch(documentNumber, "^(\\w{10}|\\d{11})$");
                     }
                     else if (documentType.ToUpper() == "NIT")
                     {
-                        return Regex.IsMatch(documentNumber, "^\\d{3}\\.\\d{3}\\.\\d{3}\\-\\d{1}");
+                        return Regex.IsMatch(documentNumber, "^\\d{3}\\.\\d{3}\\.\\d{3}\\-\\d{1}$");
                     }
                     break;
 
@@ -573,9 +573,9 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
             {
                 toast = Toast.MakeText(activity, Message, ToastLength.Short);
             }
-            // Toast.View is null on newer Android versions for text toasts, and then this line
-            // throws before Show.
-            var v = (TextView)toast.View.FindViewById(Android.Resource.Id.Message);
+            // Toast.View is null on newer Android versions for text toasts, and then the text is
+            // shown without centring.
+            var v = (TextView)toast.View?.FindViewById(Android.Resource.Id.Message);
             if (v != null) v.Gravity = GravityFlags.Center;
             toast.Show();
         }
@@ -603,7 +603,7 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
         {
             // Local part is 2 to 64 of the listed characters; the domain ends in a label of 2 or more
             // letters or in 1 to 3 digits, with an optional bracket.
-            var regex = new Regex(@"^([a-zA-Z0-9.\-_-[!#$%&’*+/=?^`{|}~àèìòùäëïöüáéíóúãõâêîôûç]]){2,64}@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$");
+            var regex = new Regex(@"^([a-zA-Z0-9.\-_!#$%&’*+/=?^`{|}~àèìòùäëïöüáéíóúãõâêîôûç]){2,64}@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$");
 
             return regex.IsMatch(email);
         }
