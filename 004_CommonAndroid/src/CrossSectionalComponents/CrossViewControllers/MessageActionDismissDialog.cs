@@ -23,8 +23,8 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
         public static string TYPE_CANCEL = "CANCEL";
         public static string TYPE_OK = "OK";
         /// <summary>
-        /// One dialog slot shared by every method. Each call overwrites it, and each click handler
-        /// reads it when clicked, so a button dismisses whichever dialog is stored at that moment.
+        /// One dialog slot shared by every method. Each call overwrites it, and each button
+        /// dismisses the dialog it was created with.
         /// </summary>
         private static Android.App.Dialog customDialog = null;
 
@@ -39,9 +39,10 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
             Button OKbtn = customDialog.FindViewById<Button>(Resource.Id.btnAcceptActionDismiss);
             TextView txtMessage = customDialog.FindViewById<TextView>(Resource.Id.lblMessageActionDismiss);
             txtMessage.Text = message;
+            Dialog dialog = customDialog;
             OKbtn.Click += delegate
             {
-                customDialog.Dismiss();
+                dialog.Dismiss();
             };
             // The button text color is taken from the caller activity's resources.
             OKbtn.SetTextColor(activity.Resources.GetColor(Resource.Color.colorPrimary));
@@ -73,9 +74,10 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
             }
             txtMessage.Text = message;
 
+            Dialog dialog = customDialog;
             OKbtn.Click += delegate
             {
-                customDialog.Dismiss();
+                dialog.Dismiss();
             };
 
             OKbtn.SetTextColor(activity.Resources.GetColor(Resource.Color.colorPrimary));
@@ -94,9 +96,10 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
             button.Text = button_text;
             txtMessage.Text = message;
 
+            Dialog dialog = customDialog;
             button.Click += delegate
             {
-                customDialog.Dismiss();
+                dialog.Dismiss();
             };
             button.SetTextColor(activity.Resources.GetColor(Resource.Color.colorPrimary));
             customDialog.Window.SetStatusBarColor(Color.Transparent);
@@ -114,9 +117,10 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
             TextView txtMessage = customDialog.FindViewById<TextView>(Resource.Id.lblMessageActionDismiss);
             txtMessage.Text = message;
 
+            Dialog dialog = customDialog;
             OKbtn.Click += delegate
             {
-                customDialog.Dismiss();
+                dialog.Dismiss();
             };
 
             OKbtn.SetTextColor(activity.Resources.GetColor(Resource.Color.colorPrimary));
@@ -133,9 +137,10 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
             txtMessage.Text = message;
             // Fixed label that replaces the button text from the layout.
             OKbtn.Text = "Aceitar";
+            Dialog dialog = customDialog;
             OKbtn.Click += delegate
             {
-                customDialog.Dismiss();
+                dialog.Dismiss();
             };
 
             OKbtn.SetTextColor(activity.Resources.GetColor(Resource.Color.colorPrimary));
@@ -174,10 +179,11 @@ namespace Common_Android.CrossSectionalComponents.CrossViewControllers
                 default:
                     break;
             }
+            Dialog dialog = customDialog;
             btn.Click += delegate
             {
-                customDialog.Dismiss();
-                customDialog.Dismiss();
+                dialog.Dismiss();
+                dialog.Dismiss();
             };
             btn.SetTextColor(activity.Resources.GetColor(Resource.Color.colorPrimary));
             customDialog.Window.SetStatusBarColor(Color.Transparent);
