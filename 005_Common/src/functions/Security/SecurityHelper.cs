@@ -140,7 +140,7 @@ namespace Common.functions.Security
                 foreach (var item in keys)
                 {
                     var request = new HttpRequestMessage(HttpMethod.Get, $"https://{item.Domain}");
-                    var response = _client.SendAsync(request).Result;
+                    var response = await _client.SendAsync(request);
                 }
             }
             catch (Exception)
