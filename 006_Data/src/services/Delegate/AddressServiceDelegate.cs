@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.services.Base;
@@ -20,6 +21,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class AddressServiceDelegate : ServiceBase<AddressServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private AddressServiceDelegate()
         {
         }
@@ -51,9 +55,11 @@ namespace Data.services.Delegate
                             request.id_pais = 51;
 
                         // The level, count and distance are fixed here at id_pais 4, 100 results
-                        // and 100 distance. Lat and lon are added with the current culture's
-                        // number format.
-                        HttpResponseMessage requestNewRequest = await HttpClient.GetAsync(getURLServices(defaultModelEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH) + "/finddirectionByXY?id_pais=" + request.id_pais + "&id_nivel=4&cant=100&tipo_nivel=" + request.tipo_nivel + "&lat=" + request.lat + "&lon=" + request.lon + "&distance=100");
+                        // and 100 distance. Lat and lon are written with "." as the decimal
+                        // mark.
+                        string lat = request.lat.ToString().Replace(",", ".");
+                        string lon = request.lon.ToString().Replace(",", ".");
+                        HttpResponseMessage requestNewRequest = await HttpClient.GetAsync(getURLServices(defaultModelEnvironment, ObjetctModelEnvironment.RETRIEVE_PATH) + "/finddirectionByXY?id_pais=" + request.id_pais + "&id_nivel=4&cant=100&tipo_nivel=" + request.tipo_nivel + "&lat=" + lat + "&lon=" + lon + "&distance=100");
                         string htmlResult = await requestNewRequest.Content.ReadAsStringAsync();
                         if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.OK)
                         {
@@ -69,17 +75,18 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = true;
                             }
                         }
-                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // A 401 clears the cached token for this service type so that
-                            // CallToken fetches a new one. The method then calls itself, and each
-                            // further 401 repeats this again.
+                            // CallToken fetches a new one. The method then calls itself once; a
+                            // further 401 is turned into an HTTP error response.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await FindDireccionByXY(request);
                         }
                         else
                         {
-                            // Any status other than 200 or 401 is turned into an HTTP error
+                            // Any other status, or a second 401, is turned into an HTTP error
                             // response.
                             serviceResponse = PrepareHttpError(serviceResponse, requestNewRequest);
                         }
@@ -138,10 +145,11 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = true;
                             }
                         }
-                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Same token reset and retry as in FindDireccionByXY.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await FindDireccionByXY_PE(request);
                         }
                         else
@@ -385,11 +393,12 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = true;
                             }
                         }
-                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // A 401 clears the cached token and repeats the same search with a new
                             // token.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await FindFreeString(request);
                         }
                         else
@@ -449,10 +458,11 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, paramJson);
                             }
                         }
-                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == System.Net.HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // A 401 clears the cached token and repeats the PE search.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await FindFreeStringPE(request);
                         }
                         else

@@ -12,6 +12,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate {
@@ -21,6 +22,9 @@ namespace Data.services.Delegate {
     /// ServiceResponse.
     /// </summary>
     public sealed class ClientServiceDelegate : ServiceBase<ClientServiceDelegate> {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
 
         private ClientServiceDelegate() { }
 
@@ -74,11 +78,12 @@ namespace Data.services.Delegate {
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
                             }
-                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized) {
+                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value) {
                             // Clearing the cached token for this service type makes the next
                             // CallToken fetch a new one, and the repeated call then sends the same
-                            // request again with it. Each further 401 repeats this.
+                            // request again with it, once; a further 401 gets the HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetAddressByComuna(request);
                         } else {
                             serviceResponse = PrepareHttpError(serviceResponse, requestClientRetrieve);
@@ -135,11 +140,12 @@ namespace Data.services.Delegate {
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
                             }
-                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized) {
+                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value) {
                             // Clearing the cached token for this service type makes the next
                             // CallToken fetch a new one, and the repeated call then sends the same
-                            // request again with it. Each further 401 repeats this.
+                            // request again with it, once; a further 401 gets the HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetClientNumber(request);
 
                         } else {
@@ -197,11 +203,12 @@ namespace Data.services.Delegate {
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
                             }
-                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized) {
+                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value) {
                             // Clearing the cached token for this service type makes the next
                             // CallToken fetch a new one, and the repeated call then sends the same
-                            // request again with it. Each further 401 repeats this.
+                            // request again with it, once; a further 401 gets the HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetMunicipalities(request);
                         } else {
                             serviceResponse = PrepareHttpError(serviceResponse, requestClientRetrieve);
@@ -257,11 +264,12 @@ namespace Data.services.Delegate {
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
                             }
-                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized) {
+                        } else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value) {
                             // Clearing the cached token for this service type makes the next
                             // CallToken fetch a new one, and the repeated call then sends the same
-                            // request again with it. Each further 401 repeats this.
+                            // request again with it, once; a further 401 gets the HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetLocalityByMunicipality(request);
                         } else {
                             serviceResponse = PrepareHttpError(serviceResponse, requestClientRetrieve);
