@@ -14,6 +14,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Request.Supply.Retrieve;
 
@@ -21,6 +22,9 @@ namespace Data.services.Delegate
 {
     public class AgreementServiceDelegate : ServiceBase<AgreementServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         /// Both overloads only serialize the request. The origin system and the parsing depend on
         /// the resulting JSON, not on the request type.
@@ -157,12 +161,12 @@ namespace Data.services.Delegate
                             serviceResponse = PrepareErrorResponse(serviceResponse, jResponse);
                         }
                     }
-                    else if (requestRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                    else if (requestRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                         // Clearing the cached token forces CallToken to fetch a new one on the
-                        // retry. The retry has no limit, so a service that keeps answering 401
-                        // makes this recurse without end.
+                        // retry. The retry happens once; a second 401 is reported as an HTTP error.
+                        retryingAfterUnauthorized.Value = true;
                         return await CallServiceGetAgreementSimulation(jsonObjRequest);
                     }
                     else
@@ -296,12 +300,13 @@ namespace Data.services.Delegate
                         serviceResponse.StatusCode = (int)response.StatusCode;
                         serviceResponse.Success = true;
                     }
-                    else if (response.StatusCode == HttpStatusCode.Unauthorized)
+                    else if (response.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
 
-                        // Same unbounded retry as the simulation call: it recurses for as long as
-                        // the service keeps answering 401.
+                        // Same single retry as the simulation call: a second 401 is reported as
+                        // an HTTP error.
+                        retryingAfterUnauthorized.Value = true;
                         return await GetOptionsAgreement(request);
                     }
                     else
