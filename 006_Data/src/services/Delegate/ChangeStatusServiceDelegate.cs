@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using static Data.services.Properties.ServicesConstants;
 
@@ -21,6 +22,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class ChangeStatusServiceDelegate : ServiceBase<ChangeStatusServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private ChangeStatusServiceDelegate() { }
 
         public async Task<ServiceResponse> ChangeStatus(ChangeStatusRequest request)
@@ -88,11 +92,12 @@ namespace Data.services.Delegate
                         serviceResponse.StatusCode = 20002;
                         serviceResponse.Success = false;
                     }
-                    else if (requestClientRetrieve.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                    else if (requestClientRetrieve.StatusCode == System.Net.HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         // The token is cleared under the "changeStatus" key, not under the type
-                        // key that the type lookup above uses; the recursive retry has no limit.
+                        // key that the type lookup above uses; the recursive retry runs only once.
                         ServiceDataManager.tokensServicesUniqueId["changeStatus"] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await ChangeStatus(request);
                     }
                     else
