@@ -6,6 +6,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Consumption.Retrieve;
@@ -33,6 +34,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class ConsumptionServiceDelegate : ServiceBase<ConsumptionServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         #region Constructors
 
         /// <summary>
@@ -262,7 +266,7 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponseConsumption(response, sobject);
                             }
                         }
-                        else if (requestConsumptionRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestConsumptionRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // A 401 means the cached token for this service type was rejected, so
                             // it is blanked in the shared token table before the same serialized
@@ -270,6 +274,7 @@ namespace Data.services.Delegate
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // The retry runs the whole flow again, including the network check and
                             // token lookup, and its response replaces the one built so far.
+                            retryingAfterUnauthorized.Value = true;
                             response = await CallServiceHistoricalConsumptions(jsonObjRequest);
                         }
                         else
@@ -365,6 +370,8 @@ namespace Data.services.Delegate
                         }
                         else if (requestConsumptionRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
+                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestConsumptionRetrieve);
                         }
                         else
                         {
@@ -449,6 +456,8 @@ namespace Data.services.Delegate
                         }
                         else if (requestConsumptionRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
+                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestConsumptionRetrieve);
                         }
                         else
                         {
@@ -533,6 +542,8 @@ namespace Data.services.Delegate
                         }
                         else if (requestConsumptionRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
+                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestConsumptionRetrieve);
                         }
                         else
                         {
@@ -621,6 +632,8 @@ namespace Data.services.Delegate
                         }
                         else if (requestConsumptionRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
+                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestConsumptionRetrieve);
                         }
                         else
                         {
@@ -686,9 +699,9 @@ namespace Data.services.Delegate
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             // Only the cached token is cleared here, with no retry, so the caller
-                            // gets the untouched default response and the next call fetches a
-                            // token again.
+                            // gets an HTTP error response and the next call fetches a token again.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestCall);
                         }
                         else
                         {
@@ -750,9 +763,10 @@ namespace Data.services.Delegate
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
-                            // The cached token is cleared without retrying; the returned response
-                            // stays at its defaults.
+                            // The cached token is cleared without retrying; an HTTP error response
+                            // is returned.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestCall);
                         }
                         else
                         {
@@ -815,9 +829,10 @@ namespace Data.services.Delegate
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
-                            // The cached token is cleared without retrying; the returned response
-                            // stays at its defaults.
+                            // The cached token is cleared without retrying; an HTTP error response
+                            // is returned.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestCall);
 
                         }
                         else
@@ -881,9 +896,10 @@ namespace Data.services.Delegate
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
-                            // The cached token is cleared without retrying; the returned response
-                            // stays at its defaults.
+                            // The cached token is cleared without retrying; an HTTP error response
+                            // is returned.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            response = PrepareHttpError(response, requestCall);
 
                         }
                         else
