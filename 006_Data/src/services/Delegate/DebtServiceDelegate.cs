@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Response.Debt.Create;
@@ -20,6 +21,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class DebtServiceDelegate:ServiceBase<DebtServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private DebtServiceDelegate()
         {
         }
@@ -117,12 +121,13 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestDebtRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDebtRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Clearing the cached token makes the recursive call fetch a fresh
-                            // one; the recursion has no limit, so a backend that keeps answering
-                            // 401 keeps this retrying.
+                            // one; the call is retried once, and a second 401 is reported as an
+                            // HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetDebtsParcelOptions(request);
                         }
                         else
@@ -249,11 +254,12 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestDebtRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDebtRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
-                            // Same unbounded 401 retry as the retrieve call, after the cached
+                            // Same single 401 retry as the retrieve call, after the cached
                             // token is cleared.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetDebtsParcelOptions(request);
                         }
                         else
@@ -328,9 +334,10 @@ namespace Data.services.Delegate
                             }
 
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetDebtsByServicesRequest(request);
                         }
                         else
