@@ -11,6 +11,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -21,6 +22,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class EmergencyServiceDelegate : ServiceBase<EmergencyServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private EmergencyServiceDelegate() {}
 
 
@@ -86,14 +90,15 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, json_result);
                             }
                         }
-                        else if (result.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (result.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Clearing the cached token for this service makes the retry below
-                            // fetch a fresh one. The retry is recursive with no attempt limit, so
-                            // each further 401 triggers another token fetch and call.
+                            // fetch a fresh one. The retry is made once; a further 401 is
+                            // reported as an HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // The retry's result replaces the whole response, so the caller sees
                             // only the outcome of the last attempt.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetDeadlineLackLight(request);
 
                         }
@@ -168,12 +173,13 @@ namespace Data.services.Delegate
                             serviceResponse = PrepareErrorResponse(serviceResponse, json_result);
                         }
                     }
-                    else if (result.StatusCode == HttpStatusCode.Unauthorized)
+                    else if (result.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         // Clearing the cached token has no bearing on this call, which
-                        // authenticates with fixed basic credentials. A repeated 401 therefore
-                        // recurses again with the same credentials.
+                        // authenticates with fixed basic credentials. A 401 is therefore
+                        // retried once with the same credentials.
                         ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await GetEmergencies(request);
 
                     }
