@@ -1,5 +1,6 @@
 using System;
 using Microsoft.IdentityModel.Tokens;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.services.Result;
 using System.Net.Http;
@@ -25,6 +26,9 @@ namespace Data.services.Delegate
 	/// </summary>
 	public sealed class MigrationAccountServiceDelegate : ServiceBase<MigrationAccountServiceDelegate>
 	{
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         /// The constructor is private, so instances come only through the ServiceBase Instance.
         /// </summary>
@@ -105,14 +109,14 @@ namespace Data.services.Delegate
                             response.StatusCode = errorResponseCreateUser.code;
                             response.Success = false;
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
 
                             // Clearing the cached "migration" token forces CallTokenUID to fetch a
-                            // new one. The whole call is then repeated with the same request. This
-                            // retry only ends when a reply other than 401 arrives or no token is
-                            // returned.
+                            // new one. The whole call is then repeated once with the same request;
+                            // a second 401 is mapped by PrepareHttpError.
                             ServiceDataManager.tokensServicesUniqueId["migration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await MigrationAccount(request);
                         }
                         else
@@ -244,12 +248,13 @@ namespace Data.services.Delegate
                             response.StatusCode = errorResponseGetUserAccounts.code;
                             response.Success = false;
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
 
                             // A 401 drops the cached "migration" token and repeats the lookup with
                             // the same country and key.
                             ServiceDataManager.tokensServicesUniqueId["migration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetUserAccounts(request, country, key);
                         }
                         else
@@ -373,11 +378,12 @@ namespace Data.services.Delegate
                             response.StatusCode = errorResponseGetUserAccounts.code;
                             response.Success = false;
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // The same token is cleared here even though the environment is number
                             // 11, so the next CallTokenUID fetches a new one before the retry.
                             ServiceDataManager.tokensServicesUniqueId["migration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetUserKeyIdAccounts(request, country, key);
                         }
                         else
@@ -498,12 +504,13 @@ namespace Data.services.Delegate
                             response.StatusCode = errorResponseGetUserAccounts.code;
                             response.Success = false;
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
 
                             ServiceDataManager.tokensServicesUniqueId["migration"] = string.Empty;
                             // The retry keeps the same region, so it rebuilds an identical query
                             // with a fresh token.
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetUserAccountsForBrazilRegions(request, region);
                         }
                         else
@@ -582,12 +589,13 @@ namespace Data.services.Delegate
                             response.StatusCode = errorResponseCreateUser.code;
                             response.Success = false;
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
 
                             // A 401 clears the cached token and repeats the autologin with the
                             // same body.
                             ServiceDataManager.tokensServicesUniqueId["migration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await MigrationAutologin(request);
                         }
                         else
