@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.services.Base;
@@ -17,6 +18,9 @@ namespace Data.services.Delegate
 {
     public sealed class MigrationLegacyServiceDelegate : ServiceBase<MigrationLegacyServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private MigrationLegacyServiceDelegate()
         {
         }
@@ -74,11 +78,12 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = badRequestError.code;
                             serviceResponse.Success = false;
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServicesUniqueId["migration"] = string.Empty;
 
                             //Refresh Session
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetLegacyUser(request);
                         }
                         else
