@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Case.Create;
@@ -25,6 +26,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class CaseServiceDelegate : ServiceBase<CaseServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private CaseServiceDelegate()
         {
         }
@@ -88,7 +92,7 @@ namespace Data.services.Delegate
         /// Posts the envelope to the path. Body.CodigoResultado "0" is success, with the reply
         /// parsed as T; one of the outcome codes comes back unsuccessful, with the code as
         /// StatusCode and the reply parsed as T too. A refused token is cleared and the call runs
-        /// again through retry.
+        /// again once through retry.
         /// </summary>
         private async Task<ServiceResponse> PostCase<T>(object request, ObjetctModelEnvironment path, Func<Task<ServiceResponse>> retry, params string[] outcomeCodes)
         {
@@ -130,9 +134,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestCase.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestCase.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await retry();
                         }
                         else

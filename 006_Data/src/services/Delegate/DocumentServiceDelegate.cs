@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.services.Base;
@@ -18,6 +19,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class DocumentServiceDelegate:ServiceBase<DocumentServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private DocumentServiceDelegate()
         {
         }
@@ -63,11 +67,12 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestBillingRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestBillingRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
-                            // Clearing the token and recursing retries without limit while the
-                            // backend keeps returning 401.
+                            // Clearing the token and recursing retries once; a second 401 gets the
+                            // HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await BillingOnline(request);
                         }
                         else

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Invoice.Create;
@@ -26,6 +27,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class InvoiceServiceDelegate : ServiceBase<InvoiceServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         ///     The constructor the Invoice service delegate class
         /// </summary>
@@ -101,13 +105,14 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Clearing the cached token for this service type makes the repeated
                             // call below go through CallToken again rather than reuse the rejected
-                            // value from this cache. Each further 401 repeats this step with the
-                            // same request.
+                            // value from this cache. This step is made once; a further 401 gets the
+                            // HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SubcribeDigitalInvoice(request);
                         }
                         else
@@ -200,9 +205,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SubcribeDigitalInvoiceCL(request);
                         }
                         else
@@ -284,9 +290,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SubcribeDigitalInvoiceBR(request);
                         }
                         else
@@ -438,11 +445,12 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // districtCode is passed again so the repeated call applies the same
                             // success rules.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetHistoricalInvoices(request, districtCode);
                         }
                         else
@@ -523,9 +531,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetHistoricalInvoicesPDFBase64(request);
                         }
                         else
@@ -642,9 +651,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestDigitalInvoiceStatusRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDigitalInvoiceStatusRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetDigitalInvoicesStatus(request);
                         }
                         else
@@ -723,9 +733,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestDigitalInvoiceDetailRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDigitalInvoiceDetailRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetInvoicesDetail(request);
                         }
                         else
@@ -805,9 +816,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestGetInvoiceExpiryDateRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestGetInvoiceExpiryDateRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetInvoiceExpiryDate(request);
                         }
                         else
@@ -882,9 +894,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestUpdateDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestUpdateDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetBill(request);
                         }
                         else
@@ -967,9 +980,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestBarcodeGroupRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestBarcodeGroupRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await getBarcodeGroup(request);
                         }
                         else
@@ -1053,9 +1067,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestBoletaRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestBoletaRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetBoleta(request);
                         }
                         else
@@ -1149,9 +1164,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestInvoiceRetrive.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestInvoiceRetrive.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetExpressInvoice(request);
                         }
                         else
@@ -1242,9 +1258,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestUpdateDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestUpdateDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await UpdateDigitalInvoice(request);
                         }
                         else
@@ -1323,9 +1340,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestUpdateDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestUpdateDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await UpdateDigitalInvoiceCL(request);
                         }
                         else
@@ -1404,9 +1422,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestSetInvoiceExpiryDateInvoice.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSetInvoiceExpiryDateInvoice.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetInvoiceExpiryDate(request);
                         }
                         else
@@ -1495,9 +1514,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestUnsubscribeDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestUnsubscribeDigitalInvoice.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await UnsubscribeDigitalInvoice(request);
                         }
                         else
@@ -1589,9 +1609,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonObjResponse);
                             }
                         }
-                        else if (requestCalendarRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestCalendarRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetCalendar(request);
                         }
                         else

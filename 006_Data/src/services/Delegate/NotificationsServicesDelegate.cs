@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Notification;
@@ -22,6 +23,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class NotificationsServicesDelegate : ServiceBase<NotificationsServicesDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private NotificationsServicesDelegate()
         {
         }
@@ -44,7 +48,7 @@ namespace Data.services.Delegate
 
         /// <summary>
         /// Posts the envelope to the path; Body.CodigoResultado "0" is success, with the reply
-        /// parsed as T. A refused token is cleared and the call runs again through retry.
+        /// parsed as T. A refused token is cleared and the call runs again once through retry.
         /// </summary>
         private async Task<ServiceResponse> PostNotifications<T>(object request, ObjetctModelEnvironment path, Func<Task<ServiceResponse>> retry)
         {
@@ -79,9 +83,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, jsonResponseParsed);
                             }
                         }
-                        else if (requestNotifications.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNotifications.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await retry();
                         }
                         else

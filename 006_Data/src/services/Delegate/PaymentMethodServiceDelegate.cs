@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Payment_method.Retrieve;
@@ -23,6 +24,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class PaymentMethodServiceDelegate : ServiceBase<PaymentMethodServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private PaymentMethodServiceDelegate()
         {
         }
@@ -69,9 +73,10 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = false;
                             }
                         }
-                        else if (requestDebtsRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestDebtsRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetDebts(request);
                         }
                         else
@@ -134,9 +139,10 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = false;
                             }
                         }
-                        else if (requestPaymentMethods.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestPaymentMethods.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetPaymentMethods(request, options);
                         }
                         else

@@ -14,12 +14,16 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
 {
     public sealed class PaymentServiceDelegate : ServiceBase<PaymentServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         /// The private constructor leaves the ServiceBase singleton Instance as the only way to get
         /// this class.
@@ -78,13 +82,13 @@ namespace Data.services.Delegate
                                 response = PrepareHttpError(response, requestPaymentRetrieve);
                             }
                         }
-                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // A 401 clears the cached token for this service type so the recursive
-                            // call asks CallToken for a fresh one. There is no retry limit: if the
-                            // server keeps answering 401 with a newly issued token, this recursion
-                            // does not stop.
+                            // call asks CallToken for a fresh one. The retry happens once; a second
+                            // 401 goes to the HTTP error response.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetPaymentProfile(request);
                         }
                         else
@@ -176,9 +180,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestSetDebtPaymentDocument.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSetDebtPaymentDocument.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await CallServiceSetDebtPaymentDocument(jsonObjRequest);
                         }
                         else
@@ -298,9 +303,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await CallServiceGetHistoricalPayment(jsonObjRequest);
                         }
                         else
@@ -358,9 +364,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetPaymentPoints(request);
                         }
                         else
@@ -418,9 +425,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetPaymentReceipt(request);
                         }
                         else
@@ -503,9 +511,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await CreatePaymentReceipt(request);
                         }
                         else
@@ -564,11 +573,12 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // The retried result is returned directly. The later error helpers in
                             // this method take the response by ref instead of reassigning it.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             var response1 = await CreateNewPaymentDate(request);
                             return response1;
                         }
@@ -631,9 +641,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             var response1 = await CreateAts(request);
                             return response1;
                         }
@@ -699,9 +710,10 @@ namespace Data.services.Delegate
                                 response = PrepareErrorResponse(response, body);
                             }
                         }
-                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestPaymentRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             response = await GetValidateATS(request);
                         }
                         else

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.services.Base;
 using Data.services.Properties;
@@ -43,6 +44,9 @@ namespace Data.services.Delegate {
     /// path.
     /// </summary>
     public class UserServiceDelegate : ServiceBase<UserServiceDelegate> {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private const string deleteSocialAccounts = "https://api-prod.userportal.example/social/deleteSocialIdSocialProvider/";
         private const string associateSocialAccounts = "https://api-prod.userportal.example/social/createSocialIdSocialProvider/";
         private const string retrieveSocialAccounts = "https://api-prod.userportal.example/social/getSocialAccount/";
@@ -435,7 +439,7 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // A 401 means the cached token for this service type was rejected. It
                             // is blanked and the same request is sent again, and the result of
@@ -444,6 +448,7 @@ namespace Data.services.Delegate {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // The whole method runs again from the connectivity check, including a
                             // new CallToken.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await ReportGeneration(request);
                         }
                         else
@@ -508,10 +513,11 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Same token reset and repeat as in ReportGeneration.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await AddAddress(request);
                         }
                         else
@@ -578,11 +584,12 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Blanks the cached token for this service type before the request is
                             // repeated.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             await CreateNewAccount(request);
                         }
                         else
@@ -645,9 +652,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             await CreateNewSocialAccount(request);
                         }
                         else
@@ -712,9 +720,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareHttpError(serviceResponse, requestClientRetrieve);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetContact(request);
                         }
                         else
@@ -775,9 +784,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await AsssociatedUsers(request);
                         }
                         else
@@ -841,9 +851,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await CheckCredential(request);
                         }
                         else
@@ -908,9 +919,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SocialAccount(request);
                         }
                         else
@@ -973,9 +985,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             await GetProfile(request);
                         }
                         else
@@ -1040,9 +1053,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await ContractInfo(request);
                         }
                         else
@@ -1113,9 +1127,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetClientProfile(request);
                         }
                         else
@@ -1245,9 +1260,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetConsentTerm(request);
                         }
                         else
@@ -1311,9 +1327,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetDataConfirmation(request);
                         }
                         else
@@ -1376,9 +1393,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetImmobile(request);
                         }
                         else
@@ -1440,9 +1458,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestSetContact.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSetContact.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetContact(request);
                         }
                         else
@@ -1508,9 +1527,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await ActivateAccount(request);
                         }
                         else
@@ -1577,9 +1597,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await RecoverPassword(request);
                         }
                         else
@@ -1643,9 +1664,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetConsents(request);
                         }
                         else
@@ -1709,9 +1731,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetAddress(request);
                         }
                         else
@@ -1776,9 +1799,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SendMail(request);
                         }
                         else
@@ -1851,9 +1875,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetPassword(request);
                         }
                         else
@@ -1917,9 +1942,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetProfile(request);
                         }
                         else
@@ -1983,9 +2009,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetProfileMigration(request);
                         }
                         else
@@ -2049,9 +2076,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await ChangePassword(request);
                         }
                         else
@@ -2115,9 +2143,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await ChangeEmail(request);
                         }
                         else
@@ -2182,9 +2211,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await CheckClientNumber(request);
                         }
                         else
@@ -2248,9 +2278,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SetCBillInfo(request);
                         }
                         else
@@ -2315,9 +2346,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestsendConfirmationMailRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestsendConfirmationMailRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await VirtualInvoiceSendConfirmationMail(request);
                         }
                         else
@@ -2382,9 +2414,10 @@ namespace Data.services.Delegate {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, responseReadApi);
                             }
                         }
-                        else if (requestModifyMailRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestModifyMailRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await VirtualInvoiceModifyMail(request);
                         }
                         else
