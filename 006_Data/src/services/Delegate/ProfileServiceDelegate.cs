@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.services.Base;
@@ -20,6 +21,9 @@ namespace Data.services.Delegate
 {
     public sealed class ProfileServiceDelegate : ServiceBase<ProfileServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private ProfileServiceDelegate()
         {
         }
@@ -101,11 +105,12 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = badRequestError.code;
                             serviceResponse.Success = false;
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServicesUniqueId["profile"] = string.Empty;
 
                             //Refresh Session
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SearchAccountInfo(request, country, key);
                         }
                         else
@@ -207,11 +212,12 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = badRequestError.code;
                             serviceResponse.Success = false;
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServicesUniqueId["profile"] = string.Empty;
 
                             //Refresh Session
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await SearchAccountInfoForBrazilRegions(request, country, region);
                         }
                         else
@@ -284,10 +290,10 @@ namespace Data.services.Delegate
                             serviceResponse = PrepareHttpError(serviceResponse, requestNewRequest);
                         }
                     }
-                    else
-                    {
-                        PrepareNoInternetResponse(ref serviceResponse);
-                    }
+                }
+                else
+                {
+                    PrepareNoInternetResponse(ref serviceResponse);
                 }
             }
             catch (Exception e)
