@@ -13,6 +13,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -24,6 +25,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class ProvisioningChangeServiceDelegate : ServiceBase<ProvisioningChangeServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
 
         private ProvisioningChangeServiceDelegate()
         {
@@ -89,12 +93,13 @@ namespace Data.services.Delegate
                         serviceResponse.Message = response.message;
                         serviceResponse.StatusCode = 400;
                         serviceResponse.Success = false;
-                    }else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                    }else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         // Clearing the cached provisioning token makes the retry below fetch a
-                        // fresh one. The retry is unbounded: if the service keeps answering 401,
-                        // the method keeps recursing.
+                        // fresh one. The retry happens once: a second 401 is reported as an
+                        // HTTP error.
                         ServiceDataManager.tokensServicesUniqueId["provisioning"] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await ChangePass(request, evvanixId);
                     } else
                     {
@@ -185,9 +190,10 @@ namespace Data.services.Delegate
 						serviceResponse.StatusCode = 20002;
                         serviceResponse.Success = false;
                     }
-                    else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                    else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         ServiceDataManager.tokensServicesUniqueId["provisioning"] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await ChangeUsername(request, evvanixId);
                     } else
                     {
@@ -273,13 +279,14 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = 20002;
                             serviceResponse.Success = false;
                         }
-                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // The "registration" entry is cleared even though this is the
                             // provisioning delegate, so the token renewed on retry must be the one
                             // CallTokenUID reads for this environment. As with the others,
-                            // repeated 401s recurse without limit.
+                            // the retry happens once.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await VerifyOTP_PE_PROVISIONING(request);
                         }
                         else
