@@ -13,6 +13,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -24,6 +25,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class ProvisioningResetServiceDelegate : ServiceBase<ProvisioningResetServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
 
         private ProvisioningResetServiceDelegate()
         {
@@ -101,11 +105,11 @@ namespace Data.services.Delegate
                         serviceResponse.StatusCode = 20002;
                         serviceResponse.Success = false;
                     }
-                    else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                    else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
-                        // Clears the cached provisioning token and retries. Repeated 401s recurse
-                        // with no bound.
+                        // Clears the cached provisioning token and retries once.
                         ServiceDataManager.tokensServicesUniqueId["provisioning"] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await ResetPassword(request);
                     } else
                     {
@@ -191,11 +195,12 @@ namespace Data.services.Delegate
                         serviceResponse.StatusCode = 20002;
                         serviceResponse.Success = false;
                     }
-                    else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                    else if (requestClientRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         // The token is cleared before the recursive retry so a fresh one is
-                        // requested. The recursion has no limit.
+                        // requested. The retry happens once.
                         ServiceDataManager.tokensServicesUniqueId["provisioning"] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await ResetUsername(request);
                     } else
                     {
