@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.services.Base;
 using Data.services.Caching;
@@ -21,6 +22,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class RegisterAccountServiceDelegate : ServiceBase<RegisterAccountServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         /// The constructor is private, so instances come only through the base class's Instance.
         /// </summary>
@@ -88,12 +92,13 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = responseDTTError.code;
                             serviceResponse.Success = false;
                         }
-                        else if (responseClient.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (responseClient.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Clearing the cached "registration" token makes CallTokenUID fetch a
-                            // new one on the retry. There is no retry limit, so a service that
-                            // keeps answering 401 recurses without end.
+                            // new one on the retry. Only one retry runs; a second 401 is returned
+                            // as an HTTP error.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await CreateNewAccountUniqueId(request);
                         }
                         else
@@ -164,10 +169,11 @@ namespace Data.services.Delegate
                             serviceResponse.Message = responseDTTError.message;
                             serviceResponse.Success = false;
                         }
-                        else if (responseClient.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (responseClient.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
-                            // Same token reset and unbounded retry as in account creation.
+                            // Same token reset and single retry as in account creation.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await AddPersonalId(request, evvanixId);
                         }
                         else
@@ -236,10 +242,11 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = 400;
                             serviceResponse.Success = false;
                         }
-                        else if (responseClient.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (responseClient.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
-                            // Same token reset and unbounded retry as the other methods.
+                            // Same token reset and single retry as the other methods.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await DeleteAccount(request, evvanixId);
                         }
                         else
