@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Request.User.Create;
 using Data.models.Response.User.Create;
@@ -18,6 +19,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class RegisterConsentServiceDelegate : ServiceBase<RegisterConsentServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         /// The constructor is private, so instances come only through the base class's Instance.
         /// </summary>
@@ -67,11 +71,12 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = true;
                             }
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Clearing the shared token forces a new one on the recursive retry.
-                            // The retry count is unbounded.
+                            // The retry runs once.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await RetrieveConsents(request);
                         }
                         else
@@ -131,11 +136,12 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = true;
                             }
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // The retry repeats with the same request and id after the token is
-                            // cleared. It has no limit.
+                            // cleared. It runs once.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await RetrieveUserConsents(request, evvanixId);
                         }
                         else
@@ -196,10 +202,11 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = true;
                             }
                         }
-                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestNewRequest.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
-                            // Token reset followed by an unbounded recursive retry.
+                            // Token reset followed by a single recursive retry.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await UpdateUserConsents(request, evvanixId);
                         }
                         else
