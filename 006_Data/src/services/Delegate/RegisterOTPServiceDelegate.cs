@@ -14,6 +14,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -23,6 +24,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class RegisterOTPServiceDelegate : ServiceBase<RegisterOTPServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         /// <summary>
         /// Error code and text the send endpoint returns when too many codes have been requested;
         /// both must match exactly before the generic user-facing message replaces the server text.
@@ -158,12 +162,13 @@ namespace Data.services.Delegate
                 serviceResponse.StatusCode = error.code;
                 serviceResponse.Success = false;
             }
-            else if (response.StatusCode == HttpStatusCode.Unauthorized)
+            else if (response.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
             {
                 // Clearing the cached "registration" token forces CallTokenUID to request a new
-                // one on the retry. There is no counter, so if the server keeps answering 401, the
-                // retries never stop.
+                // one on the retry. Only one retry is made; a second 401 is handled below like any
+                // other status.
                 ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                retryingAfterUnauthorized.Value = true;
                 serviceResponse = await retry();
             }
             else
@@ -245,11 +250,12 @@ namespace Data.services.Delegate
                             serviceResponse.StatusCode = 20002;
                             serviceResponse.Success = false;
                         }
-                        else if (response.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (response.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
-                            // Same token reset and unbounded retry as for sending; the retry
+                            // Same token reset and single retry as for sending; the retry
                             // re-enters the public verify method that was called.
                             ServiceDataManager.tokensServicesUniqueId["registration"] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await retry();
                         }
                         else
