@@ -11,6 +11,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -20,6 +21,9 @@ namespace Data.services.Delegate
     /// </summary>
     public class RegistrationFastServiceDelegate : ServiceBase<RegistrationFastServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private RegistrationFastServiceDelegate() { }
 
         public async Task<ServiceResponse> RegistrationFast(RegistrationFast request)
@@ -60,11 +64,12 @@ namespace Data.services.Delegate
                                 serviceResponse.Success = code == "200";
                             }
                         }
-                        else if (response.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (response.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // Clears this type's token so CallToken fetches a new one; the
-                            // recursion has no limit if the server keeps answering 401.
+                            // call is retried once, a second 401 is returned as an HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await RegistrationFast(request);
                         }
                         else
