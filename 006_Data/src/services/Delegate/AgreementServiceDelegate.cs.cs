@@ -240,9 +240,10 @@ namespace Data.services.Delegate
                     }
                     else if (requestRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                     {
-                        // The token is cleared but the call is not retried, so the caller gets the
-                        // default, unsuccessful ServiceResponse back and has to call again.
+                        // The token is cleared but the call is not retried, so the caller gets an
+                        // HTTP error ServiceResponse back and has to call again.
                         ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                        PrepareHttpError(ref serviceResponse, requestRetrieve);
                     }
                     else
                     {

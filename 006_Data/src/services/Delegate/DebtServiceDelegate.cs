@@ -399,8 +399,9 @@ namespace Data.services.Delegate
                         else if (getDebtsParcelOptionsRequest.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             // Here a 401 only clears the token with no retry, so the caller
-                            // receives the default, unsuccessful response.
+                            // receives an HTTP error response.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, getDebtsParcelOptionsRequest);
                         }
                         else
                         {
@@ -458,6 +459,7 @@ namespace Data.services.Delegate
                         else if (setDebtsParcelOptionsRequest.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, setDebtsParcelOptionsRequest);
                         }
                         else
                         {

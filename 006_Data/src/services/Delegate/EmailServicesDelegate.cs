@@ -72,9 +72,10 @@ namespace Data.services.Delegate
                         }
                         else if (requestSendEmailRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
-                            // On 401 the token is cleared without a retry, and the default
-                            // unsuccessful response is returned.
+                            // On 401 the token is cleared without a retry, and an HTTP error
+                            // response is returned.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, requestSendEmailRetrieve);
                         }
                         else
                         {

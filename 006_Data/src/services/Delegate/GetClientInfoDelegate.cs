@@ -73,9 +73,10 @@ namespace Data.services.Delegate
                     else if (requestClientRetrieve.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                     {
                         // Only clears the cached token; unlike the other delegates it does not
-                        // retry, so the caller gets the default response and the next call fetches
+                        // retry, so the caller gets an HTTP error response and the next call fetches
                         // a new token.
                         ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                        serviceResponse = PrepareHttpError(serviceResponse, requestClientRetrieve);
                     }
                     else
                     {

@@ -96,9 +96,9 @@ namespace Data.services.Delegate
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             // Clearing the cached token forces the next call to fetch a new one.
-                            // Nothing is set on the response in this branch, so it is returned as
-                            // constructed.
+                            // The response is then prepared as an HTTP error.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            serviceResponse = PrepareHttpError(serviceResponse, requestCall);
                         }
                         else
                         {
@@ -162,6 +162,7 @@ namespace Data.services.Delegate
                             // All methods of this class share one token cache key, so a 401 from
                             // any of them clears the token for all of them.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            serviceResponse = PrepareHttpError(serviceResponse, requestCall);
                         }
                         else
                         {
@@ -222,6 +223,7 @@ namespace Data.services.Delegate
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            serviceResponse = PrepareHttpError(serviceResponse, requestCall);
                         }
                         else
                         {
@@ -279,6 +281,7 @@ namespace Data.services.Delegate
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            serviceResponse = PrepareHttpError(serviceResponse, requestCall);
                         }
                         else
                         {
@@ -336,6 +339,7 @@ namespace Data.services.Delegate
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            serviceResponse = PrepareHttpError(serviceResponse, requestCall);
                         }
                         else
                         {

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Supply.Create;
@@ -27,6 +28,9 @@ namespace Data.services.Delegate
 {
     public sealed class SupplyServiceDelegate : ServiceBase<SupplyServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
 
         private SupplyServiceDelegate()
         {
@@ -103,12 +107,13 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyCreate.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyCreate.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             // The cached token for this service type is cleared before the same
                             // request is repeated. The retry then runs through CallToken again
                             // instead of reusing the token that was just refused.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await AddSupply(request);
                         }
                         else
@@ -187,11 +192,12 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyCreate.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyCreate.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // The retry resolves to this same overload, because request is typed
                             // as AddSupplyRequestCL.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await AddSupply(request);
                         }
                         else
@@ -265,9 +271,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetSupply(request);
                         }
                         else
@@ -417,9 +424,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetDetailSuppy(request);
                         }
                         else
@@ -480,9 +488,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetSupplyInfo(request);
                         }
                         else
@@ -645,11 +654,12 @@ namespace Data.services.Delegate
                             }
 
                         }
-                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             // The retry re-sends the same JSON string and districtCode, so the
                             // routing stays identical on the second attempt.
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await CallServiceGetGeneralData(jsonObjRequest, districtCode);
                         }
                         else
@@ -709,9 +719,11 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSubcribDigitalInvoiceRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
+                            serviceResponse = await GetCreditCard(request);
                         }
                         else
                         {
@@ -771,9 +783,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await DeleteSupply(request);
                         }
                         else
@@ -851,9 +864,10 @@ namespace Data.services.Delegate
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
                         }
-                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized)
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
                             serviceResponse = await GetSupply(request);
                         }
                         else
@@ -913,6 +927,16 @@ namespace Data.services.Delegate
                             {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, dtoResponse);
                             }
+                        }
+                        else if (requestSupplyRetrieve.StatusCode == HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
+                        {
+                            ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            retryingAfterUnauthorized.Value = true;
+                            serviceResponse = await ChangeSupplyOwner(request);
+                        }
+                        else
+                        {
+                            serviceResponse = PrepareHttpError(serviceResponse, requestSupplyRetrieve);
                         }
                     }
                 }

@@ -163,6 +163,7 @@ namespace Data.services.Delegate {
                         else if (requestGetClientProfileRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, requestGetClientProfileRetrieve);
                         }
                         else
                         {
@@ -229,6 +230,7 @@ namespace Data.services.Delegate {
                         else if (requestSendCodeUpdate.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, requestSendCodeUpdate);
                         }
                         else
                         {
@@ -301,6 +303,7 @@ namespace Data.services.Delegate {
                         else if (requestCheckCodeRetrieve.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, requestCheckCodeRetrieve);
                         }
                         else
                         {
@@ -372,6 +375,7 @@ namespace Data.services.Delegate {
                         else if (requestGetContractUpdate.StatusCode == HttpStatusCode.Unauthorized)
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                            PrepareHttpError(ref serviceResponse, requestGetContractUpdate);
                         }
                         else
                         {
