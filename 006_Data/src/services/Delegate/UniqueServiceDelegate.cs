@@ -10,6 +10,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using static Data.services.Properties.ServicesConstants;
 
@@ -21,6 +22,9 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class UniqueServiceDelegate : ServiceBase<UniqueServiceDelegate>
     {
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
+        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
+
         private UniqueServiceDelegate() { }
 
         public async Task<ServiceResponse> GetUniqueService(UniqueServiceRequest request)
@@ -57,12 +61,12 @@ namespace Data.services.Delegate
                         serviceResponse.StatusCode = (int)response.StatusCode;
                         serviceResponse.Success = true;
                     }
-                    else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                    else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized && !retryingAfterUnauthorized.Value)
                     {
                         // Clearing the cached token makes the recursive call below fetch a new
-                        // one. There is no retry limit, so a server that keeps answering 401 keeps
-                        // this recursing.
+                        // one. Only one retry is made; a second 401 is reported as an HTTP error.
                         ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
+                        retryingAfterUnauthorized.Value = true;
                         serviceResponse = await GetUniqueService(request);
                     }
                     else
