@@ -94,6 +94,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ALoneDotConfirmedAsTheTypedReadingKeepsTheSheetOpenAndSendsNothing()
+        {
+            using (var app = new AppHarness())
+            {
+                AppHarness.LogIn();
+                PhotographTheDial();
+                TypeTheReading(".");
+
+                // The app's exception handler keeps it running but files an escaped exception as a crash report.
+                Assert.Empty(Device.CrashReports);
+                Assert.Equal("MeterReadingActivity", Device.CurrentActivity);
+                Assert.True(Device.GetView("readingEditText").Shown);
+                Assert.Null(app.Store.ReadingTasks.Single().Execution);
+            }
+        }
+
+        [Fact]
         public void AnSOSWithNoOpenTicketReportsTheFailureAndTheNextSOSShowsTheTicket()
         {
             using (var app = new AppHarness())
