@@ -211,11 +211,15 @@ namespace Tests
                 Device.Type("firstNameTextInputEditText", "Luisa");
                 Device.Type("celNumberTextInputEditText", "3109998877");
                 Device.Type("housePhoneNumberTextInputEditText", "6012345");
+                // A top-level domain longer than three letters is a valid address too.
+                Device.Type("emailTextInputEditText", "ana.gomez@correo.online");
+                Assert.True(Device.GetView("saveAndValidateDataButton").Enabled);
                 Device.Click("saveAndValidateDataButton");
                 Device.WaitIdle();
 
                 var user = app.Store.UserByEvvanixId(AnaId);
                 Assert.Equal("Luisa", user.Nombre);
+                Assert.Equal("ana.gomez@correo.online", user.Email);
                 Assert.Equal("+573109998877", user.TelefonoPrincipal);
                 Assert.Equal("16012345", user.TelefonoSecundario);
                 Device.Click("navigation_menu_profile");
@@ -290,12 +294,13 @@ namespace Tests
             }
         }
 
-        static void AskForNewPhone(string phone)
+        static void AskForNewPhone(string phone, string country = null)
         {
             OpenProfileOption("changeUsernameRelativeLayout");
             Device.Click("rbtnPhone");
             Device.Click("btnChangeUsernameFinish");
             Device.WaitIdle();
+            if (country != null) Device.Pick("phoneidentificationspinner", country);
             Device.Type("txt_changeusername_newuser_username", phone);
             Device.Click("btn_changeusername_newuser_next");
             Device.WaitIdle();
@@ -323,6 +328,17 @@ namespace Tests
                 LogOut();
                 LogInAgain("3109998877", "Clave2024*");
                 Assert.Equal("HomeActivity", Device.CurrentActivity);
+            }
+        }
+
+        [Fact]
+        public void ANewPhoneTypedWithoutDialCodeTakesTheCountryChosenInTheList()
+        {
+            using (var app = new AppHarness())
+            {
+                AskForNewPhone("987654321", "Perú");
+
+                Assert.Equal("+51987654321", app.Store.OtpCodes.Last().Contact);
             }
         }
 
@@ -370,7 +386,7 @@ namespace Tests
                 Assert.Equal("Agregamos el documento a tu cuenta.", Device.GetView("txtDocumentNumber").Text);
                 var added = app.Store.PersonalIds.Single();
                 Assert.Equal((AnaId, "CO"), (added.EvvanixId, added.Country));
-                Assert.EndsWith("-52998877", added.Value);
+                Assert.Equal("CC-52998877", added.Value);
             }
         }
 
