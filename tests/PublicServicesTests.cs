@@ -173,6 +173,32 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFailureFormOpenedAgainShowsTheSavedDocumentNumber()
+        {
+            using (new AppHarness())
+            {
+                OpenPublicService("linear_report", "numberClientEditText", "3001234-2", "nextButton");
+                Device.Type("publicFormInputNameEditText", "Carlos");
+                Device.Type("publicFormInputLastnameEditText", "Perez");
+                Device.Type("publicFormInputDocumentNumberEditText", "79888777");
+                Device.Type("publicFormInputEmailEditText", "carlos.perez@correo.test");
+                Device.Type("publicFormInputPhoneEditText", "3109876543");
+                Tap("publicFormNextButton");
+
+                // Back to the client number, then on again: a new form, filled from what was saved.
+                Device.Back();
+                Device.WaitIdle();
+                Device.Back();
+                Device.WaitIdle();
+                Tap("nextButton");
+                Assert.Equal("PublicFormActivity", Device.CurrentActivity);
+                Assert.Equal("Carlos", Text("publicFormInputNameEditText"));
+                Assert.Equal("79888777", Text("publicFormInputDocumentNumberEditText"));
+                Assert.True(Device.GetView("publicFormNextButton").Enabled);
+            }
+        }
+
+        [Fact]
         public void TheFailureFormRefusesANameWithDigitsAndAnEmptyObservation()
         {
             using (new AppHarness())

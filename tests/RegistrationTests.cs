@@ -342,6 +342,34 @@ namespace Tests
         }
 
         [Fact]
+        public void LeavingTheTermsWithBackUnticksTheBoxAndKeepsTheBusinessButtonOff()
+        {
+            using (new AppHarness())
+            {
+                AppHarness.PassOnboarding();
+                Device.Click("btn_business");
+                Tap("btn_register");
+                Device.Type("txtCheckInFirstName", "Panaderia");
+                Device.Type("txtCheckInFirstSurname", "Marta");
+                Device.Type("userIdentificationTextB2B", "900123456");
+                Device.Type("userIdentificationTextB2B2", "7");
+                Device.Type("txtCheckInEmail", "contacto@panaderiasol.test");
+                Device.Type("txtCheckInPhone", "3201112233");
+                Device.Type("txtCheckInPassword", "Empresa2024*");
+                Device.Type("txtCheckInReenterPassword", "Empresa2024*");
+                Tap("privacyCheck");
+                Tap("btnAgree");
+
+                Tap("termsAndConditionCheck");
+                Device.Back();
+                Device.WaitIdle();
+                Assert.Equal("CheckInActivity", Device.CurrentActivity);
+                Assert.Equal(false, Device.GetView("termsAndConditionCheck").Checked);
+                Assert.False(Device.GetView("btnCheckInNext").Enabled);
+            }
+        }
+
+        [Fact]
         public void AWrongOrExpiredCodeShowsTheAppsMessage()
         {
             using (var app = new AppHarness())
