@@ -22,6 +22,16 @@ namespace Tests
 
         static string Text(string view) => Device.GetView(view).Text;
 
+        /// <summary>The failure form's contact: Carlos Perez, his document, e-mail and phone.</summary>
+        static void FillTheFailureForm()
+        {
+            Device.Type("publicFormInputNameEditText", "Carlos");
+            Device.Type("publicFormInputLastnameEditText", "Perez");
+            Device.Type("publicFormInputDocumentNumberEditText", "79888777");
+            Device.Type("publicFormInputEmailEditText", "carlos.perez@correo.test");
+            Device.Type("publicFormInputPhoneEditText", "3109876543");
+        }
+
         /// <summary>Ticks the debts, picks the first method and opens its gateway page; the cart id.</summary>
         static string PayAtTheGateway(params int[] debts)
         {
@@ -138,11 +148,7 @@ namespace Tests
             {
                 OpenPublicService("linear_report", "numberClientEditText", "3001234-2", "nextButton");
                 Assert.Equal("PublicFormActivity", Device.CurrentActivity);
-                Device.Type("publicFormInputNameEditText", "Carlos");
-                Device.Type("publicFormInputLastnameEditText", "Perez");
-                Device.Type("publicFormInputDocumentNumberEditText", "79888777");
-                Device.Type("publicFormInputEmailEditText", "carlos.perez@correo.test");
-                Device.Type("publicFormInputPhoneEditText", "3109876543");
+                FillTheFailureForm();
                 Device.Type("publicFormInputSecondPhoneEditText", "7123456");
                 Tap("publicFormNextButton");
 
@@ -178,11 +184,7 @@ namespace Tests
             using (new AppHarness())
             {
                 OpenPublicService("linear_report", "numberClientEditText", "3001234-2", "nextButton");
-                Device.Type("publicFormInputNameEditText", "Carlos");
-                Device.Type("publicFormInputLastnameEditText", "Perez");
-                Device.Type("publicFormInputDocumentNumberEditText", "79888777");
-                Device.Type("publicFormInputEmailEditText", "carlos.perez@correo.test");
-                Device.Type("publicFormInputPhoneEditText", "3109876543");
+                FillTheFailureForm();
                 Tap("publicFormNextButton");
 
                 // Back to the client number, then on again: a new form, filled from what was saved.
@@ -210,11 +212,7 @@ namespace Tests
                 Assert.Equal("Ingresa tu nombre, solo con letras.", name.Error);
                 Assert.False(Device.GetView("publicFormNextButton").Enabled);
 
-                Device.Type("publicFormInputNameEditText", "Carlos");
-                Device.Type("publicFormInputLastnameEditText", "Perez");
-                Device.Type("publicFormInputDocumentNumberEditText", "79888777");
-                Device.Type("publicFormInputEmailEditText", "carlos.perez@correo.test");
-                Device.Type("publicFormInputPhoneEditText", "3109876543");
+                FillTheFailureForm();
                 Tap("publicFormNextButton");
                 Device.Pick("reasonMaterialSpinner", 2);
                 Device.Type("observationEditText", "Se va y vuelve");

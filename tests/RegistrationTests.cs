@@ -37,6 +37,20 @@ namespace Tests
             Tap("btnRegFast2Next");
         }
 
+        /// <summary>Public home → Empresa → Registrarme: the bakery's name, NIT, e-mail and phone.</summary>
+        static void OpenAndFillTheBusinessForm()
+        {
+            AppHarness.PassOnboarding();
+            Device.Click("btn_business");
+            Tap("btn_register");
+            Device.Type("txtCheckInFirstName", "Panaderia");
+            Device.Type("txtCheckInFirstSurname", "Marta");
+            Device.Type("userIdentificationTextB2B", "900123456");
+            Device.Type("userIdentificationTextB2B2", "7");
+            Device.Type("txtCheckInEmail", "contacto@panaderiasol.test");
+            Device.Type("txtCheckInPhone", "3201112233");
+        }
+
         static void AcceptConsents(string terms, string privacy)
         {
             Tap(terms);
@@ -110,15 +124,7 @@ namespace Tests
         {
             using (var app = new AppHarness())
             {
-                AppHarness.PassOnboarding();
-                Device.Click("btn_business");
-                Tap("btn_register");
-                Device.Type("txtCheckInFirstName", "Panaderia");
-                Device.Type("txtCheckInFirstSurname", "Marta");
-                Device.Type("userIdentificationTextB2B", "900123456");
-                Device.Type("userIdentificationTextB2B2", "7");
-                Device.Type("txtCheckInEmail", "contacto@panaderiasol.test");
-                Device.Type("txtCheckInPhone", "3201112233");
+                OpenAndFillTheBusinessForm();
                 Device.Type("txtCheckInPassword", "Empresa2024*");
                 Device.Type("txtCheckInReenterPassword", "Empresa2024*");
                 AcceptConsents("termsAndConditionCheck", "privacyCheck");
@@ -315,15 +321,7 @@ namespace Tests
         {
             using (new AppHarness())
             {
-                AppHarness.PassOnboarding();
-                Device.Click("btn_business");
-                Tap("btn_register");
-                Device.Type("txtCheckInFirstName", "Panaderia");
-                Device.Type("txtCheckInFirstSurname", "Marta");
-                Device.Type("userIdentificationTextB2B", "900123456");
-                Device.Type("userIdentificationTextB2B2", "7");
-                Device.Type("txtCheckInEmail", "contacto@panaderiasol.test");
-                Device.Type("txtCheckInPhone", "3201112233");
+                OpenAndFillTheBusinessForm();
                 AcceptConsents("termsAndConditionCheck", "privacyCheck");
 
                 foreach (var weak in new[] { "Empresa2024", "empresa2024*", "EMPRESA2024*", "Empresa*", "Em2024*" })
@@ -346,15 +344,7 @@ namespace Tests
         {
             using (new AppHarness())
             {
-                AppHarness.PassOnboarding();
-                Device.Click("btn_business");
-                Tap("btn_register");
-                Device.Type("txtCheckInFirstName", "Panaderia");
-                Device.Type("txtCheckInFirstSurname", "Marta");
-                Device.Type("userIdentificationTextB2B", "900123456");
-                Device.Type("userIdentificationTextB2B2", "7");
-                Device.Type("txtCheckInEmail", "contacto@panaderiasol.test");
-                Device.Type("txtCheckInPhone", "3201112233");
+                OpenAndFillTheBusinessForm();
                 Device.Type("txtCheckInPassword", "Empresa2024*");
                 Device.Type("txtCheckInReenterPassword", "Empresa2024*");
                 Tap("privacyCheck");
