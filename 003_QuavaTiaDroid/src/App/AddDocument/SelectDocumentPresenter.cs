@@ -65,7 +65,7 @@ namespace QuavaTia.Droid.App.AddDocument
                 var response = await BusinessBase<UserBusinessFacade>.Instance.AddPersonalId(addPersonalIdRequest, session.evvanixId);
                 // True means the security handler already showed a dialog or the error screen, so
                 // stop here; the button stays disabled on this path.
-                if (SSLExceptionManagerCore.RetrieveResponse(response).Result) { LoadingDialog.CloseDialogoLoading(); return; }
+                if (await SSLExceptionManagerCore.RetrieveResponse(response)) { LoadingDialog.CloseDialogoLoading(); return; }
 
                 if (response.Success)
                 {
@@ -129,7 +129,7 @@ namespace QuavaTia.Droid.App.AddDocument
                 var request = GetEvvanixIdRequest();
                 // The account search always uses "CO", whatever country was chosen.
                 var response = await BusinessBase<UserBusinessFacade>.Instance.SearchAccountInfo(request, "CO", FirebaseRemoteConfigValues.EncryptionKeyUat);
-                if (SSLExceptionManagerCore.RetrieveResponse(response).Result) { LoadingDialog.CloseDialogoLoading(); return; }
+                if (await SSLExceptionManagerCore.RetrieveResponse(response)) { LoadingDialog.CloseDialogoLoading(); return; }
 
                 if (response.Success)
                 {
@@ -274,13 +274,13 @@ namespace QuavaTia.Droid.App.AddDocument
             // "900.123.456-7" fails the \w patterns on its dots and becomes "NIT-900.123.456-7".
             if (countryAbbreviation == "CO")
             {
-                if (Regex.IsMatch(newDocument, "^(\\w{6,8}|\\w{10})$"))
-                {
-                    newDocument = "CE-" + newDocument;
-                }
-                else if (Regex.IsMatch(newDocument, "^(\\d{6,8}|\\d{10})$"))
+                if (Regex.IsMatch(newDocument, "^(\\d{6,8}|\\d{10})$"))
                 {
                     newDocument = "CC-" + newDocument;
+                }
+                else if (Regex.IsMatch(newDocument, "^(\\w{6,8}|\\w{10})$"))
+                {
+                    newDocument = "CE-" + newDocument;
                 }
                 else if (Regex.IsMatch(newDocument, "^(\\w{10}|\\d{11})$"))
                 {

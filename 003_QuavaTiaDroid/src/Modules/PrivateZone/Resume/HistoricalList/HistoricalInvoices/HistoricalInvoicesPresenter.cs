@@ -48,23 +48,24 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
         }
 
         /// <summary>
-        /// Without a stored supply, it returns before the loading animation is stopped.
+        /// Without a stored supply, it stops the loading animation and returns.
         /// </summary>
         public async void GetInvoiceData()
         {
             SupplyPrincipal supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
             if (supplyPrincipal == null)
             {
+                View?.StopLottieLoading();
                 return;
             }
 
             ServiceResponse result = await BusinessBase<Bussiness.LoadData.LoadSupplyPrincipalBusinessFacade>.Instance.GetHistoricalInvoices(supplyPrincipal.CodigoSuministro);
 
-            var response = SSLExceptionManagerCore.RetrieveResponse(result, false);
+            var response = await SSLExceptionManagerCore.RetrieveResponse(result, false);
 
-            // When RetrieveResponse reports Result true, only the loading animation stops; no
+            // When RetrieveResponse reports true, only the loading animation stops; no
             // pager is built and no analytics event is sent.
-            if (response.Result)
+            if (response)
             {
                 View?.StopLottieLoading();
                 return;

@@ -48,7 +48,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Photo
             var response = await SelfReadingBussinesFacade.Instance.GetUriTaskImage(bodyGetUriTaskImage);
             // When the SSL check reports a handled failure, the chain stops here and only the
             // loading indicator is cleared.
-            if(SSLExceptionManagerCore.RetrieveResponse(response).Result)
+            if(await SSLExceptionManagerCore.RetrieveResponse(response))
             {
                 view?.HideLoading();
                 return;
@@ -202,6 +202,10 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.MeterReading.Photo
         private Bitmap TransformedBitmap()
         {
             Bitmap bitmap = view?.GetBitmap();
+            if (bitmap == null)
+            {
+                return null;
+            }
             Canvas canvas = new Canvas(bitmap);
             Paint paint = new Paint();
             ColorMatrix grayScale = new ColorMatrix();
