@@ -18,34 +18,34 @@ namespace Data.models.Home
     [Preserve(AllMembers = true)]
     [Woven(typeof(RealmHelper))] public class ListaSuministro : RealmObject
     {
-        private string cfv;
-        private string cfw;
-        private string cfx;
-        private string cfy;
-        private string cfz;
-        private string cga;
-        private string cgb;
-        private string cgc;
-        private string cgd;
-        private string cge;
-        private SupplyDetailBody cgf;
-        private SupplyGeneralDataBody cgg;
-        private SupplyGeneralDataBodyBRGoias cgh;
-        private Data.models.Response.Supply.Retrive.SupplyGeneralDataPE.SupplyGeneralDataBodyPE cgi;
-        private SupplyGeneralDataBodyBR_RIO cgj;
-        private SupplyGeneralDataBodyBR_CEARA cgk;
-        private SupplyInfoBody cgl;
-        private IList<Deuda> cgm;
-        private DebtsResponse cgn;
-        private IList<HistoricalInvoices> cgo;
-        private IList<HistoricalInvoicesFaro> cgp;
-        private IList<GetHistoricalInvoicesListaFactura> cgq;
-        private IList<HistoricalPayments> cgr;
-        private IList<HistoricalConsumptions> cgs;
-        private IList<HistoricalConsumptionsFaro> cgt;
-        private IList<ListaInformacionSuministroFaro> cgu;
-        private IList<HistoricalConsumptionsBR_RIO> cgv;
-        private IList<HistoricalConsumptionsBR_CEARA> cgw;
+        private string alias;
+        private string codigoMunicipio;
+        private string codigoSuministro;
+        private string direccion;
+        private string estadoUltimaFactura;
+        private string nombreCuenta;
+        private string numeroMedidor;
+        private string tipoMedidor;
+        private string username;
+        private string tarifa;
+        private SupplyDetailBody supplyDetail;
+        private SupplyGeneralDataBody supplyGeneralData;
+        private SupplyGeneralDataBodyBRGoias supplyGeneralDataBR;
+        private Data.models.Response.Supply.Retrive.SupplyGeneralDataPE.SupplyGeneralDataBodyPE supplyGeneralDataPE;
+        private SupplyGeneralDataBodyBR_RIO supplyGeneralDataBR_RIO;
+        private SupplyGeneralDataBodyBR_CEARA supplyGeneralDataBR_CEARA;
+        private SupplyInfoBody supplyInfo;
+        private IList<Deuda> debts;
+        private DebtsResponse debtsResponseValue;
+        private IList<HistoricalInvoices> listHistoricalInvoices;
+        private IList<HistoricalInvoicesFaro> listHistoricalInvoicesFaro;
+        private IList<GetHistoricalInvoicesListaFactura> listInvoices;
+        private IList<HistoricalPayments> listHistoricalPayment;
+        private IList<HistoricalConsumptions> historicalConsumptions;
+        private IList<HistoricalConsumptionsFaro> historicalConsumptionsFaro;
+        private IList<ListaInformacionSuministroFaro> supplyGeneralDataFaro;
+        private IList<HistoricalConsumptionsBR_RIO> historicalConsumptionsBR_RIO;
+        private IList<HistoricalConsumptionsBR_CEARA> historicalConsumptionsBR_CEARA;
 
         /// <summary>
         /// Unmanaged writes raise change notification by hand because DoNotNotify keeps the Fody
@@ -54,91 +54,91 @@ namespace Data.models.Home
         /// </summary>
         [DoNotNotify,Preserve,WovenProperty] public string Alias
         {
-            get => IsManaged ? (string)GetValue("Alias") : this.cfv;
+            get => IsManaged ? (string)GetValue("Alias") : this.alias;
             set
             {
-                if (!IsManaged) { this.cfv = value; RaisePropertyChanged("Alias"); }
+                if (!IsManaged) { this.alias = value; RaisePropertyChanged("Alias"); }
                 else SetValue("Alias", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string CodigoMunicipio
         {
-            get => IsManaged ? (string)GetValue("CodigoMunicipio") : this.cfw;
+            get => IsManaged ? (string)GetValue("CodigoMunicipio") : this.codigoMunicipio;
             set
             {
-                if (!IsManaged) { this.cfw = value; RaisePropertyChanged("CodigoMunicipio"); }
+                if (!IsManaged) { this.codigoMunicipio = value; RaisePropertyChanged("CodigoMunicipio"); }
                 else SetValue("CodigoMunicipio", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string CodigoSuministro
         {
-            get => IsManaged ? (string)GetValue("CodigoSuministro") : this.cfx;
+            get => IsManaged ? (string)GetValue("CodigoSuministro") : this.codigoSuministro;
             set
             {
-                if (!IsManaged) { this.cfx = value; RaisePropertyChanged("CodigoSuministro"); }
+                if (!IsManaged) { this.codigoSuministro = value; RaisePropertyChanged("CodigoSuministro"); }
                 else SetValue("CodigoSuministro", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string Direccion
         {
-            get => IsManaged ? (string)GetValue("Direccion") : this.cfy;
+            get => IsManaged ? (string)GetValue("Direccion") : this.direccion;
             set
             {
-                if (!IsManaged) { this.cfy = value; RaisePropertyChanged("Direccion"); }
+                if (!IsManaged) { this.direccion = value; RaisePropertyChanged("Direccion"); }
                 else SetValue("Direccion", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string EstadoUltimaFactura
         {
-            get => IsManaged ? (string)GetValue("EstadoUltimaFactura") : this.cfz;
+            get => IsManaged ? (string)GetValue("EstadoUltimaFactura") : this.estadoUltimaFactura;
             set
             {
-                if (!IsManaged) { this.cfz = value; RaisePropertyChanged("EstadoUltimaFactura"); }
+                if (!IsManaged) { this.estadoUltimaFactura = value; RaisePropertyChanged("EstadoUltimaFactura"); }
                 else SetValue("EstadoUltimaFactura", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string NombreCuenta
         {
-            get => IsManaged ? (string)GetValue("NombreCuenta") : this.cga;
+            get => IsManaged ? (string)GetValue("NombreCuenta") : this.nombreCuenta;
             set
             {
-                if (!IsManaged) { this.cga = value; RaisePropertyChanged("NombreCuenta"); }
+                if (!IsManaged) { this.nombreCuenta = value; RaisePropertyChanged("NombreCuenta"); }
                 else SetValue("NombreCuenta", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string NumeroMedidor
         {
-            get => IsManaged ? (string)GetValue("NumeroMedidor") : this.cgb;
+            get => IsManaged ? (string)GetValue("NumeroMedidor") : this.numeroMedidor;
             set
             {
-                if (!IsManaged) { this.cgb = value; RaisePropertyChanged("NumeroMedidor"); }
+                if (!IsManaged) { this.numeroMedidor = value; RaisePropertyChanged("NumeroMedidor"); }
                 else SetValue("NumeroMedidor", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string TipoMedidor
         {
-            get => IsManaged ? (string)GetValue("TipoMedidor") : this.cgc;
+            get => IsManaged ? (string)GetValue("TipoMedidor") : this.tipoMedidor;
             set
             {
-                if (!IsManaged) { this.cgc = value; RaisePropertyChanged("TipoMedidor"); }
+                if (!IsManaged) { this.tipoMedidor = value; RaisePropertyChanged("TipoMedidor"); }
                 else SetValue("TipoMedidor", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string Username
         {
-            get => IsManaged ? (string)GetValue("Username") : this.cgd;
+            get => IsManaged ? (string)GetValue("Username") : this.username;
             set
             {
-                if (!IsManaged) { this.cgd = value; RaisePropertyChanged("Username"); }
+                if (!IsManaged) { this.username = value; RaisePropertyChanged("Username"); }
                 else SetValue("Username", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public string Tarifa
         {
-            get => IsManaged ? (string)GetValue("Tarifa") : this.cge;
+            get => IsManaged ? (string)GetValue("Tarifa") : this.tarifa;
             set
             {
-                if (!IsManaged) { this.cge = value; RaisePropertyChanged("Tarifa"); }
+                if (!IsManaged) { this.tarifa = value; RaisePropertyChanged("Tarifa"); }
                 else SetValue("Tarifa", value);
             }
         }
@@ -148,64 +148,64 @@ namespace Data.models.Home
         /// </summary>
         [DoNotNotify,Preserve,WovenProperty] public SupplyDetailBody SupplyDetail
         {
-            get => IsManaged ? (SupplyDetailBody)GetValue("SupplyDetail") : this.cgf;
+            get => IsManaged ? (SupplyDetailBody)GetValue("SupplyDetail") : this.supplyDetail;
             set
             {
-                if (!IsManaged) { this.cgf = value; RaisePropertyChanged("SupplyDetail"); }
+                if (!IsManaged) { this.supplyDetail = value; RaisePropertyChanged("SupplyDetail"); }
                 else SetValue("SupplyDetail", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public SupplyGeneralDataBody SupplyGeneralData
         {
-            get => IsManaged ? (SupplyGeneralDataBody)GetValue("SupplyGeneralData") : this.cgg;
+            get => IsManaged ? (SupplyGeneralDataBody)GetValue("SupplyGeneralData") : this.supplyGeneralData;
             set
             {
-                if (!IsManaged) { this.cgg = value; RaisePropertyChanged("SupplyGeneralData"); }
+                if (!IsManaged) { this.supplyGeneralData = value; RaisePropertyChanged("SupplyGeneralData"); }
                 else SetValue("SupplyGeneralData", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public SupplyGeneralDataBodyBRGoias SupplyGeneralDataBR
         {
-            get => IsManaged ? (SupplyGeneralDataBodyBRGoias)GetValue("SupplyGeneralDataBR") : this.cgh;
+            get => IsManaged ? (SupplyGeneralDataBodyBRGoias)GetValue("SupplyGeneralDataBR") : this.supplyGeneralDataBR;
             set
             {
-                if (!IsManaged) { this.cgh = value; RaisePropertyChanged("SupplyGeneralDataBR"); }
+                if (!IsManaged) { this.supplyGeneralDataBR = value; RaisePropertyChanged("SupplyGeneralDataBR"); }
                 else SetValue("SupplyGeneralDataBR", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public Data.models.Response.Supply.Retrive.SupplyGeneralDataPE.SupplyGeneralDataBodyPE SupplyGeneralDataPE
         {
-            get => IsManaged ? (Data.models.Response.Supply.Retrive.SupplyGeneralDataPE.SupplyGeneralDataBodyPE)GetValue("SupplyGeneralDataPE") : this.cgi;
+            get => IsManaged ? (Data.models.Response.Supply.Retrive.SupplyGeneralDataPE.SupplyGeneralDataBodyPE)GetValue("SupplyGeneralDataPE") : this.supplyGeneralDataPE;
             set
             {
-                if (!IsManaged) { this.cgi = value; RaisePropertyChanged("SupplyGeneralDataPE"); }
+                if (!IsManaged) { this.supplyGeneralDataPE = value; RaisePropertyChanged("SupplyGeneralDataPE"); }
                 else SetValue("SupplyGeneralDataPE", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public SupplyGeneralDataBodyBR_RIO SupplyGeneralDataBR_RIO
         {
-            get => IsManaged ? (SupplyGeneralDataBodyBR_RIO)GetValue("SupplyGeneralDataBR_RIO") : this.cgj;
+            get => IsManaged ? (SupplyGeneralDataBodyBR_RIO)GetValue("SupplyGeneralDataBR_RIO") : this.supplyGeneralDataBR_RIO;
             set
             {
-                if (!IsManaged) { this.cgj = value; RaisePropertyChanged("SupplyGeneralDataBR_RIO"); }
+                if (!IsManaged) { this.supplyGeneralDataBR_RIO = value; RaisePropertyChanged("SupplyGeneralDataBR_RIO"); }
                 else SetValue("SupplyGeneralDataBR_RIO", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public SupplyGeneralDataBodyBR_CEARA SupplyGeneralDataBR_CEARA
         {
-            get => IsManaged ? (SupplyGeneralDataBodyBR_CEARA)GetValue("SupplyGeneralDataBR_CEARA") : this.cgk;
+            get => IsManaged ? (SupplyGeneralDataBodyBR_CEARA)GetValue("SupplyGeneralDataBR_CEARA") : this.supplyGeneralDataBR_CEARA;
             set
             {
-                if (!IsManaged) { this.cgk = value; RaisePropertyChanged("SupplyGeneralDataBR_CEARA"); }
+                if (!IsManaged) { this.supplyGeneralDataBR_CEARA = value; RaisePropertyChanged("SupplyGeneralDataBR_CEARA"); }
                 else SetValue("SupplyGeneralDataBR_CEARA", value);
             }
         }
         [DoNotNotify,Preserve,WovenProperty] public SupplyInfoBody SupplyInfo
         {
-            get => IsManaged ? (SupplyInfoBody)GetValue("SupplyInfo") : this.cgl;
+            get => IsManaged ? (SupplyInfoBody)GetValue("SupplyInfo") : this.supplyInfo;
             set
             {
-                if (!IsManaged) { this.cgl = value; RaisePropertyChanged("SupplyInfo"); }
+                if (!IsManaged) { this.supplyInfo = value; RaisePropertyChanged("SupplyInfo"); }
                 else SetValue("SupplyInfo", value);
             }
         }
@@ -219,11 +219,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgm == null)
+                if (this.debts == null)
                 {
-                    this.cgm = this.GetListValue<Deuda>("Debts");
+                    this.debts = this.GetListValue<Deuda>("Debts");
                 }
-                return this.cgm;
+                return this.debts;
             }
         } 
         /// <summary>
@@ -232,10 +232,10 @@ namespace Data.models.Home
         /// </summary>
         [DoNotNotify,Preserve,WovenProperty] public DebtsResponse debtsResponse
         {
-            get => IsManaged ? (DebtsResponse)GetValue("debtsResponse") : this.cgn;
+            get => IsManaged ? (DebtsResponse)GetValue("debtsResponse") : this.debtsResponseValue;
             set
             {
-                if (!IsManaged) { this.cgn = value; RaisePropertyChanged("debtsResponse"); }
+                if (!IsManaged) { this.debtsResponseValue = value; RaisePropertyChanged("debtsResponse"); }
                 else SetValue("debtsResponse", value);
             }
         }
@@ -244,11 +244,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgo == null)
+                if (this.listHistoricalInvoices == null)
                 {
-                    this.cgo = this.GetListValue<HistoricalInvoices>("ListHistoricalInvoices");
+                    this.listHistoricalInvoices = this.GetListValue<HistoricalInvoices>("ListHistoricalInvoices");
                 }
-                return this.cgo;
+                return this.listHistoricalInvoices;
             }
         } 
         [Preserve,WovenProperty]
@@ -256,11 +256,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgp == null)
+                if (this.listHistoricalInvoicesFaro == null)
                 {
-                    this.cgp = this.GetListValue<HistoricalInvoicesFaro>("ListHistoricalInvoicesFaro");
+                    this.listHistoricalInvoicesFaro = this.GetListValue<HistoricalInvoicesFaro>("ListHistoricalInvoicesFaro");
                 }
-                return this.cgp;
+                return this.listHistoricalInvoicesFaro;
             }
         } 
         [Preserve,WovenProperty]
@@ -268,11 +268,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgq == null)
+                if (this.listInvoices == null)
                 {
-                    this.cgq = this.GetListValue<GetHistoricalInvoicesListaFactura>("ListInvoices");
+                    this.listInvoices = this.GetListValue<GetHistoricalInvoicesListaFactura>("ListInvoices");
                 }
-                return this.cgq;
+                return this.listInvoices;
             }
         } 
         [Preserve,WovenProperty]
@@ -280,11 +280,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgr == null)
+                if (this.listHistoricalPayment == null)
                 {
-                    this.cgr = this.GetListValue<HistoricalPayments>("ListHistoricalPayment");
+                    this.listHistoricalPayment = this.GetListValue<HistoricalPayments>("ListHistoricalPayment");
                 }
-                return this.cgr;
+                return this.listHistoricalPayment;
             }
         } 
         [Preserve,WovenProperty]
@@ -292,11 +292,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgs == null)
+                if (this.historicalConsumptions == null)
                 {
-                    this.cgs = this.GetListValue<HistoricalConsumptions>("HistoricalConsumptions");
+                    this.historicalConsumptions = this.GetListValue<HistoricalConsumptions>("HistoricalConsumptions");
                 }
-                return this.cgs;
+                return this.historicalConsumptions;
             }
         } 
         [Preserve,WovenProperty]
@@ -304,11 +304,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgt == null)
+                if (this.historicalConsumptionsFaro == null)
                 {
-                    this.cgt = this.GetListValue<HistoricalConsumptionsFaro>("HistoricalConsumptionsFaro");
+                    this.historicalConsumptionsFaro = this.GetListValue<HistoricalConsumptionsFaro>("HistoricalConsumptionsFaro");
                 }
-                return this.cgt;
+                return this.historicalConsumptionsFaro;
             }
         } 
         [Preserve,WovenProperty]
@@ -316,11 +316,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgu == null)
+                if (this.supplyGeneralDataFaro == null)
                 {
-                    this.cgu = this.GetListValue<ListaInformacionSuministroFaro>("SupplyGeneralDataFaro");
+                    this.supplyGeneralDataFaro = this.GetListValue<ListaInformacionSuministroFaro>("SupplyGeneralDataFaro");
                 }
-                return this.cgu;
+                return this.supplyGeneralDataFaro;
             }
         } 
         [Preserve,WovenProperty]
@@ -328,11 +328,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgv == null)
+                if (this.historicalConsumptionsBR_RIO == null)
                 {
-                    this.cgv = this.GetListValue<HistoricalConsumptionsBR_RIO>("HistoricalConsumptionsBR_RIO");
+                    this.historicalConsumptionsBR_RIO = this.GetListValue<HistoricalConsumptionsBR_RIO>("HistoricalConsumptionsBR_RIO");
                 }
-                return this.cgv;
+                return this.historicalConsumptionsBR_RIO;
             }
         } 
         [Preserve,WovenProperty]
@@ -340,11 +340,11 @@ namespace Data.models.Home
         {
             get
             {
-                if (this.cgw == null)
+                if (this.historicalConsumptionsBR_CEARA == null)
                 {
-                    this.cgw = this.GetListValue<HistoricalConsumptionsBR_CEARA>("HistoricalConsumptionsBR_CEARA");
+                    this.historicalConsumptionsBR_CEARA = this.GetListValue<HistoricalConsumptionsBR_CEARA>("HistoricalConsumptionsBR_CEARA");
                 }
-                return this.cgw;
+                return this.historicalConsumptionsBR_CEARA;
             }
         }
         [Preserve]
@@ -365,70 +365,70 @@ namespace Data.models.Home
                 var @this = (ListaSuministro)instance;
                 // With skipDefaults set, null fields are skipped so existing stored values are not
                 // overwritten with null; otherwise every field is written, nulls included.
-                if (!skipDefaults || @this.cfv != null) @this.Alias = @this.cfv;
-                if (!skipDefaults || @this.cfw != null) @this.CodigoMunicipio = @this.cfw;
-                if (!skipDefaults || @this.cfx != null) @this.CodigoSuministro = @this.cfx;
-                if (!skipDefaults || @this.cfy != null) @this.Direccion = @this.cfy;
-                if (!skipDefaults || @this.cfz != null) @this.EstadoUltimaFactura = @this.cfz;
-                if (!skipDefaults || @this.cga != null) @this.NombreCuenta = @this.cga;
-                if (!skipDefaults || @this.cgb != null) @this.NumeroMedidor = @this.cgb;
-                if (!skipDefaults || @this.cgc != null) @this.TipoMedidor = @this.cgc;
-                if (!skipDefaults || @this.cgd != null) @this.Username = @this.cgd;
-                if (!skipDefaults || @this.cge != null) @this.Tarifa = @this.cge;
+                if (!skipDefaults || @this.alias != null) @this.Alias = @this.alias;
+                if (!skipDefaults || @this.codigoMunicipio != null) @this.CodigoMunicipio = @this.codigoMunicipio;
+                if (!skipDefaults || @this.codigoSuministro != null) @this.CodigoSuministro = @this.codigoSuministro;
+                if (!skipDefaults || @this.direccion != null) @this.Direccion = @this.direccion;
+                if (!skipDefaults || @this.estadoUltimaFactura != null) @this.EstadoUltimaFactura = @this.estadoUltimaFactura;
+                if (!skipDefaults || @this.nombreCuenta != null) @this.NombreCuenta = @this.nombreCuenta;
+                if (!skipDefaults || @this.numeroMedidor != null) @this.NumeroMedidor = @this.numeroMedidor;
+                if (!skipDefaults || @this.tipoMedidor != null) @this.TipoMedidor = @this.tipoMedidor;
+                if (!skipDefaults || @this.username != null) @this.Username = @this.username;
+                if (!skipDefaults || @this.tarifa != null) @this.Tarifa = @this.tarifa;
                 // A related object is added to the Realm first, honouring update, so the link
                 // assigned next points at a managed object. The link is assigned even when null,
                 // clearing any stored link.
-                if (@this.cgf != null) @this.Realm.Add(@this.cgf, update);
-                @this.SupplyDetail = @this.cgf;
-                if (@this.cgg != null) @this.Realm.Add(@this.cgg, update);
-                @this.SupplyGeneralData = @this.cgg;
-                if (@this.cgh != null) @this.Realm.Add(@this.cgh, update);
-                @this.SupplyGeneralDataBR = @this.cgh;
-                if (@this.cgi != null) @this.Realm.Add(@this.cgi, update);
-                @this.SupplyGeneralDataPE = @this.cgi;
-                if (@this.cgj != null) @this.Realm.Add(@this.cgj, update);
-                @this.SupplyGeneralDataBR_RIO = @this.cgj;
-                if (@this.cgk != null) @this.Realm.Add(@this.cgk, update);
-                @this.SupplyGeneralDataBR_CEARA = @this.cgk;
-                if (@this.cgl != null) @this.Realm.Add(@this.cgl, update);
-                @this.SupplyInfo = @this.cgl;
-                if (@this.cgn != null) @this.Realm.Add(@this.cgn, update);
-                @this.debtsResponse = @this.cgn;
+                if (@this.supplyDetail != null) @this.Realm.Add(@this.supplyDetail, update);
+                @this.SupplyDetail = @this.supplyDetail;
+                if (@this.supplyGeneralData != null) @this.Realm.Add(@this.supplyGeneralData, update);
+                @this.SupplyGeneralData = @this.supplyGeneralData;
+                if (@this.supplyGeneralDataBR != null) @this.Realm.Add(@this.supplyGeneralDataBR, update);
+                @this.SupplyGeneralDataBR = @this.supplyGeneralDataBR;
+                if (@this.supplyGeneralDataPE != null) @this.Realm.Add(@this.supplyGeneralDataPE, update);
+                @this.SupplyGeneralDataPE = @this.supplyGeneralDataPE;
+                if (@this.supplyGeneralDataBR_RIO != null) @this.Realm.Add(@this.supplyGeneralDataBR_RIO, update);
+                @this.SupplyGeneralDataBR_RIO = @this.supplyGeneralDataBR_RIO;
+                if (@this.supplyGeneralDataBR_CEARA != null) @this.Realm.Add(@this.supplyGeneralDataBR_CEARA, update);
+                @this.SupplyGeneralDataBR_CEARA = @this.supplyGeneralDataBR_CEARA;
+                if (@this.supplyInfo != null) @this.Realm.Add(@this.supplyInfo, update);
+                @this.SupplyInfo = @this.supplyInfo;
+                if (@this.debtsResponseValue != null) @this.Realm.Add(@this.debtsResponseValue, update);
+                @this.debtsResponse = @this.debtsResponseValue;
                 // The cached list is taken out and the field cleared before reading Debts, so the
                 // getter fetches the managed list rather than returning the unmanaged one; the
                 // saved items are then copied into it. Clearing after the read would make
                 // PopulateCollection copy the list into itself.
-                var cgm = @this.cgm;
-                @this.cgm = null;
-                cgm.PopulateCollection(@this.Debts, update, skipDefaults);
+                var debts = @this.debts;
+                @this.debts = null;
+                debts.PopulateCollection(@this.Debts, update, skipDefaults);
                 // Same take, clear and populate order as Debts, for each remaining list.
-                var cgo = @this.cgo;
-                @this.cgo = null;
-                cgo.PopulateCollection(@this.ListHistoricalInvoices, update, skipDefaults);
-                var cgp = @this.cgp;
-                @this.cgp = null;
-                cgp.PopulateCollection(@this.ListHistoricalInvoicesFaro, update, skipDefaults);
-                var cgq = @this.cgq;
-                @this.cgq = null;
-                cgq.PopulateCollection(@this.ListInvoices, update, skipDefaults);
-                var cgr = @this.cgr;
-                @this.cgr = null;
-                cgr.PopulateCollection(@this.ListHistoricalPayment, update, skipDefaults);
-                var cgs = @this.cgs;
-                @this.cgs = null;
-                cgs.PopulateCollection(@this.HistoricalConsumptions, update, skipDefaults);
-                var cgt = @this.cgt;
-                @this.cgt = null;
-                cgt.PopulateCollection(@this.HistoricalConsumptionsFaro, update, skipDefaults);
-                var cgu = @this.cgu;
-                @this.cgu = null;
-                cgu.PopulateCollection(@this.SupplyGeneralDataFaro, update, skipDefaults);
-                var cgv = @this.cgv;
-                @this.cgv = null;
-                cgv.PopulateCollection(@this.HistoricalConsumptionsBR_RIO, update, skipDefaults);
-                var cgw = @this.cgw;
-                @this.cgw = null;
-                cgw.PopulateCollection(@this.HistoricalConsumptionsBR_CEARA, update, skipDefaults);
+                var listHistoricalInvoices = @this.listHistoricalInvoices;
+                @this.listHistoricalInvoices = null;
+                listHistoricalInvoices.PopulateCollection(@this.ListHistoricalInvoices, update, skipDefaults);
+                var listHistoricalInvoicesFaro = @this.listHistoricalInvoicesFaro;
+                @this.listHistoricalInvoicesFaro = null;
+                listHistoricalInvoicesFaro.PopulateCollection(@this.ListHistoricalInvoicesFaro, update, skipDefaults);
+                var listInvoices = @this.listInvoices;
+                @this.listInvoices = null;
+                listInvoices.PopulateCollection(@this.ListInvoices, update, skipDefaults);
+                var listHistoricalPayment = @this.listHistoricalPayment;
+                @this.listHistoricalPayment = null;
+                listHistoricalPayment.PopulateCollection(@this.ListHistoricalPayment, update, skipDefaults);
+                var historicalConsumptions = @this.historicalConsumptions;
+                @this.historicalConsumptions = null;
+                historicalConsumptions.PopulateCollection(@this.HistoricalConsumptions, update, skipDefaults);
+                var historicalConsumptionsFaro = @this.historicalConsumptionsFaro;
+                @this.historicalConsumptionsFaro = null;
+                historicalConsumptionsFaro.PopulateCollection(@this.HistoricalConsumptionsFaro, update, skipDefaults);
+                var supplyGeneralDataFaro = @this.supplyGeneralDataFaro;
+                @this.supplyGeneralDataFaro = null;
+                supplyGeneralDataFaro.PopulateCollection(@this.SupplyGeneralDataFaro, update, skipDefaults);
+                var historicalConsumptionsBR_RIO = @this.historicalConsumptionsBR_RIO;
+                @this.historicalConsumptionsBR_RIO = null;
+                historicalConsumptionsBR_RIO.PopulateCollection(@this.HistoricalConsumptionsBR_RIO, update, skipDefaults);
+                var historicalConsumptionsBR_CEARA = @this.historicalConsumptionsBR_CEARA;
+                @this.historicalConsumptionsBR_CEARA = null;
+                historicalConsumptionsBR_CEARA.PopulateCollection(@this.HistoricalConsumptionsBR_CEARA, update, skipDefaults);
             }
             [Preserve]
             public bool TryGetPrimaryKeyValue(IRealmObjectBase instance, out RealmValue value)
