@@ -111,7 +111,7 @@ namespace Bussiness.Facade
         /// </summary>
         public async Task<ServiceResponse> FinddirectionByXYRequest(double longitud, double latitud)
         {
-            var request = getAux(longitud, latitud);
+            var request = buildNearbyPointsQuery(longitud, latitud);
             var validateParams = ValidateCountryParams();
             ServiceResponse response = new ServiceResponse();
             if (validateParams)
@@ -171,7 +171,7 @@ namespace Bussiness.Facade
         /// inside a box of about 0.3 km around the point, at most 1000 rows. With R = 6371 km, 0.3
         /// / 6371 rad ≈ 0.0027°, so at latitude 4.6 the box is about ±0.0027° in both directions.
         /// </summary>
-        private string getAux(double longitud, double latitud)
+        private string buildNearbyPointsQuery(double longitud, double latitud)
         {
             var R = 6371;
             var distance = 0.300;

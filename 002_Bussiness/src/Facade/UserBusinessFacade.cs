@@ -893,21 +893,21 @@ namespace Bussiness.Facade
         /// </summary>
         private static SetProfileBody PrepareBodySetProfile(SetProfileBody setProfileBody)
         {
-            var bodyAddress = new SetProfileBody();
+            var profileBody = new SetProfileBody();
             // Nulls are mapped to empty before Replace, so these two lines cannot throw. For
             // example, "12.345.678" becomes "12345678".
-            var auxbody = string.IsNullOrEmpty(setProfileBody.NumeroDocumentoUsuario) ? string.Empty : setProfileBody.NumeroDocumentoUsuario;
-            var auxUserName = string.IsNullOrEmpty(setProfileBody.Username) ? string.Empty : setProfileBody.Username;
+            var documentNumber = string.IsNullOrEmpty(setProfileBody.NumeroDocumentoUsuario) ? string.Empty : setProfileBody.NumeroDocumentoUsuario;
+            var userName = string.IsNullOrEmpty(setProfileBody.Username) ? string.Empty : setProfileBody.Username;
 
-            auxbody = auxbody.Replace(".", "");
-            auxUserName = auxUserName.Replace(".", "");
+            documentNumber = documentNumber.Replace(".", "");
+            userName = userName.Replace(".", "");
 
             try
             {
-                bodyAddress = new SetProfileBody()
+                profileBody = new SetProfileBody()
                 {
                     TipoCliente = setProfileBody.TipoCliente,
-                    Username = auxUserName,
+                    Username = userName,
                     Nombre = string.IsNullOrEmpty(setProfileBody.Nombre) ? string.Empty : setProfileBody.Nombre,
                     SegundoNombre = string.IsNullOrEmpty(setProfileBody.SegundoNombre) ? string.Empty : setProfileBody.SegundoNombre,
                     ApellidoPaterno = string.IsNullOrEmpty(setProfileBody.ApellidoPaterno) ? string.Empty : setProfileBody.ApellidoPaterno,
@@ -915,7 +915,7 @@ namespace Bussiness.Facade
                     TelefonoPrincipal = string.IsNullOrEmpty(setProfileBody.TelefonoPrincipal) ? string.Empty : setProfileBody.TelefonoPrincipal,
                     TelefonoSecundario = setProfileBody.TelefonoSecundario?.Length == 7 ? "1" + setProfileBody.TelefonoSecundario : setProfileBody.TelefonoSecundario,
                     Email = string.IsNullOrEmpty(setProfileBody.Email) ? string.Empty : setProfileBody.Email,
-                    NumeroDocumentoUsuario = auxbody,
+                    NumeroDocumentoUsuario = documentNumber,
                     ConsentimientoMarketing = setProfileBody.ConsentimientoMarketing,
                     Origen = "ONEHUB",
                     ComunicacionPorSms = setProfileBody.ComunicacionPorSms,
@@ -928,7 +928,7 @@ namespace Bussiness.Facade
             {
                 Console.WriteLine("PrepareBodySetProfile Exception : " + ex.Message.ToString());
             }
-            return bodyAddress;
+            return profileBody;
         }
 
         public async Task<ServiceResponse> SetProfileMigration(string evvanixID, string userName, string nombre, string apellidoPaterno, string telefonoPrincipal, string email, string tipoDocumentoUsuario, string numeroDocumentoUsuario, string uso)
@@ -961,7 +961,7 @@ namespace Bussiness.Facade
         /// </summary>
         private static SetProfileMigrationBody PrepareBodySetProfileMigration(string evvanixID, string userName, string nombre, string apellidoPaterno, string telefonoPrincipal, string email, string tipoDocumentoUsuario, string numeroDocumentoUsuario, string uso)
         {
-            var bodyAddress = new SetProfileMigrationBody();
+            var profileBody = new SetProfileMigrationBody();
 
             try
             {
@@ -969,7 +969,7 @@ namespace Bussiness.Facade
                 // throws here, and the empty body from the top is returned.
                 numeroDocumentoUsuario = numeroDocumentoUsuario.Replace(".", "");
                 userName = userName.Replace(".", "");
-                bodyAddress = new SetProfileMigrationBody()
+                profileBody = new SetProfileMigrationBody()
                 {
                     TipoCliente = "Empresa",
                     Username = string.IsNullOrEmpty(userName) ? string.Empty : userName,
@@ -989,7 +989,7 @@ namespace Bussiness.Facade
             {
                 Console.WriteLine("PrepareBodySetProfileMigration Exception : " + ex.Message.ToString());
             }
-            return bodyAddress;
+            return profileBody;
         }
 
         public async Task<ServiceResponse> ChangeEmail(string idCliente, string userName, string email, bool comunicacionPorSms, bool comunicadoPorEmail)
