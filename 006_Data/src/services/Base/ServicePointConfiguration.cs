@@ -50,7 +50,7 @@ namespace Data.services.Base
         /// </summary>
         static bool ValidateServerCertificateAND(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert, X509Chain chain, System.Net.Security.SslPolicyErrors policy)
         {
-            bool test = false;
+            bool accepted = false;
             HttpRequestMessage req = (HttpRequestMessage)sender;
             var SSLValuesRC = SSLRemoteConfigValues.Instance.SSLValues;
 
@@ -63,16 +63,16 @@ namespace Data.services.Base
 
             // This runs outside the try, so a parse exception leaves the callback instead of
             // reaching the catch.
-            var myConfig = SSLPinningKeysAND.FromJson(SSLValuesRC);
+            var pinningKeys = SSLPinningKeysAND.FromJson(SSLValuesRC);
             SSLPinningKeysAND.DomainItem item = null;
 
             // The first entry whose domain is a substring of the host wins, e.g. "b.c" matches
             // "a.b.c", so entry order matters.
-            foreach (var json in myConfig.DomainList)
+            foreach (var domain in pinningKeys.DomainList)
             {
-                if (req.RequestUri.Host.Contains(json.Domain))
+                if (req.RequestUri.Host.Contains(domain.Domain))
                 {
-                    item = json;
+                    item = domain;
                     break;
                 }
             }
@@ -90,13 +90,13 @@ namespace Data.services.Base
                     // Hosts not listed are rejected.
                     if (item == null)
                     {
-                        return test;
+                        return accepted;
                     }
 
                     // Excluded domains rely on default validation only.
                     if (item.Exclude)
                     {
-                        test = policy == System.Net.Security.SslPolicyErrors.None;
+                        accepted = policy == System.Net.Security.SslPolicyErrors.None;
                     }
                     else
                     {
@@ -112,7 +112,7 @@ namespace Data.services.Base
 
                                 if (item.Keys.Any(x => string.Equals(x, sha256Representation, StringComparison.CurrentCultureIgnoreCase)))
                                 {
-                                    test = policy == System.Net.Security.SslPolicyErrors.None;
+                                    accepted = policy == System.Net.Security.SslPolicyErrors.None;
                                     break;
                                 }
                             }
@@ -124,14 +124,14 @@ namespace Data.services.Base
             {
                 Console.WriteLine("ServiceBase::ValidateServerCertificateAND-> " + ex.Message);
             }
-            return test;
+            return accepted;
         }
 
         static string getSHA256hex(System.Security.Cryptography.X509Certificates.X509Certificate cert)
         {
-            var certHash = System.Security.Cryptography.SHA256.Create();
-            var test = cert.Export(X509ContentType.Cert);
-            var data = certHash.ComputeHash(test);
+            var sha256 = System.Security.Cryptography.SHA256.Create();
+            var certBytes = cert.Export(X509ContentType.Cert);
+            var data = sha256.ComputeHash(certBytes);
             string hash = BitConverter.ToString(data).Replace("-", "").ToUpper();
 
             return hash;
