@@ -922,8 +922,8 @@ namespace QuavaTia.Droid.App.Register
                 FlagNotificacionesEmail = false,
                 FlagFacturaElectronica = false,
                 FlagEmailOlvidado = false,
-                Idioma = "ES".ToString(),
-                Origen = "ONEHUB".ToString()
+                Idioma = "ES",
+                Origen = "ONEHUB"
             };
             return body;
         }

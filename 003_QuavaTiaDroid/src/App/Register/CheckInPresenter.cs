@@ -279,10 +279,10 @@ namespace QuavaTia.Droid.App.Register
             txtCheckInPasswordCharacters5.SetTextColor(activity.Resources.GetColor(Resource.Color.white));
             imgCheckInPasswordCharacters5.SetImageResource(Resource.Drawable.ic_error_no);
 
-            bool response5UpperCase = TransverseUtilitiesAndroid.ValidUpperCase(txtCheckInPassword);
-            bool response5LowerCase = TransverseUtilitiesAndroid.ValidLowerCase(txtCheckInPassword);
-            bool response6 = TransverseUtilitiesAndroid.ValidNumberPass(txtCheckInPassword);
-            bool response7 = TransverseUtilitiesAndroid.ValidSpecialChar(txtCheckInPassword);
+            bool hasUpperCase = TransverseUtilitiesAndroid.ValidUpperCase(txtCheckInPassword);
+            bool hasLowerCase = TransverseUtilitiesAndroid.ValidLowerCase(txtCheckInPassword);
+            bool hasNumber = TransverseUtilitiesAndroid.ValidNumberPass(txtCheckInPassword);
+            bool hasSymbol = TransverseUtilitiesAndroid.ValidSpecialChar(txtCheckInPassword);
 
             // The length rule uses the trimmed length. For example, "Ab1!   " has a trimmed length
             // of 4 and shows the minimum-length error.
@@ -301,25 +301,25 @@ namespace QuavaTia.Droid.App.Register
                 // Only the first unmet rule is shown as the error text, checked in this order:
                 // upper case, lower case, digit, symbol. The indicators below still show every
                 // rule at once.
-                if (!response5UpperCase)
+                if (!hasUpperCase)
                 {
                     tilCheckInPassword.Error = "Tu contraseña debe tener al menos una mayúscula.";
                     tilCheckInPassword.ErrorEnabled = true;
                     tilCheckInPassword.SetErrorTextColor(ContextCompat.GetColorStateList(activity.ApplicationContext, Resource.Color.evvanix_font));
                 }
-                else if (!response5LowerCase)
+                else if (!hasLowerCase)
                 {
                     tilCheckInPassword.Error = "Tu contraseña debe tener al menos una minúscula.";
                     tilCheckInPassword.ErrorEnabled = true;
                     tilCheckInPassword.SetErrorTextColor(ContextCompat.GetColorStateList(activity.ApplicationContext, Resource.Color.evvanix_font));
                 }
-                else if (!response6)
+                else if (!hasNumber)
                 {
                     tilCheckInPassword.Error = "Tu contraseña debe tener al menos un número.";
                     tilCheckInPassword.ErrorEnabled = true;
                     tilCheckInPassword.SetErrorTextColor(ContextCompat.GetColorStateList(activity.ApplicationContext, Resource.Color.evvanix_font));
                 }
-                else if (!response7)
+                else if (!hasSymbol)
                 {
                     tilCheckInPassword.Error = "Tu contraseña debe tener al menos un símbolo.";
                     tilCheckInPassword.ErrorEnabled = true;
@@ -355,7 +355,7 @@ namespace QuavaTia.Droid.App.Register
                 imgCheckInPasswordCharacters.SetImageResource(Resource.Drawable.ic_error_no);
             }
 
-            if (!response5UpperCase)
+            if (!hasUpperCase)
             {
                 txtCheckInPasswordCharacters2.SetTextColor(activity.Resources.GetColor(Resource.Color.white));
                 imgCheckInPasswordCharacters2.SetImageResource(Resource.Drawable.ic_error_no);
@@ -367,7 +367,7 @@ namespace QuavaTia.Droid.App.Register
                 imgCheckInPasswordCharacters2.SetImageResource(Resource.Drawable.ic_alert_saving);
             }
 
-            if (!response5LowerCase)
+            if (!hasLowerCase)
             {
                 txtCheckInPasswordCharacters3.SetTextColor(activity.Resources.GetColor(Resource.Color.white));
                 imgCheckInPasswordCharacters3.SetImageResource(Resource.Drawable.ic_error_no);
@@ -379,7 +379,7 @@ namespace QuavaTia.Droid.App.Register
                 imgCheckInPasswordCharacters3.SetImageResource(Resource.Drawable.ic_alert_saving);
             }
 
-            if (!response6)
+            if (!hasNumber)
             {
                 txtCheckInPasswordCharacters4.SetTextColor(activity.Resources.GetColor(Resource.Color.white));
                 imgCheckInPasswordCharacters4.SetImageResource(Resource.Drawable.ic_error_no);
@@ -391,7 +391,7 @@ namespace QuavaTia.Droid.App.Register
                 imgCheckInPasswordCharacters4.SetImageResource(Resource.Drawable.ic_alert_saving);
             }
 
-            if (!response7)
+            if (!hasSymbol)
             {
                 txtCheckInPasswordCharacters5.SetTextColor(activity.Resources.GetColor(Resource.Color.white));
                 imgCheckInPasswordCharacters5.SetImageResource(Resource.Drawable.ic_error_no);
@@ -448,15 +448,15 @@ namespace QuavaTia.Droid.App.Register
             MaterialSpinner phoneidentificationspinner, TextInputLayout tilCheckInReenterPassword,
             EditText userIdentificationTextB2B2)
         {
-            bool response5UpperCase = TransverseUtilitiesAndroid.ValidUpperCase(txtCheckInPassword.Text);
-            bool response5LowerCase = TransverseUtilitiesAndroid.ValidLowerCase(txtCheckInPassword.Text);
-            bool response6 = TransverseUtilitiesAndroid.ValidNumberPass(txtCheckInPassword.Text);
-            bool response7 = TransverseUtilitiesAndroid.ValidSpecialChar(txtCheckInPassword.Text);
-            bool response8 = txtCheckInReenterPassword.Text.Equals(txtCheckInPassword.Text);
+            bool hasUpperCase = TransverseUtilitiesAndroid.ValidUpperCase(txtCheckInPassword.Text);
+            bool hasLowerCase = TransverseUtilitiesAndroid.ValidLowerCase(txtCheckInPassword.Text);
+            bool hasNumber = TransverseUtilitiesAndroid.ValidNumberPass(txtCheckInPassword.Text);
+            bool hasSymbol = TransverseUtilitiesAndroid.ValidSpecialChar(txtCheckInPassword.Text);
+            bool passwordsMatch = txtCheckInReenterPassword.Text.Equals(txtCheckInPassword.Text);
 
             // This uses the raw length, not the trimmed one. A confirmation made only of spaces
             // that differs from the password still shows the error.
-            if (!response8 && txtCheckInReenterPassword.Text.Length != 0)
+            if (!passwordsMatch && txtCheckInReenterPassword.Text.Length != 0)
             {
                 tilCheckInReenterPassword.Error = "\nDebes ingresar la misma contraseña.";
                 tilCheckInReenterPassword.ErrorEnabled = true;
@@ -485,8 +485,8 @@ namespace QuavaTia.Droid.App.Register
                 TransverseUtilitiesAndroid.ValidateEmail(txtCheckInEmail.Text)
                 &&
                 TransverseUtilitiesAndroid.ValidatePhonesCOwithoutPrefix(txtCheckInPhone.Text, phoneidentificationspinner.SelectedItem.ToString())
-                && txtCheckInPassword.Text.Trim().Length >= 8 && response5UpperCase == true
-                && response5LowerCase == true && response6 == true && response7 == true && response8 == true && txtCheckInReenterPassword.Text.Equals(txtCheckInPassword.Text) && termsAnCondition.Checked == true && privacy.Checked == true)
+                && txtCheckInPassword.Text.Trim().Length >= 8 && hasUpperCase == true
+                && hasLowerCase == true && hasNumber == true && hasSymbol == true && passwordsMatch == true && txtCheckInReenterPassword.Text.Equals(txtCheckInPassword.Text) && termsAnCondition.Checked == true && privacy.Checked == true)
             {
                 enableNextButton(activity, btnCheckInNext);
             }
@@ -620,7 +620,7 @@ namespace QuavaTia.Droid.App.Register
                         // navigation
                         Intent intent = new Intent(activity, typeof(VerifyCheckInActivity));
                         intent.PutExtra("ADOBE_TRANSACTION", "registration-step2");
-                        ((Activity)activity).StartActivity(intent);
+                        activity.StartActivity(intent);
                     }
                     else
                     {
@@ -872,8 +872,8 @@ namespace QuavaTia.Droid.App.Register
                 FlagNotificacionesEmail = false,
                 FlagFacturaElectronica = false,
                 FlagEmailOlvidado = false,
-                Idioma = "ES".ToString(),
-                Origen = "ONEHUB".ToString()
+                Idioma = "ES",
+                Origen = "ONEHUB"
             };
         }
 
@@ -884,12 +884,11 @@ namespace QuavaTia.Droid.App.Register
         /// </summary>
         private string FormatNit(string nit)
         {
-            var r1 = nit.Substring(0, 3);
-            var r2 = nit.Substring(3, 3);
-            var r3 = nit.Substring(6, 3);
-            var r4 = nit.Substring(9);
-            var ctres = r1 + "." + r2 + "." + r3 + "-" + r4;
-            return ctres;
+            var first3 = nit.Substring(0, 3);
+            var second3 = nit.Substring(3, 3);
+            var third3 = nit.Substring(6, 3);
+            var checkPart = nit.Substring(9);
+            return first3 + "." + second3 + "." + third3 + "-" + checkPart;
         }
     }
 }
