@@ -581,14 +581,14 @@ namespace Common.functions
         /// </summary>
         public static void DeleteSupplyInfoFromSupplyAndListRealm(string numberClient)
         {
-            ListaSuministro supplyList = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
+            ListaSuministro supply = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
             SupplyPrincipal supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
 
             DataManager.RealmInstance.Write(() =>
             {
-                if (supplyList != null)
+                if (supply != null)
                 {
-                    supplyList.SupplyInfo = null;
+                    supply.SupplyInfo = null;
                 }
 
                 if (supplyPrincipal != null)

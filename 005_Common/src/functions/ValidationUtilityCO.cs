@@ -14,25 +14,25 @@ namespace Common.functions
         /// </summary>
         public static void DeleteDebsAndListConsumption(string numberClient)
         {
-            var supplyList = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
-            var suppyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
+            var supply = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
+            var supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
 
             // Nothing is cleared unless both the supply with this code and a principal supply
             // exist; if either is missing the call does nothing.
-            if (supplyList != null && suppyPrincipal != null)
+            if (supply != null && supplyPrincipal != null)
             {
                 // Both objects change in one write transaction, so they are cleared together or
                 // not at all; Realm only allows these changes inside a write.
                 using (var transaction = DataManager.RealmInstance.BeginWrite())
                 {
-                    supplyList.HistoricalConsumptionsFaro.Clear();
-                    supplyList.debtsResponse = null;
+                    supply.HistoricalConsumptionsFaro.Clear();
+                    supply.debtsResponse = null;
 
                     // This history is set to null while the list next to it is emptied, so readers
                     // must handle both null and empty.
-                    suppyPrincipal.ListHistoricalConsumptionsFaro = null;
-                    suppyPrincipal.ListConsumptionFaro.Clear();
-                    suppyPrincipal.debtsResponse = null;
+                    supplyPrincipal.ListHistoricalConsumptionsFaro = null;
+                    supplyPrincipal.ListConsumptionFaro.Clear();
+                    supplyPrincipal.debtsResponse = null;
                     transaction.Commit();
                 }
             }
@@ -44,17 +44,17 @@ namespace Common.functions
         /// </summary>
         public static void DeleteListaConsumo(string numberClient)
         {
-            var supplyList = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
-            var suppyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
+            var supply = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
+            var supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
 
-            if (supplyList != null && suppyPrincipal != null)
+            if (supply != null && supplyPrincipal != null)
             {
                 using (var transaction = DataManager.RealmInstance.BeginWrite())
                 {
-                    supplyList.HistoricalConsumptionsFaro.Clear();
+                    supply.HistoricalConsumptionsFaro.Clear();
 
-                    suppyPrincipal.ListHistoricalConsumptionsFaro = null;
-                    suppyPrincipal.ListConsumptionFaro.Clear();
+                    supplyPrincipal.ListHistoricalConsumptionsFaro = null;
+                    supplyPrincipal.ListConsumptionFaro.Clear();
                     transaction.Commit();
                 }
             }
@@ -66,16 +66,16 @@ namespace Common.functions
         /// </summary>
         public static void DeleteHistoricalInvoice(string numberClient)
         {
-            var supplyList = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
-            var suppyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
+            var supply = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
+            var supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
 
-            if (supplyList != null && suppyPrincipal != null)
+            if (supply != null && supplyPrincipal != null)
             {
                 using (var transaction = DataManager.RealmInstance.BeginWrite())
                 {
-                    supplyList.ListHistoricalInvoicesFaro.Clear();
+                    supply.ListHistoricalInvoicesFaro.Clear();
 
-                    suppyPrincipal.ListHistoricalInvoicesFaro.Clear();
+                    supplyPrincipal.ListHistoricalInvoicesFaro.Clear();
                     transaction.Commit();
                 }
             }
@@ -87,16 +87,16 @@ namespace Common.functions
         /// </summary>
         public static void DeleteGeneralData(string numberClient)
         {
-            var supplyList = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
-            var suppyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
+            var supply = DataManager.RealmInstance.All<ListaSuministro>().FirstOrDefault(x => x.CodigoSuministro == numberClient);
+            var supplyPrincipal = DataManager.RealmInstance.All<SupplyPrincipal>().FirstOrDefault();
 
-            if (supplyList != null && suppyPrincipal != null)
+            if (supply != null && supplyPrincipal != null)
             {
                 using (var transaction = DataManager.RealmInstance.BeginWrite())
                 {
-                    supplyList.SupplyGeneralDataFaro.Clear();
+                    supply.SupplyGeneralDataFaro.Clear();
 
-                    suppyPrincipal.SupplyGeneralDataFaro.Clear();
+                    supplyPrincipal.SupplyGeneralDataFaro.Clear();
                     transaction.Commit();
                 }
             }
