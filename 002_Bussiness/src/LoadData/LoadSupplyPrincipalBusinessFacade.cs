@@ -361,7 +361,7 @@ namespace Bussiness.LoadData
                         HistoricalConsumptionsFaro historicalInList = supplyInSuppliesList
                             .HistoricalConsumptionsFaro.ToList().Find(x =>
                                 x.Rate.ToUpper().Contains(rate.ToUpper())
-                                && x.RateType.ToUpper().Contains("PUNTA".ToUpper()));
+                                && x.RateType.ToUpper().Contains("PUNTA"));
 
 
                         // The service is called only when the supply list entry has no stored
@@ -402,7 +402,7 @@ namespace Bussiness.LoadData
                                         
                                         var historicalConsumptionsFaro = new HistoricalConsumptionsFaro();
                                         historicalConsumptionsFaro.Rate = rate.ToUpper();
-                                        historicalConsumptionsFaro.RateType = "PUNTA".ToUpper();
+                                        historicalConsumptionsFaro.RateType = "PUNTA";
 
                                         // The principal gets its own history object, and the
                                         // groups are added to it below. The local
@@ -542,7 +542,7 @@ namespace Bussiness.LoadData
                                         }
 
                                         supplyPrincipal.ListHistoricalConsumptionsFaro.Rate = rate.ToUpper();
-                                        supplyPrincipal.ListHistoricalConsumptionsFaro.RateType = "PUNTA".ToUpper();
+                                        supplyPrincipal.ListHistoricalConsumptionsFaro.RateType = "PUNTA";
 
                                     });
                                 else
@@ -569,12 +569,12 @@ namespace Bussiness.LoadData
                             supplyPrincipal.ListHistoricalConsumptionsFaro = supplyInSuppliesList
                                 .HistoricalConsumptionsFaro.ToList().Find(x =>
                                     x.Rate.ToUpper().Contains(rate.ToUpper())
-                                    && x.RateType.ToUpper().Contains("PUNTA".ToUpper()));
+                                    && x.RateType.ToUpper().Contains("PUNTA"));
 
                             foreach (var item in supplyInSuppliesList
                                 .HistoricalConsumptionsFaro.ToList().Find(x =>
                                     x.Rate.ToUpper().Contains(rate.ToUpper())
-                                    && x.RateType.ToUpper().Contains("PUNTA".ToUpper())).HistoricalByYear
+                                    && x.RateType.ToUpper().Contains("PUNTA")).HistoricalByYear
                                 .OrderByDescending(x => x.Year))
                             {
                                 foreach (var consumption in item.ListConsumption.OrderByDescending(x =>

@@ -218,17 +218,17 @@ namespace QuavaTia.Droid.Modules.PublicZone.UserManagement.PasswordRecovery.Reco
 
         public string GetVerificationCode()
         {
-            return verificationCodeEditText.Text.ToString();
+            return verificationCodeEditText.Text;
         }
 
         public string GetPassword()
         {
-            return passwordEditText.Text.ToString();
+            return passwordEditText.Text;
         }
 
         public string GetPasswordConfirmation()
         {
-            return passwordConfirmationEditText.Text.ToString();
+            return passwordConfirmationEditText.Text;
         }
 
         /// <summary>
