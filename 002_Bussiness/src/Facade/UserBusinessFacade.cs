@@ -132,7 +132,7 @@ namespace Bussiness.Facade
             {
                 // Failures are only written to the console; the caller still receives a body and
                 // sends it.
-                Console.WriteLine("PrepareBodyNewAccount Exception : " + ex.Message.ToString());
+                Console.WriteLine("PrepareBodyNewAccount Exception : " + ex.Message);
             }
             return bodyGetClientInfo;
         }
@@ -460,7 +460,7 @@ namespace Bussiness.Facade
             {
                 // If construction throws, the empty NewAccountBody created at the top is returned
                 // and still sent.
-                Console.WriteLine("PrepareBodyNewAccount Exception : " + ex.Message.ToString());
+                Console.WriteLine("PrepareBodyNewAccount Exception : " + ex.Message);
             }
             return body;
         }
@@ -926,7 +926,7 @@ namespace Bussiness.Facade
             }
             catch (Exception ex)
             {
-                Console.WriteLine("PrepareBodySetProfile Exception : " + ex.Message.ToString());
+                Console.WriteLine("PrepareBodySetProfile Exception : " + ex.Message);
             }
             return profileBody;
         }
@@ -987,7 +987,7 @@ namespace Bussiness.Facade
             }
             catch (Exception ex)
             {
-                Console.WriteLine("PrepareBodySetProfileMigration Exception : " + ex.Message.ToString());
+                Console.WriteLine("PrepareBodySetProfileMigration Exception : " + ex.Message);
             }
             return profileBody;
         }

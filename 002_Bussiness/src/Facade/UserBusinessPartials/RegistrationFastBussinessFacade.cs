@@ -102,7 +102,7 @@ namespace Bussiness.Facade.UserBusinessPartials
             }
             catch (Exception ex)
             {
-                Console.WriteLine("PrepareBodyNewAccount Exception : " + ex.Message.ToString());
+                Console.WriteLine("PrepareBodyNewAccount Exception : " + ex.Message);
             }
 
             return body;

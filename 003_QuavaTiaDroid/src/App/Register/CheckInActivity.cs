@@ -287,7 +287,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"OnCreate Exception : " + e.Message.ToString());
+                Console.WriteLine($"OnCreate Exception : " + e.Message);
             }
         }
 
@@ -364,7 +364,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"focusChangeEditText Exception : " + e.Message.ToString());
+                Console.WriteLine($"focusChangeEditText Exception : " + e.Message);
             }
         }
 
@@ -383,7 +383,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"textChangeEditText Exception : " + e.Message.ToString());
+                Console.WriteLine($"textChangeEditText Exception : " + e.Message);
             }
         }
 
@@ -404,7 +404,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"LoadUserIdentificationSpinner Exception : " + e.Message.ToString());
+                Console.WriteLine($"LoadUserIdentificationSpinner Exception : " + e.Message);
             }
         }
         private void LoadPhoneIdentificationSpinner(MaterialSpinner Spinner)
@@ -424,7 +424,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"LoadPhoneIdentificationSpinner Exception : " + e.Message.ToString());
+                Console.WriteLine($"LoadPhoneIdentificationSpinner Exception : " + e.Message);
             }
         }
         /// <summary>
@@ -482,7 +482,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"findViews Exception : " + e.Message.ToString());
+                Console.WriteLine($"findViews Exception : " + e.Message);
             }
 
         }
@@ -522,7 +522,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"SwitchBusiness Exception : " + e.Message.ToString());
+                Console.WriteLine($"SwitchBusiness Exception : " + e.Message);
             }
          }
 
@@ -542,7 +542,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"ShowBusiness Exception : " + e.Message.ToString());
+                Console.WriteLine($"ShowBusiness Exception : " + e.Message);
             }
         }
 
@@ -556,7 +556,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"HideBusiness Exception : " + e.Message.ToString());
+                Console.WriteLine($"HideBusiness Exception : " + e.Message);
             }
         }
 
@@ -573,7 +573,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"GetExtras Exception : " + e.Message.ToString());
+                Console.WriteLine($"GetExtras Exception : " + e.Message);
             }
         }
 
@@ -592,7 +592,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"ShowFieldDni Exception : " + e.Message.ToString());
+                Console.WriteLine($"ShowFieldDni Exception : " + e.Message);
             }
         }
 
@@ -619,7 +619,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"ShowInputDniB2B Exception : " + e.Message.ToString());
+                Console.WriteLine($"ShowInputDniB2B Exception : " + e.Message);
             }
         }
 
@@ -646,7 +646,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                Console.WriteLine($"HideInputDniB2B Exception : " + e.Message.ToString());
+                Console.WriteLine($"HideInputDniB2B Exception : " + e.Message);
             }
         }
 

@@ -670,7 +670,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (System.Exception e)
             {
-                System.Console.WriteLine("CreateSetProfileBodySF Exception : " + e.Message.ToString());
+                System.Console.WriteLine("CreateSetProfileBodySF Exception : " + e.Message);
             }
             return SetProfileBody;
         }
@@ -706,7 +706,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (System.Exception e)
             {
-                System.Console.WriteLine("GetUserAccountsRequest Exception : " + e.Message.ToString());
+                System.Console.WriteLine("GetUserAccountsRequest Exception : " + e.Message);
             }
             return getAccountsRequest;
         }
@@ -749,7 +749,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (System.Exception e)
             {
-                System.Console.WriteLine("CreateNewAccountBodySF Exception : " + e.Message.ToString());
+                System.Console.WriteLine("CreateNewAccountBodySF Exception : " + e.Message);
             }
             return newAccountBody;
         }

@@ -137,7 +137,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                System.Console.WriteLine("OnCreate Exception : " + e.Message.ToString());
+                System.Console.WriteLine("OnCreate Exception : " + e.Message);
             }
 
             lblNameActivity.Text = "Registro de Personas";
@@ -554,7 +554,7 @@ namespace QuavaTia.Droid.App.Register
             catch (Exception e)
             {
 
-                System.Console.WriteLine("focusChangeEditText Exception : " + e.Message.ToString());
+                System.Console.WriteLine("focusChangeEditText Exception : " + e.Message);
             }
         }
 
@@ -580,7 +580,7 @@ namespace QuavaTia.Droid.App.Register
             catch (Exception e)
             {
 
-                System.Console.WriteLine("textChangeEditText Exception : " + e.Message.ToString());
+                System.Console.WriteLine("textChangeEditText Exception : " + e.Message);
             }
         }
 
@@ -876,7 +876,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                System.Console.WriteLine("CreateNewAccountBodySF Exception : " + e.Message.ToString());
+                System.Console.WriteLine("CreateNewAccountBodySF Exception : " + e.Message);
 
             }
 
@@ -919,7 +919,7 @@ namespace QuavaTia.Droid.App.Register
             }
             catch (Exception e)
             {
-                System.Console.WriteLine("CreateSetProfileBodySF Exception : " + e.Message.ToString());
+                System.Console.WriteLine("CreateSetProfileBodySF Exception : " + e.Message);
 
             }
 

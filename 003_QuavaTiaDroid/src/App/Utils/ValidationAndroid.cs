@@ -619,7 +619,7 @@ namespace QuavaTia.Droid.App.Utils
             }
             catch (Exception e)
             {
-                Console.WriteLine("ValidationUtility GetUserAccountsRequest  Exception : " + e.Message.ToString());
+                Console.WriteLine("ValidationUtility GetUserAccountsRequest  Exception : " + e.Message);
             }
 
             return request;

@@ -457,7 +457,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
             }
             catch (Exception e)
             {
-                Console.WriteLine("NavigateToCalendar Exception : " + e.Message.ToString());
+                Console.WriteLine("NavigateToCalendar Exception : " + e.Message);
             }
         }
 

@@ -116,7 +116,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("FindViews Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("FindViews Exception : " + ex.Message);
             }
         }
 
@@ -162,7 +162,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("SetFieldsEvents Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("SetFieldsEvents Exception : " + ex.Message);
             }
 
 
@@ -176,7 +176,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("LoadToolbar Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("LoadToolbar Exception : " + ex.Message);
             }
         }
 
@@ -188,7 +188,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("SetToolbar Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("SetToolbar Exception : " + ex.Message);
             }
         }
 
@@ -212,7 +212,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("SetSupplyContent Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("SetSupplyContent Exception : " + ex.Message);
             }
         }
 
@@ -229,7 +229,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("NavigateBack Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("NavigateBack Exception : " + ex.Message);
             }
         }
 
@@ -252,7 +252,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine("NavigateToSearchInvoicesCalendar Exception : " + ex.Message.ToString());
+                System.Console.WriteLine("NavigateToSearchInvoicesCalendar Exception : " + ex.Message);
             }
         }
 

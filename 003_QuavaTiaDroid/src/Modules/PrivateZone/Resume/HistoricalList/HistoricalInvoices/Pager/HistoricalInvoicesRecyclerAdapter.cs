@@ -278,7 +278,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.HistoricalList.HistoricalInv
             catch (System.Exception ex)
             {
                 loadingDialog.HideDialog();
-                Console.WriteLine("GetBillExpress Exception : " + ex.Message.ToString());
+                Console.WriteLine("GetBillExpress Exception : " + ex.Message);
             }
         }
 
