@@ -242,7 +242,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
                                 <html xmlns='http://www.w3.org/1999/xhtml'>
                                 <head>
                                     <meta http-equiv='Content-Type' content='text/html; charset=utf-8' />
-                                    <meta http-equiv='Content-Type' content='text/html; charset=ISO-8895-1' />
+                                    <meta http-equiv='Content-Type' content='text/html; charset=ISO-8859-1' />
                                     <meta name='viewport' content='width=device-width, initial-scale=1.0'/>
                                     <title>Solicitud de plazo de pago exitoso</title>
                                     <style type='text/css'>
