@@ -43,7 +43,7 @@ namespace Bussiness.LoadData
                 // from the service only once until the stored rows are removed.
                 if (listSuperBasic?.Count > 0)
                 {
-                    getSupplies.StatusCode = 0;
+                    getSupplies.StatusCode = ResponseStatusCode.OK;
                     getSupplies.Success = true;
                     getSupplies.ResponseBody = new SuppliesResponse
                     {
@@ -220,7 +220,7 @@ namespace Bussiness.LoadData
 
                     // The principal already has general data, so success is reported with no
                     // write.
-                    getDataSupplyGeneralDataResponse.StatusCode = 0;
+                    getDataSupplyGeneralDataResponse.StatusCode = ResponseStatusCode.OK;
                     getDataSupplyGeneralDataResponse.Success = true;
                     return getDataSupplyGeneralDataResponse;
                 }
@@ -264,7 +264,7 @@ namespace Bussiness.LoadData
             if (supplyPrincipal.debtsResponse != null)
             {
                 response.Success = true;
-                response.StatusCode = 0;
+                response.StatusCode = ResponseStatusCode.OK;
                 return response;
             }
 
@@ -277,7 +277,7 @@ namespace Bussiness.LoadData
                     supplyPrincipal.debtsResponse = supplyInSuppliesList.debtsResponse;
                 });
                 response.Success = true;
-                response.StatusCode = 0;
+                response.StatusCode = ResponseStatusCode.OK;
                 return response;
             }
 
@@ -587,13 +587,13 @@ namespace Bussiness.LoadData
 
                         // The data came from the cache, so success is reported without calling the
                         // service.
-                        getHistoricalConsumptionResponse.StatusCode = 0;
+                        getHistoricalConsumptionResponse.StatusCode = ResponseStatusCode.OK;
                         getHistoricalConsumptionResponse.Success = true;
                         return getHistoricalConsumptionResponse;
                     }
 
                     // The principal already holds history for this rate, and nothing is changed.
-                    getHistoricalConsumptionResponse.StatusCode = 0;
+                    getHistoricalConsumptionResponse.StatusCode = ResponseStatusCode.OK;
                     getHistoricalConsumptionResponse.Success = true;
                     return getHistoricalConsumptionResponse;
                 }
@@ -757,7 +757,7 @@ namespace Bussiness.LoadData
                         return getHistoricalPaymentResponse;
                     }
 
-                    getHistoricalPaymentResponse.StatusCode = 0;
+                    getHistoricalPaymentResponse.StatusCode = ResponseStatusCode.OK;
                     getHistoricalPaymentResponse.Success = true;
                     return getHistoricalPaymentResponse;
                 }
@@ -912,7 +912,7 @@ namespace Bussiness.LoadData
 
                     // The principal already has invoice groups, so success is reported without a
                     // write.
-                    getHistoricalInvoicesResponse.StatusCode = 0;
+                    getHistoricalInvoicesResponse.StatusCode = ResponseStatusCode.OK;
                     getHistoricalInvoicesResponse.Success = true;
                     return getHistoricalInvoicesResponse;
                 }
@@ -956,7 +956,7 @@ namespace Bussiness.LoadData
                     {
                         // A successful call with a non-zero status code is passed back without
                         // storing anything.
-                        if (serviceGetDigitalInvoiceStatus.StatusCode == 0)
+                        if (serviceGetDigitalInvoiceStatus.StatusCode == ResponseStatusCode.OK)
                         {
                             var responseBody =
                                 (Data.models.Response.Invoice.Retrieve.GetDigitalInvoicesStatusResponse) serviceGetDigitalInvoiceStatus

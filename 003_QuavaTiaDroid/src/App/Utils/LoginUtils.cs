@@ -366,7 +366,7 @@ namespace QuavaTia.Droid.App.Utils
         /// </summary>
         private static System.Exception ResponseException(ServiceResponse response)
         {
-            if (response.StatusCode == -1)
+            if (response.StatusCode == ResponseStatusCode.Fail)
             {
                 return new NoInternetConnectionException(CommonsConstantsCO.MESSAGE_DIALOG_WITHOUTCONNECTION);
             }

@@ -55,7 +55,7 @@ namespace Data.services.Base
         {
             serviceResponse.Message = "Dispositivo sin conexión a internet";
             serviceResponse.ResponseBody = string.Empty;
-            serviceResponse.StatusCode = -1;
+            serviceResponse.StatusCode = ResponseStatusCode.Fail;
             serviceResponse.Success = false;
 
             return serviceResponse;
@@ -66,7 +66,7 @@ namespace Data.services.Base
             serviceResponse.Message = "Dispositivo sin conexión a internet";
             serviceResponse.ResponseBody = string.Empty;
             // -1 keeps the offline result apart from the exception codes -888456 and -999.
-            serviceResponse.StatusCode = -1;
+            serviceResponse.StatusCode = ResponseStatusCode.Fail;
             serviceResponse.Success = false;
         }
     }

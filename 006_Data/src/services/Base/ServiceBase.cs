@@ -127,7 +127,7 @@ namespace Data.services.Base
                 {
                     serviceResponse.Message = "Dispositivo sin conexión a internet";
                     serviceResponse.ResponseBody = string.Empty;
-                    serviceResponse.StatusCode = -1;
+                    serviceResponse.StatusCode = ResponseStatusCode.Fail;
                     serviceResponse.Success = false;
                 }
             }
@@ -179,7 +179,7 @@ namespace Data.services.Base
                 {
                     serviceResponse.Message = "Dispositivo sin conexión a internet";
                     serviceResponse.ResponseBody = string.Empty;
-                    serviceResponse.StatusCode = -1;
+                    serviceResponse.StatusCode = ResponseStatusCode.Fail;
                     serviceResponse.Success = false;
                 }
             }
@@ -230,7 +230,7 @@ namespace Data.services.Base
                 {
                     serviceResponse.Message = "Dispositivo sin conexión a internet";
                     serviceResponse.ResponseBody = string.Empty;
-                    serviceResponse.StatusCode = -1;
+                    serviceResponse.StatusCode = ResponseStatusCode.Fail;
                     serviceResponse.Success = false;
                 }
             }

@@ -71,7 +71,7 @@ namespace Data.services.Delegate
                                 AddressRetriveResponse jsonResponse = JsonConvert.DeserializeObject<AddressRetriveResponse>(htmlResult);
                                 serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                                 serviceResponse.ResponseBody = jsonResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                         }
@@ -141,7 +141,7 @@ namespace Data.services.Delegate
                                 AddressRetriveResponse jsonResponse = JsonConvert.DeserializeObject<AddressRetriveResponse>(htmlResult);
                                 serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                                 serviceResponse.ResponseBody = jsonResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                         }
@@ -202,7 +202,7 @@ namespace Data.services.Delegate
                         // The result is the raw table.rows token, not a typed model. It is null if
                         // the table has no rows key.
                         serviceResponse.ResponseBody = paramJson["table"]["rows"];
-                        serviceResponse.StatusCode = 0;
+                        serviceResponse.StatusCode = ResponseStatusCode.OK;
                         serviceResponse.Success = true;
                     }
                     else
@@ -247,7 +247,7 @@ namespace Data.services.Delegate
                         JObject paramJson = JObject.Parse(htmlResult);
                         serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                         serviceResponse.ResponseBody = paramJson["table"]["rows"];
-                        serviceResponse.StatusCode = 0;
+                        serviceResponse.StatusCode = ResponseStatusCode.OK;
                         serviceResponse.Success = true;
                     }
                     else
@@ -290,7 +290,7 @@ namespace Data.services.Delegate
                         JObject paramJson = JObject.Parse(htmlResult);
                         serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                         serviceResponse.ResponseBody = paramJson["values"];
-                        serviceResponse.StatusCode = 0;
+                        serviceResponse.StatusCode = ResponseStatusCode.OK;
                         serviceResponse.Success = true;
                     }
                     else
@@ -332,7 +332,7 @@ namespace Data.services.Delegate
                         JObject paramJson = JObject.Parse(htmlResult);
                         serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                         serviceResponse.ResponseBody = paramJson["values"];
-                        serviceResponse.StatusCode = 0;
+                        serviceResponse.StatusCode = ResponseStatusCode.OK;
                         serviceResponse.Success = true;
                     }
                     else
@@ -389,7 +389,7 @@ namespace Data.services.Delegate
                                 FindFreeStringResponse jsonResponse = JsonConvert.DeserializeObject<FindFreeStringResponse>(htmlResult);
                                 serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                                 serviceResponse.ResponseBody = jsonResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                         }
@@ -448,7 +448,7 @@ namespace Data.services.Delegate
                                 FindFreeStringResponse jsonResponse = JsonConvert.DeserializeObject<FindFreeStringResponse>(htmlResult);
                                 serviceResponse.Message = requestNewRequest.StatusCode.ToString();
                                 serviceResponse.ResponseBody = jsonResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

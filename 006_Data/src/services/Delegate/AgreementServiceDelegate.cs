@@ -117,7 +117,7 @@ namespace Data.services.Delegate
                                 {
                                     serviceResponse.Message = requestRetrieve.StatusCode.ToString();
                                     serviceResponse.ResponseBody = objResponseCl.Body;
-                                    serviceResponse.StatusCode = 0;
+                                    serviceResponse.StatusCode = ResponseStatusCode.OK;
                                     serviceResponse.Success = true;
                                 }
                                 else
@@ -153,7 +153,7 @@ namespace Data.services.Delegate
                         if (isResponseParsed)
                         {
                             serviceResponse.Message = requestRetrieve.StatusCode.ToString();
-                            serviceResponse.StatusCode = 0;
+                            serviceResponse.StatusCode = ResponseStatusCode.OK;
                             serviceResponse.Success = true;
                         }
                         else
@@ -227,7 +227,7 @@ namespace Data.services.Delegate
                         {
                             serviceResponse.Message = requestRetrieve.StatusCode.ToString();
                             serviceResponse.ResponseBody = objResponse;
-                            serviceResponse.StatusCode = 0;
+                            serviceResponse.StatusCode = ResponseStatusCode.OK;
                             serviceResponse.Success = true;
                         }
                         else

@@ -119,7 +119,7 @@ namespace Data.services.Delegate
                             {
                                 serviceResponse.Message = requestCase.StatusCode.ToString();
                                 serviceResponse.ResponseBody = JsonConvert.DeserializeObject<T>(jsonResponse);
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (Array.IndexOf(outcomeCodes, codigoResultado) >= 0)

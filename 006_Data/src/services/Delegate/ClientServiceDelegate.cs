@@ -73,7 +73,7 @@ namespace Data.services.Delegate {
                                 serviceResponse.ResponseBody = addressListResponse;
                                 // StatusCode 0 here mirrors the back end's "0" result code, not
                                 // the HTTP status, which goes into Message as "OK".
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
@@ -135,7 +135,7 @@ namespace Data.services.Delegate {
 
                                 serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = clientListResult;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
@@ -198,7 +198,7 @@ namespace Data.services.Delegate {
 
                                 serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = municipalitiesResult;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
@@ -259,7 +259,7 @@ namespace Data.services.Delegate {
 
                                 serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = retrieveResult;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);
@@ -320,7 +320,7 @@ namespace Data.services.Delegate {
 
                                 serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = clientInfoResult;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             } else {
                                 serviceResponse = PrepareErrorResponse(serviceResponse, objectRetrieveResponse);

@@ -255,7 +255,7 @@ namespace Data.services.Delegate
                                 // On success, Message holds the HTTP status name (for example
                                 // "OK"), not the backend result code.
                                 response.Message = requestConsumptionRetrieve.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -357,7 +357,7 @@ namespace Data.services.Delegate
 
                             if (finalizado)
                             {
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                                 response.Message = requestConsumptionRetrieve.StatusCode.ToString();
                             }
@@ -446,7 +446,7 @@ namespace Data.services.Delegate
                             if (finalizado)
                             {
                                 response.Message = requestConsumptionRetrieve.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -532,7 +532,7 @@ namespace Data.services.Delegate
                             if (finalizado)
                             {
                                 response.Message = requestConsumptionRetrieve.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -622,7 +622,7 @@ namespace Data.services.Delegate
                             if (finalizado)
                             {
                                 response.Message = requestConsumptionRetrieve.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -693,7 +693,7 @@ namespace Data.services.Delegate
 
                             response.Message = requestCall.StatusCode.ToString();
                             response.ResponseBody = series;
-                            response.StatusCode = 0;
+                            response.StatusCode = ResponseStatusCode.OK;
                             response.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -758,7 +758,7 @@ namespace Data.services.Delegate
 
                             response.Message = requestCall.StatusCode.ToString();
                             response.ResponseBody = series;
-                            response.StatusCode = 0;
+                            response.StatusCode = ResponseStatusCode.OK;
                             response.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -824,7 +824,7 @@ namespace Data.services.Delegate
 
                             response.Message = requestCall.StatusCode.ToString();
                             response.ResponseBody = series;
-                            response.StatusCode = 0;
+                            response.StatusCode = ResponseStatusCode.OK;
                             response.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -891,7 +891,7 @@ namespace Data.services.Delegate
 
                             response.Message = requestCall.StatusCode.ToString();
                             response.ResponseBody = series;
-                            response.StatusCode = 0;
+                            response.StatusCode = ResponseStatusCode.OK;
                             response.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)

@@ -113,7 +113,7 @@ namespace Data.services.Delegate
                             if (success)
                             {
                                 serviceResponse.Message = requestDebtRetrieve.StatusCode.ToString();
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -246,7 +246,7 @@ namespace Data.services.Delegate
                             if (success)
                             {
                                 serviceResponse.Message = requestDebtRetrieve.StatusCode.ToString();
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -325,7 +325,7 @@ namespace Data.services.Delegate
                             if (success)
                             {
                                 serviceResponse.Message = requestNewRequest.StatusCode.ToString();
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -388,7 +388,7 @@ namespace Data.services.Delegate
                                 var debtResponse = JsonConvert.DeserializeObject<Data.models.Response.Debt.Retrieve.GetDebtsParcelOptionsResponse>(jResponse);
                                 serviceResponse.Message = getDebtsParcelOptionsRequest.StatusCode.ToString();
                                 serviceResponse.ResponseBody = debtResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -448,7 +448,7 @@ namespace Data.services.Delegate
                                 var debtResponse = JsonConvert.DeserializeObject<Data.models.Response.Debt.Update.SetDebtsParcelOptionsResponse>(jResponse);
                                 serviceResponse.Message = setDebtsParcelOptionsRequest.StatusCode.ToString();
                                 serviceResponse.ResponseBody = debtResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

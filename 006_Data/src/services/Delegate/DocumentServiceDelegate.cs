@@ -59,7 +59,7 @@ namespace Data.services.Delegate
                                 var debtResponse = JsonConvert.DeserializeObject<Data.models.Response.Document.Oh.Retrieve.BillingOnlineResponseCOL_Faro>(jResponse);
                                 serviceResponse.Message = requestBillingRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = debtResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

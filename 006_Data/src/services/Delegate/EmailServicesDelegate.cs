@@ -62,7 +62,7 @@ namespace Data.services.Delegate
                                 var debtResponse = JsonConvert.DeserializeObject<Data.models.Response.Notification.NotificationEmailResponse>(jResponse);
                                 serviceResponse.Message = requestSendEmailRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = debtResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

@@ -81,7 +81,7 @@ namespace Data.services.Delegate
                                 serviceResponse.Message = result.StatusCode.ToString();
                                 serviceResponse.ResponseBody = body;
                                 // StatusCode 0 marks success, whatever the HTTP status code was.
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
 
                             }
@@ -165,7 +165,7 @@ namespace Data.services.Delegate
                             
                             serviceResponse.Message = result.StatusCode.ToString();
                             serviceResponse.ResponseBody = body;
-                            serviceResponse.StatusCode = 0;
+                            serviceResponse.StatusCode = ResponseStatusCode.OK;
                             serviceResponse.Success = true;
                         }
                         else

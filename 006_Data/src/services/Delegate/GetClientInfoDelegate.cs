@@ -58,7 +58,7 @@ namespace Data.services.Delegate
                             var deserealizeObject = JsonConvert.DeserializeObject<ResponseClientInfo>(content);
                             serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                             serviceResponse.ResponseBody = deserealizeObject;
-                            serviceResponse.StatusCode = 0;
+                            serviceResponse.StatusCode = ResponseStatusCode.OK;
                             serviceResponse.Success = true;
                         }
                         else if (code == "2")
@@ -66,7 +66,7 @@ namespace Data.services.Delegate
                             Response deserealizeObject = JsonConvert.DeserializeObject<Response>(content);
                             serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                             serviceResponse.ResponseBody = deserealizeObject;
-                            serviceResponse.StatusCode = 0;
+                            serviceResponse.StatusCode = ResponseStatusCode.OK;
                             serviceResponse.Success = false;
                         }
                     }

@@ -97,7 +97,7 @@ namespace Data.services.Delegate
                                         responseEntitySubcribDigitalInvoice);
                                 serviceResponse.Message = requestSubcribDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = subscribeDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -187,7 +187,7 @@ namespace Data.services.Delegate
                                         responseEntitySubcribDigitalInvoice);
                                 serviceResponse.Message = requestSubcribDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = subscribeDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (statusCode == "29")
@@ -272,7 +272,7 @@ namespace Data.services.Delegate
                                         responseEntitySubcribDigitalInvoice);
                                 serviceResponse.Message = requestSubcribDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = subscribeDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (statusCode == "200")
@@ -282,7 +282,7 @@ namespace Data.services.Delegate
                                         responseEntitySubcribDigitalInvoice);
                                 serviceResponse.Message = requestSubcribDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = subscribeDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -421,7 +421,7 @@ namespace Data.services.Delegate
                                     serviceResponse.Message = requestDigitalInvoiceRetrieve.StatusCode.ToString();
                                     serviceResponse.ResponseBody = historicalInvoices;
                                     serviceResponse.ResponseBody = historicalInvoices;
-                                    serviceResponse.StatusCode = 0;
+                                    serviceResponse.StatusCode = ResponseStatusCode.OK;
                                     serviceResponse.Success = true;
                                     // The early return still comes back through the normal path,
                                     // so the caller gets the same fields as in other successes.
@@ -437,7 +437,7 @@ namespace Data.services.Delegate
                                         responseEntityDigitalInvoice);
                                 serviceResponse.Message = requestDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = historicalInvoices;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -523,7 +523,7 @@ namespace Data.services.Delegate
                                                 responseEntityDigitalInvoice);
                                 serviceResponse.Message = requestDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getHistoricalInvoicesPDFBase64Response;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -613,7 +613,7 @@ namespace Data.services.Delegate
                                         responseEntityDigitalInvoiceStatus);
                                 serviceResponse.Message = requestDigitalInvoiceStatusRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getDigitalInvoicesStatusResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (statusCode == "02")
@@ -633,7 +633,7 @@ namespace Data.services.Delegate
                                         responseEntityDigitalInvoiceStatus);
                                 serviceResponse.Message = requestDigitalInvoiceStatusRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getDigitalInvoicesStatusResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (statusCode == "200")
@@ -643,7 +643,7 @@ namespace Data.services.Delegate
                                         responseEntityDigitalInvoiceStatus);
                                 serviceResponse.Message = requestDigitalInvoiceStatusRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getDigitalInvoicesStatusResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -725,7 +725,7 @@ namespace Data.services.Delegate
                                 serviceResponse.Message =
                                     requestDigitalInvoiceDetailRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getInvoicesDetailResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -886,7 +886,7 @@ namespace Data.services.Delegate
                                         .DeserializeObject<GetBillResponse>(responseEntityDigitalInvoice);
                                 serviceResponse.Message = requestUpdateDigitalInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getBillResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -972,7 +972,7 @@ namespace Data.services.Delegate
                                             responseEntityBarcodeGroupRetrieve);
                                 serviceResponse.Message = requestBarcodeGroupRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getBarcodeGroupResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1059,7 +1059,7 @@ namespace Data.services.Delegate
                                             responseEntityBoletaRetrieve);
                                 serviceResponse.Message = requestBoletaRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = getBoletaResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1156,7 +1156,7 @@ namespace Data.services.Delegate
                             if (divide)
                             {
                                 serviceResponse.Message = requestInvoiceRetrive.StatusCode.ToString();
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1240,7 +1240,7 @@ namespace Data.services.Delegate
                                         .DeserializeObject<UpdateDigitalInvoiceResponse>(responseEntityDigitalInvoice);
                                 serviceResponse.Message = requestUpdateDigitalInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = updateDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (statusCode == "200")
@@ -1250,7 +1250,7 @@ namespace Data.services.Delegate
                                         .DeserializeObject<UpdateDigitalInvoiceResponse>(responseEntityDigitalInvoice);
                                 serviceResponse.Message = requestUpdateDigitalInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = updateDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1332,7 +1332,7 @@ namespace Data.services.Delegate
                                         .DeserializeObject<UpdateDigitalInvoiceResponse>(responseEntityDigitalInvoice);
                                 serviceResponse.Message = requestUpdateDigitalInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = updateDigitalInvoiceResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1414,7 +1414,7 @@ namespace Data.services.Delegate
                                         responseEntitySetInvoiceExpiryDateInvoice);
                                 serviceResponse.Message = requestSetInvoiceExpiryDateInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = setInvoiceExpiryDateResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1496,7 +1496,7 @@ namespace Data.services.Delegate
                                         responseEntityUnsubscribeDigitalInvoice);
                                 serviceResponse.Message = requestUnsubscribeDigitalInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = setInvoiceExpiryDateResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (statusCode == "200")
@@ -1506,7 +1506,7 @@ namespace Data.services.Delegate
                                         responseEntityUnsubscribeDigitalInvoice);
                                 serviceResponse.Message = requestUnsubscribeDigitalInvoice.StatusCode.ToString();
                                 serviceResponse.ResponseBody = setInvoiceExpiryDateResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -1601,7 +1601,7 @@ namespace Data.services.Delegate
                             if (divide)
                             {
                                 serviceResponse.Message = requestCalendarRetrieve.StatusCode.ToString();
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

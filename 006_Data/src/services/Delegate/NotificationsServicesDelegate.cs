@@ -75,7 +75,7 @@ namespace Data.services.Delegate
                             {
                                 serviceResponse.Message = requestNotifications.StatusCode.ToString();
                                 serviceResponse.ResponseBody = JsonConvert.DeserializeObject<T>(jsonResponse);
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

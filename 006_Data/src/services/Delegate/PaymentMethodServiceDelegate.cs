@@ -128,7 +128,7 @@ namespace Data.services.Delegate
                                 GetPaymentMethodsResponse paymentMethodsResponse = JsonConvert.DeserializeObject<GetPaymentMethodsResponse>(jsonResponse);
                                 serviceResponse.Message = requestPaymentMethods.StatusCode.ToString();
                                 serviceResponse.ResponseBody = paymentMethodsResponse;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

@@ -74,7 +74,7 @@ namespace Data.services.Delegate
                                 GetPaymentProfileResponse responseObject = JsonConvert.DeserializeObject<GetPaymentProfileResponse>(jsonResponse);
                                 response.Message = requestPaymentRetrieve.StatusCode.ToString();
                                 response.ResponseBody = responseObject;
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -172,7 +172,7 @@ namespace Data.services.Delegate
                             if (Success)
                             {
                                 response.Message = requestSetDebtPaymentDocument.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -295,7 +295,7 @@ namespace Data.services.Delegate
                             if (Success)
                             {
                                 response.Message = requestPaymentRetrieve.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -356,7 +356,7 @@ namespace Data.services.Delegate
                                 GetPaymentPointsResponse responseObject = JsonConvert.DeserializeObject<GetPaymentPointsResponse>(jsonResponse);
                                 response.Message = requestPaymentRetrieve.StatusCode.ToString();
                                 response.ResponseBody = responseObject;
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -417,7 +417,7 @@ namespace Data.services.Delegate
                                 GetHistoricalPaymentsResponse responseObject = JsonConvert.DeserializeObject<GetHistoricalPaymentsResponse>(jsonResponse);
                                 response.Message = requestPaymentRetrieve.StatusCode.ToString();
                                 response.ResponseBody = responseObject;
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -503,7 +503,7 @@ namespace Data.services.Delegate
                             if (Success)
                             {
                                 response.Message = requestNewRequest.StatusCode.ToString();
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -565,7 +565,7 @@ namespace Data.services.Delegate
                                 CreateNewPaymentDateResponse responseObject = JsonConvert.DeserializeObject<CreateNewPaymentDateResponse>(jsonResponse);
                                 response.Message = requestNewRequest.StatusCode.ToString();
                                 response.ResponseBody = responseObject;
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -633,7 +633,7 @@ namespace Data.services.Delegate
                                 CreateAtsResponse responseObject = JsonConvert.DeserializeObject<CreateAtsResponse>(jsonResponse);
                                 response.Message = requestNewRequest.StatusCode.ToString();
                                 response.ResponseBody = responseObject;
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else
@@ -702,7 +702,7 @@ namespace Data.services.Delegate
                                 GetValidateATSResponse responseObject = JsonConvert.DeserializeObject<GetValidateATSResponse>(jsonResponse);
                                 response.Message = requestPaymentRetrieve.StatusCode.ToString();
                                 response.ResponseBody = responseObject;
-                                response.StatusCode = 0;
+                                response.StatusCode = ResponseStatusCode.OK;
                                 response.Success = true;
                             }
                             else

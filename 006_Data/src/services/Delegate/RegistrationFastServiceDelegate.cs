@@ -60,7 +60,7 @@ namespace Data.services.Delegate
                                 // text.
                                 serviceResponse.Message = response.StatusCode.ToString();
                                 serviceResponse.ResponseBody = result;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = code == "200";
                             }
                         }

@@ -90,7 +90,7 @@ namespace Data.services.Delegate
                                 serviceResponse.ResponseBody = res;
                                 // A StatusCode of 0 marks success for callers, and the HTTP status
                                 // text, such as "OK", goes in Message.
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -154,7 +154,7 @@ namespace Data.services.Delegate
                                 GetUriTaskImageResponse res = JsonConvert.DeserializeObject<GetUriTaskImageResponse>(result);
                                 serviceResponse.Message = requestCall.StatusCode.ToString();
                                 serviceResponse.ResponseBody = res;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -217,7 +217,7 @@ namespace Data.services.Delegate
                                 UploadimageResponse res = JsonConvert.DeserializeObject<UploadimageResponse>(result);
                                 serviceResponse.Message = requestCall.StatusCode.ToString();
                                 serviceResponse.ResponseBody = res;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -275,7 +275,7 @@ namespace Data.services.Delegate
                                 ProcessAlImageResponse res = JsonConvert.DeserializeObject<ProcessAlImageResponse>(result);
                                 serviceResponse.Message = requestCall.StatusCode.ToString();
                                 serviceResponse.ResponseBody = res;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)
@@ -333,7 +333,7 @@ namespace Data.services.Delegate
                                 PostAlTaskResponse res = JsonConvert.DeserializeObject<PostAlTaskResponse>(result);
                                 serviceResponse.Message = requestCall.StatusCode.ToString();
                                 serviceResponse.ResponseBody = res;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                         }
                         else if (requestCall.StatusCode == HttpStatusCode.Unauthorized)

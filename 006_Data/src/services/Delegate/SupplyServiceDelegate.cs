@@ -87,7 +87,7 @@ namespace Data.services.Delegate
                                 AddSupplyResponse responseSupplyCreate = JsonConvert.DeserializeObject<AddSupplyResponse>(transaction);
                                 serviceResponse.Message = requestSupplyCreate.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupplyCreate;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (codigoResultado == "31")
@@ -172,7 +172,7 @@ namespace Data.services.Delegate
                                 AddSupplyResponse responseSupplyCreate = JsonConvert.DeserializeObject<AddSupplyResponse>(transaction);
                                 serviceResponse.Message = requestSupplyCreate.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupplyCreate;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else if (codigoResultado == "31")
@@ -254,7 +254,7 @@ namespace Data.services.Delegate
                                     SuppliesResponse responseSupplyCreate = JsonConvert.DeserializeObject<SuppliesResponse>(transaction);
                                     serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
                                     serviceResponse.ResponseBody = responseSupplyCreate;
-                                    serviceResponse.StatusCode = 0;
+                                    serviceResponse.StatusCode = ResponseStatusCode.OK;
                                     serviceResponse.Success = true;
                                 }
                             }
@@ -263,7 +263,7 @@ namespace Data.services.Delegate
                                 SuppliesResponse responseSupplyCreate = JsonConvert.DeserializeObject<SuppliesResponse>(transaction);
                                 serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupplyCreate;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -480,7 +480,7 @@ namespace Data.services.Delegate
                                 SupplyInfoResponse responseSupply = JsonConvert.DeserializeObject<SupplyInfoResponse>(transaction);
                                 serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupply;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -645,7 +645,7 @@ namespace Data.services.Delegate
                             if (isSucess)
                             {
                                 serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = isSucess;
                             }
                             else
@@ -711,7 +711,7 @@ namespace Data.services.Delegate
                                 DetailCreditCardResponse responseSupply = JsonConvert.DeserializeObject<DetailCreditCardResponse>(transaction);
                                 serviceResponse.Message = requestSubcribDigitalInvoiceRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupply;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -775,7 +775,7 @@ namespace Data.services.Delegate
                                 RemoveSupplyResponse responseSupplyCreate = JsonConvert.DeserializeObject<RemoveSupplyResponse>(transaction);
                                 serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupplyCreate;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else
@@ -850,12 +850,12 @@ namespace Data.services.Delegate
                                     CaseSearchToDetailResponse responseSupplyCreate = JsonConvert.DeserializeObject<CaseSearchToDetailResponse>(transaction);
                                     serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
                                     serviceResponse.ResponseBody = responseSupplyCreate;
-                                    serviceResponse.StatusCode = 0;
+                                    serviceResponse.StatusCode = ResponseStatusCode.OK;
                                     serviceResponse.Success = true;
                                 }
                                 else
                                 {
-                                    serviceResponse.StatusCode = 0;
+                                    serviceResponse.StatusCode = ResponseStatusCode.OK;
                                     serviceResponse.Success = false;
                                 }
                             }
@@ -920,7 +920,7 @@ namespace Data.services.Delegate
                                 ChangeSupplyOwnerResponse responseSupplyCreate = JsonConvert.DeserializeObject<ChangeSupplyOwnerResponse>(transaction);
                                 serviceResponse.Message = requestSupplyRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = responseSupplyCreate;
-                                serviceResponse.StatusCode = 0;
+                                serviceResponse.StatusCode = ResponseStatusCode.OK;
                                 serviceResponse.Success = true;
                             }
                             else

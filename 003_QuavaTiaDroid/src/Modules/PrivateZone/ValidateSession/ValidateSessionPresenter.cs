@@ -74,7 +74,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.ValidateSession
                 return;
             }
 
-            if (!profileResponse.Success && profileResponse.StatusCode == -1)
+            if (!profileResponse.Success && profileResponse.StatusCode == ResponseStatusCode.Fail)
             {
                 view?.ShowNotConnection();
                 return;

@@ -107,7 +107,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.VirtualInvoice
             if (await App.SSLExceptionManager.SSLExceptionManagerCore.RetrieveResponse(serviceResponse)) return;
             if (serviceResponse.Success)
             {
-                if (serviceResponse.StatusCode == 0)
+                if (serviceResponse.StatusCode == ResponseStatusCode.OK)
                 {
 
                     // Only the first matching record is flagged here, unlike the loop in

@@ -51,14 +51,14 @@ namespace Data.services.Delegate.Messaging
                         }
                         serviceResponse.Message = "OK";
                         serviceResponse.ResponseBody = messages;
-                        serviceResponse.StatusCode = 0;
+                        serviceResponse.StatusCode = ResponseStatusCode.OK;
                         serviceResponse.Success = true;
                     }
                     else
                     {
                         serviceResponse.Message = "NOK";
                         serviceResponse.ResponseBody = "No existen mensajes parametrizados para la consulta realizada :  - " + country + " - " + typeMessage + " - " + funcionality;
-                        serviceResponse.StatusCode = -1;
+                        serviceResponse.StatusCode = ResponseStatusCode.Fail;
                         serviceResponse.Success = false;
                     }
                 }

@@ -54,7 +54,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.MyEvvanix.CasesStatus
                     view?.ShowCasesView(cases);
                 }
             }
-            else if (response.StatusCode == -1)
+            else if (response.StatusCode == ResponseStatusCode.Fail)
             {
                 view?.ShowNoInternetView();
             }

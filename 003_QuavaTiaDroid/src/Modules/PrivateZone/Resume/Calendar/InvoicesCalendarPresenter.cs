@@ -90,7 +90,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume.Calendar
                 }
                 view?.NavigateToSearchInvoicesCalendar(calendar);
             }
-            else if (response.StatusCode == -1)
+            else if (response.StatusCode == ResponseStatusCode.Fail)
             {
                 view?.ShowNotConnection();
             }

@@ -76,7 +76,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.BranchesAndPaymentCenters.M
                 view?.GetBranchesAndPaymentSuccess(points);
                 view?.ChangeMarketsList(points);
             }
-            else if (response.StatusCode == -1)
+            else if (response.StatusCode == ResponseStatusCode.Fail)
             {
                 view?.ShowInternetError();
             }

@@ -1,3 +1,4 @@
+using Data.services.Result;
 using QuavaTia.Droid.Modules.Core;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm.Summary
@@ -33,7 +34,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Contact.ContactForm.Summary
             {
                 view?.ShowResponseTwo(body.NumeroCaso);
             }
-            else if (response.StatusCode == -1)
+            else if (response.StatusCode == ResponseStatusCode.Fail)
             {
                 view?.ShowResponseThree();
             }

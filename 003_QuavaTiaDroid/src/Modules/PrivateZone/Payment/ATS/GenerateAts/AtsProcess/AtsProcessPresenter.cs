@@ -13,6 +13,7 @@ using Data.models.Response.Case.Create;
 using Data.models.Response.Payment.Create;
 using Data.models.Response.Supply.Retrive;
 using Data.models.Session;
+using Data.services.Result;
 using QuavaTia.Droid.Modules.Core;
 
 namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
@@ -146,7 +147,7 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Payment.ATS.GenerateAts.AtsProcess
 
             // Success is judged by StatusCode 0 here, while the other calls check Success. Any
             // other status goes to the rejection path.
-            if (newRequestResponse.StatusCode == 0)
+            if (newRequestResponse.StatusCode == ResponseStatusCode.OK)
             {
                 var responseBody = newRequestResponse.ResponseBody as NewRequestResponse;
                 return responseBody.Body.NumeroCaso;
