@@ -42,8 +42,8 @@ namespace Tests
 
             var root = RepoRoot();
             Device.Start(typeof(MainActivity).Assembly,
-                Path.Combine(root, "003_QuavaTiaDroid", "Resources"),
-                Path.Combine(root, "004_CommonAndroid", "Resources"));
+                Path.Combine(root, "QuavaTiaDroid", "Resources"),
+                Path.Combine(root, "CommonAndroid", "Resources"));
             Device.WaitIdle();
         }
 

@@ -48,8 +48,8 @@ or a shown text in quotes, e.g. 'Ingresar'):
             var root = RepoRoot();
             var resources = new[]
             {
-                Path.Combine(root, "003_QuavaTiaDroid", "Resources"),
-                Path.Combine(root, "004_CommonAndroid", "Resources"),
+                Path.Combine(root, "QuavaTiaDroid", "Resources"),
+                Path.Combine(root, "CommonAndroid", "Resources"),
             };
 
             Backend.Server backend = null;

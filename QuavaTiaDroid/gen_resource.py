@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-# Writes 003_QuavaTiaDroid/src/Resource.Added.cs: the Resource constants the code uses that the designer lacks.
+# Writes QuavaTiaDroid/src/Resource.Added.cs: the Resource constants the code uses that the designer lacks.
 import re, glob, os
 root = os.path.join(os.path.dirname(os.path.abspath(__file__)), 'src')
 have = {}

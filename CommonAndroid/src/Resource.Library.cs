@@ -1,5 +1,5 @@
 #pragma warning disable 1591
-// The library's resource ids, as the Android build would generate them from 004_CommonAndroid/Resources.
+// The library's resource ids, as the Android build would generate them from CommonAndroid/Resources.
 // They are fields, not constants: at start the device gives them the app's values, as
 // ResourceIdManager.UpdateIdValues does on Android.
 
