@@ -13,6 +13,7 @@ using System.Net.Http.Headers;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using static Data.services.Properties.ServicesConstants;
 
@@ -21,6 +22,9 @@ namespace Data.services.Base
     public abstract class ServiceBase<T> : MasterBase where T : class
     {
         private static readonly Lazy<T> sInstance = new Lazy<T>(() => CreateInstanceOfT());
+        // Set in the flow of a call repeated after a 401, so that the repeat is made only once; one
+        // per delegate, as each closed ServiceBase<T> has its own.
+        protected static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
         private static HttpClient tokenClient = new HttpClient();
         private static HttpClient httpClient = ServicePointConfiguration.config(null);
 

@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.services.Base;
@@ -21,9 +20,6 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class AddressServiceDelegate : ServiceBase<AddressServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         private AddressServiceDelegate()
         {
         }

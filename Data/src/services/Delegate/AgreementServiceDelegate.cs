@@ -14,7 +14,6 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Request.Supply.Retrieve;
 
@@ -22,9 +21,6 @@ namespace Data.services.Delegate
 {
     public class AgreementServiceDelegate : ServiceBase<AgreementServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         /// <summary>
         /// Both overloads only serialize the request. The origin system and the parsing depend on
         /// the resulting JSON, not on the request type.

@@ -12,7 +12,6 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate {
@@ -22,9 +21,6 @@ namespace Data.services.Delegate {
     /// ServiceResponse.
     /// </summary>
     public sealed class ClientServiceDelegate : ServiceBase<ClientServiceDelegate> {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
 
         private ClientServiceDelegate() { }
 

@@ -6,7 +6,6 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.models.Request.Consumption.Retrieve;
@@ -34,9 +33,6 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class ConsumptionServiceDelegate : ServiceBase<ConsumptionServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         #region Constructors
 
         /// <summary>

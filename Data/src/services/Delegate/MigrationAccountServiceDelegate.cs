@@ -1,6 +1,5 @@
 using System;
 using Microsoft.IdentityModel.Tokens;
-using System.Threading;
 using System.Threading.Tasks;
 using Data.services.Result;
 using System.Net.Http;
@@ -26,9 +25,6 @@ namespace Data.services.Delegate
 	/// </summary>
 	public sealed class MigrationAccountServiceDelegate : ServiceBase<MigrationAccountServiceDelegate>
 	{
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         /// <summary>
         /// The constructor is private, so instances come only through the ServiceBase Instance.
         /// </summary>

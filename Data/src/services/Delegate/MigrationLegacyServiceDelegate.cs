@@ -2,7 +2,6 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Data.models.Environment;
 using Data.services.Base;
@@ -18,9 +17,6 @@ namespace Data.services.Delegate
 {
     public sealed class MigrationLegacyServiceDelegate : ServiceBase<MigrationLegacyServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         private MigrationLegacyServiceDelegate()
         {
         }

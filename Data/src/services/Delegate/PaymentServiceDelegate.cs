@@ -14,16 +14,12 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
 {
     public sealed class PaymentServiceDelegate : ServiceBase<PaymentServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         /// <summary>
         /// The private constructor leaves the ServiceBase singleton Instance as the only way to get
         /// this class.

@@ -13,7 +13,6 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -25,9 +24,6 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class ProvisioningResetServiceDelegate : ServiceBase<ProvisioningResetServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
 
         private ProvisioningResetServiceDelegate()
         {

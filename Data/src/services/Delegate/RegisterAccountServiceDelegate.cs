@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Http;
-using System.Threading;
 using System.Threading.Tasks;
 using Data.services.Base;
 using Data.services.Caching;
@@ -22,9 +21,6 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class RegisterAccountServiceDelegate : ServiceBase<RegisterAccountServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         /// <summary>
         /// The constructor is private, so instances come only through the base class's Instance.
         /// </summary>

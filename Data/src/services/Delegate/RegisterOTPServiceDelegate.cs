@@ -14,7 +14,6 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Data.services.Delegate
@@ -24,9 +23,6 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class RegisterOTPServiceDelegate : ServiceBase<RegisterOTPServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         /// <summary>
         /// Error code and text the send endpoint returns when too many codes have been requested;
         /// both must match exactly before the generic user-facing message replaces the server text.

@@ -10,7 +10,6 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using static Data.services.Properties.ServicesConstants;
 
@@ -22,9 +21,6 @@ namespace Data.services.Delegate
     /// </summary>
     public sealed class UniqueServiceDelegate : ServiceBase<UniqueServiceDelegate>
     {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         private UniqueServiceDelegate() { }
 
         public async Task<ServiceResponse> GetUniqueService(UniqueServiceRequest request)

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Threading.Tasks;
 using Data.services.Base;
 using Data.services.Properties;
@@ -44,9 +43,6 @@ namespace Data.services.Delegate {
     /// path.
     /// </summary>
     public class UserServiceDelegate : ServiceBase<UserServiceDelegate> {
-        // Set in the flow of a call repeated after a 401, so that the repeat is made only once.
-        private static readonly AsyncLocal<bool> retryingAfterUnauthorized = new AsyncLocal<bool>();
-
         private const string deleteSocialAccounts = "https://api-prod.userportal.example/social/deleteSocialIdSocialProvider/";
         private const string associateSocialAccounts = "https://api-prod.userportal.example/social/createSocialIdSocialProvider/";
         private const string retrieveSocialAccounts = "https://api-prod.userportal.example/social/getSocialAccount/";
