@@ -17,7 +17,6 @@ namespace QuavaTia.Droid.App
     {
         protected CheckBox termsAndConditionCheck;
         protected CheckBox privacyCheck;
-        private string pendingConsent = "";
 
         /// <summary>
         /// Tapping a box or its link opens the consent text; onChange runs whenever a box changes.
@@ -48,7 +47,6 @@ namespace QuavaTia.Droid.App
         {
             var intent = new Intent(this, typeof(ConsentsActivity));
             intent.PutExtra("CONSENT", consent);
-            pendingConsent = consent;
             StartActivityForResult(intent, 0);
         }
 
@@ -58,7 +56,7 @@ namespace QuavaTia.Droid.App
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            var consentType = data != null ? data.GetStringExtra("CONSENT") : pendingConsent;
+            var consentType = data != null ? data.GetStringExtra("CONSENT") : "";
             if (resultCode != Result.Ok && resultCode != Result.Canceled)
             {
                 return;

@@ -54,6 +54,9 @@ namespace QuavaTia.Droid.App.Consents
 
             backButton.Visibility = ViewStates.Gone;
 
+            // Leaving with Back answers Canceled for the consent shown, as declining does.
+            SetResult(Result.Canceled, new Intent().PutExtra("CONSENT", Intent.GetStringExtra("CONSENT")));
+
             GetConstents();
         }
         #endregion

@@ -67,7 +67,6 @@ namespace QuavaTia.Droid.App.Register
 
 
         bool isBusiness = false;
-        private string pendingConsent = "";
         public const string EXTRA_REGISTER_SELECT = "REGISTER_SELECT";
 
         private TextView nitErrorMessage;
@@ -297,7 +296,6 @@ namespace QuavaTia.Droid.App.Register
             // "CONSENT" extra sent back in the result intent, not by the request code.
             var i = new Android.Content.Intent(this, typeof(ConsentsActivity));
             i.PutExtra("CONSENT", "TERMS");
-            pendingConsent = "TERMS";
             StartActivityForResult(i, 0);
         }
 
@@ -306,16 +304,15 @@ namespace QuavaTia.Droid.App.Register
         {
             var i = new Android.Content.Intent(this, typeof(ConsentsActivity));
             i.PutExtra("CONSENT", "PRIVACY");
-            pendingConsent = "PRIVACY";
             StartActivityForResult(i, 0);
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Android.Content.Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            // A missing result intent falls back to the consent type of the last consent screen
-            // that was opened.
-            var consentType = data != null ? data.GetStringExtra("CONSENT") : pendingConsent;
+            // A missing result intent gives an empty consent type, which matches no case, so the
+            // checkbox is left as it is.
+            var consentType = data != null ? data.GetStringExtra("CONSENT") : "";
             // The consent screen decides the final checkbox state. Ok ticks the matching box and
             // Canceled clears it, whatever the user tapped on this screen. Any other result code
             // leaves the box untouched.

@@ -43,7 +43,6 @@ namespace QuavaTia.Droid.App.Register
 
         private Button termsAndConditionButton;
         private Button privacyButton;
-        private string pendingConsent = "";
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -125,7 +124,6 @@ namespace QuavaTia.Droid.App.Register
         {
             var i = new Android.Content.Intent(this, typeof(ConsentsActivity));
             i.PutExtra("CONSENT", "TERMS");
-            pendingConsent = "TERMS";
             // Terms and privacy both use request code 0. OnActivityResult tells them apart only by
             // the "CONSENT" extra sent back, not by the request code.
             StartActivityForResult(i, 0);
@@ -135,19 +133,17 @@ namespace QuavaTia.Droid.App.Register
         {
             var i = new Android.Content.Intent(this, typeof(ConsentsActivity));
             i.PutExtra("CONSENT", "PRIVACY");
-            pendingConsent = "PRIVACY";
             StartActivityForResult(i, 0);
         }
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Android.Content.Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            // data is null when the consent screen returns without an intent, for example when it
-            // is closed with Back; consent then falls back to the screen that was opened, so a
-            // Canceled result unticks that box.
-            var consent = data != null ? data.GetStringExtra("CONSENT") : pendingConsent;
+            // data is null when the consent screen returns without an intent; consent then
+            // becomes "", which matches no case below, so neither box changes.
+            var consent = data != null ? data.GetStringExtra("CONSENT") : "";
 
-            // Only a consent of "TERMS" or "PRIVACY" moves a checkbox. OK ticks
+            // Only a result carrying "CONSENT" of "TERMS" or "PRIVACY" moves a checkbox. OK ticks
             // it and Canceled unticks it, so a ticked box that reopens the screen and backs out
             // with that key is cleared again. Any other result code leaves both boxes as they are.
             if (resultCode == Result.Ok)

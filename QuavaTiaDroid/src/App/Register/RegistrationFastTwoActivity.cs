@@ -101,7 +101,6 @@ namespace QuavaTia.Droid.App.Register
         #region terms  and  conditions
         private CheckBox termsAndConditionCheck;
         private CheckBox privacyCheck;
-        private string pendingConsent = "";
         private Button termsAndConditionButton;
         private Button privacyButton;
         #endregion
@@ -195,7 +194,6 @@ namespace QuavaTia.Droid.App.Register
         {
             var intent = new Intent(this, typeof(ConsentsActivity));
             intent.PutExtra("CONSENT", "TERMS");
-            pendingConsent = "TERMS";
             this.StartActivityForResult(intent, 0);
         }
 
@@ -204,20 +202,19 @@ namespace QuavaTia.Droid.App.Register
         {
             var intent = new Intent(this, typeof(ConsentsActivity));
             intent.PutExtra("CONSENT", "PRIVACY");
-            pendingConsent = "PRIVACY";
             this.StartActivityForResult(intent, 0);
         }
 
         /// <summary>
         /// The consents screen reports which document it showed through the "CONSENT" extra; with
-        /// no data the type is that of the last consent screen opened. Accepting checks the box and
-        /// cancelling unchecks it.
+        /// no data the type is empty and no box changes. Accepting checks the box and cancelling
+        /// unchecks it.
         /// </summary>
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            var type = data != null ? data.GetStringExtra("CONSENT") : pendingConsent;
+            var type = data?.GetStringExtra("CONSENT") ?? "";
             if (resultCode == Result.Ok)
             {
                 switch (type)
