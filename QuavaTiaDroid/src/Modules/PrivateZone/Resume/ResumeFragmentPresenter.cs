@@ -50,8 +50,8 @@ namespace QuavaTia.Droid.Modules.PrivateZone.Resume
         {
             view?.ShowLoading();
             var responseService = await LoadSupplyPrincipalBusinessFacade.Instance.ChargeListSupplies();
-            // A true result means the SSL check already
-            // handled the error, so the screen only hides its loading dialog and indicator.
+            // A true result means the SSL check already handled the error, so the screen only
+            // hides its loading dialog and indicator.
             bool showError = await SSLExceptionManagerCore.RetrieveResponse(responseService, false);
 
             if (showError)
