@@ -67,6 +67,8 @@ namespace Tests
 
                 Assert.Equal("HomeActivity", Device.CurrentActivity);
                 Assert.Equal("Hola Ana", Device.GetView("supplyUserNameTextView").Text);
+                // The redirect back to the app, with the code in it, is taken and never requested over http.
+                Assert.DoesNotContain(Device.WebPages, page => page.StartsWith("http://app-redirect.example"));
             }
         }
 

@@ -115,11 +115,14 @@ namespace QuavaTia.Droid.App.SocialLogin
     }
 
     /// <summary>
-    /// Watches finished page loads for the redirect back to the app and for the site's own login
-    /// pages.
+    /// Takes the redirect back to the app before it is requested, and watches finished page loads
+    /// for it and for the site's own login pages.
     /// </summary>
     internal class ExtendWebViewClient : WebViewClient
     {
+        // The same value is sent as redirect_uri when the code is exchanged, so it must match the
+        // one used for the sign-in request.
+        private const string RedirectUrl = "http://app-redirect.example:3333";
 
         private readonly Activity activity;
         private readonly SocialLoginPresenter presenter;
@@ -132,9 +135,7 @@ namespace QuavaTia.Droid.App.SocialLogin
 
         public override async void OnPageFinished(WebView view, string url)
         {
-            // The same value is sent as redirect_uri when the code is exchanged, so it must match
-            // the one used for the sign-in request.
-            var myurl = "http://app-redirect.example:3333";
+            var myurl = RedirectUrl;
             var tag = "evvanix";
 
             // Only the part before '?' is logged, which keeps the code and other query values out
@@ -184,6 +185,17 @@ namespace QuavaTia.Droid.App.SocialLogin
             }
 
 
+        }
+
+        /// <summary>
+        /// The redirect back to the app carries the code over plain http, so it is handled here,
+        /// as a finished page, and never requested.
+        /// </summary>
+        public override bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request)
+        {
+            if (!IsRedirectUrl(request.Url.ToString(), RedirectUrl)) return false;
+            OnPageFinished(view, request.Url.ToString());
+            return true;
         }
 
         private static bool IsRedirectUrl(string url, string redirectUrl)

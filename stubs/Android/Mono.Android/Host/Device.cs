@@ -29,6 +29,7 @@ namespace Android.Host
         static readonly List<Exception> crashes = new List<Exception>();
         static readonly List<string> externalIntents = new List<string>();
         static readonly List<string> openedFiles = new List<string>();
+        static readonly List<string> webPages = new List<string>();
         static readonly List<string> analytics = new List<string>();
         static readonly List<string> crashReports = new List<string>();
         static readonly List<PhotoRequest> photoRequests = new List<PhotoRequest>();
@@ -126,6 +127,21 @@ namespace Android.Host
             }
         }
 
+        // The pages that web views requested (the app's loads, the links and redirects they
+        // followed), as addresses.
+        public static IReadOnlyList<string> WebPages
+        {
+            get
+            {
+                lock (webPages) return webPages.ToList();
+            }
+        }
+
+        internal static void RequestedPage(string url)
+        {
+            lock (webPages) webPages.Add(url);
+        }
+
         // All toasts shown since the start.
         public static IReadOnlyList<string> Toasts => Windows.Toasts;
 
@@ -205,6 +221,7 @@ namespace Android.Host
             lock (crashes) crashes.Clear();
             lock (externalIntents) externalIntents.Clear();
             lock (openedFiles) openedFiles.Clear();
+            lock (webPages) webPages.Clear();
             lock (analytics) analytics.Clear();
             lock (crashReports) crashReports.Clear();
             NetworkWatch.Start();
@@ -395,7 +412,7 @@ namespace Android.Host
         public static void Navigate(string selector, string url) => Loop.Send(() =>
         {
             if (!(Describer.Find(selector) is Android.Webkit.WebView web)) throw new DeviceException($"View {selector} is not a web view.");
-            UiLoop.Guard(() => web.Load(url));
+            UiLoop.Guard(() => web.Navigate(url));
         });
 
         // Starts an activity of the running app by its class name, on top of the others, as a

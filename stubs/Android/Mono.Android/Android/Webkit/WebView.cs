@@ -2,8 +2,10 @@
 // (by the app, or by the host: Android.Host.Device.Navigate, standing for what the user does in the
 // page) tells the WebViewClient that the page started and finished. The stand-in fetches only pages
 // of this machine (the backend replacement's), to follow their redirects as a web view does (a
-// sign-in page that sends back its code); others are not fetched. The host sees the address, or the
-// text of HTML the app loads itself.
+// sign-in page that sends back its code); others are not fetched. A page that a page leads to (its
+// redirect, the host's Navigate) is first offered to the WebViewClient, which may take it. The host
+// sees the address, or the text of HTML the app loads itself, and the pages requested
+// (Device.WebPages).
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Android.Content;
@@ -36,6 +38,7 @@ namespace Android.Webkit
         public void LoadUrl(string url)
         {
             shownText = null;
+            Host.Device.RequestedPage(url);
             Load(url);
         }
 
@@ -83,8 +86,24 @@ namespace Android.Webkit
             {
                 if (destroyed || Url != url) return;
                 client.OnPageFinished(this, url);
-                if (redirect != null) Load(redirect);
+                if (redirect != null) Navigate(redirect);
             });
+        }
+
+        // A page the page itself leads to (its redirect, or a link the user follows): the client
+        // may take it, else it is requested and loads.
+        internal void Navigate(string url)
+        {
+            if (destroyed || client.ShouldOverrideUrlLoading(this, new PageRequest(url))) return;
+            Host.Device.RequestedPage(url);
+            Load(url);
+        }
+
+        class PageRequest : Java.Lang.Object, IWebResourceRequest
+        {
+            public PageRequest(string url) => Url = Android.Net.Uri.Parse(url);
+
+            public Android.Net.Uri Url { get; }
         }
 
         internal override void Describe(Host.ViewInfo info)

@@ -13,6 +13,9 @@ namespace Android.Webkit
         {
         }
 
+        // A page the page leads to (a redirect, a link): true keeps the web view from loading it.
+        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => false;
+
         // Without an answer from the app the page gets no credentials.
         public virtual void OnReceivedHttpAuthRequest(WebView view, HttpAuthHandler handler, string host, string realm) => handler.Cancel();
     }
