@@ -369,11 +369,10 @@ namespace Bussiness.Facade
 
         private static AddAddressBody PrepareBodyAddAddress(Data.models.Request.User.Create.AddAddressBody bodyAddAddress)
         {
-            // Every value is prefixed with "l" and then escaped and quoted by
-            // JsonConvert.ToString. Input containing quotes or backslashes therefore stays inside
-            // its JSON string. For example, IdCliente "123" is written as "l123". bodyAddAddress
-            // and its Direccion are dereferenced directly, so both must be non-null.
-            var body = "{\r\n   \"IdCliente\": " + JsonConvert.ToString("l" + bodyAddAddress.IdCliente) + ",\r\n   \"TipoDireccion\": " + JsonConvert.ToString("l" + bodyAddAddress.TipoDireccion) + ",\r\n    \"Direccion\": " + JsonConvert.ToString("l" + bodyAddAddress?.Direccion) + ",\r\n      \"Nombre\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Nombre) + ",\r\n     \"Apellido\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Apellido) + ",\r\n     \"Pais\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Pais) + ",\r\n     \"Distrito\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Distrito) + ",\r\n     \"Ciudad\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Ciudad) + ",\r\n     \"CodigoPostal\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.CodigoPostal) + ",\r\n    \"Direccion\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Direccion) + ",\r\n    \"Numero\": " + JsonConvert.ToString("l" + bodyAddAddress.Direccion.Numero) + ",\r\n   }\r\n }\r\n}";
+            // Every value is escaped and quoted by JsonConvert.ToString, so input containing
+            // quotes or backslashes stays inside its JSON string. bodyAddAddress and its Direccion
+            // are dereferenced directly, so both must be non-null.
+            var body = "{\r\n   \"IdCliente\": " + JsonConvert.ToString(bodyAddAddress.IdCliente) + ",\r\n   \"TipoDireccion\": " + JsonConvert.ToString(bodyAddAddress.TipoDireccion) + ",\r\n    \"Direccion\": {\r\n      \"Nombre\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Nombre) + ",\r\n     \"Apellido\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Apellido) + ",\r\n     \"Pais\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Pais) + ",\r\n     \"Distrito\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Distrito) + ",\r\n     \"Ciudad\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Ciudad) + ",\r\n     \"CodigoPostal\": " + JsonConvert.ToString(bodyAddAddress.Direccion.CodigoPostal) + ",\r\n    \"Direccion\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Direccion) + ",\r\n    \"Numero\": " + JsonConvert.ToString(bodyAddAddress.Direccion.Numero) + "\r\n   }\r\n}";
             // The text is turned back into the typed body. What ends up in each property depends
             // on how AddAddressBody maps these keys.
             AddAddressBody requestBody = JsonConvert.DeserializeObject<AddAddressBody>(body);
@@ -716,7 +715,7 @@ namespace Bussiness.Facade
         {
             // All boolean flags go out as quoted "True"/"False" strings. Only IdCliente is escaped
             // through JsonConvert.ToString.
-            var body = "{\"ConsentimientoMarketing\": \"" + consentimientoMarketing.ToString() + "\",\r\n   \"ConsentimientoTerceros\": \"" + consentimientoTerceros.ToString() + "\",\r\n   \"ConsentimientoPerfil\": \"" + consentimientoPerfil.ToString() + "\",\r\n   \"IdCliente\": " + JsonConvert.ToString(idCliente) + ",\r\n    \"ComunicacionPorSms\": \"" + comunicacionPorSms.ToString() + "\",\r\n   \"ComunicacionPorEmail\":\"" + comunicacionPorEmail.ToString() + "\",\r\n  }\r\n}";
+            var body = "{\"ConsentimientoMarketing\": \"" + consentimientoMarketing.ToString() + "\",\r\n   \"ConsentimientoTerceros\": \"" + consentimientoTerceros.ToString() + "\",\r\n   \"ConsentimientoPerfil\": \"" + consentimientoPerfil.ToString() + "\",\r\n   \"IdCliente\": " + JsonConvert.ToString(idCliente) + ",\r\n    \"ComunicacionPorSms\": \"" + comunicacionPorSms.ToString() + "\",\r\n   \"ComunicacionPorEmail\":\"" + comunicacionPorEmail.ToString() + "\"\r\n}";
             SetConsentsBody requestBody = JsonConvert.DeserializeObject<SetConsentsBody>(body);
             return requestBody;
         }
@@ -750,10 +749,9 @@ namespace Bussiness.Facade
 
         private static SetAddressBody PrepareBodySetAddress(Data.models.Request.User.Update.SetAddressBody bodySetAddress)
         {
-            // As with addAddress, every value is prefixed with "l" and escaped. The three consent
-            // booleans are turned to text first, so true is written as "lTrue".
-            // bodySetAddress.Direccion must be non-null.
-            var body = "{\"IdCliente\": " + JsonConvert.ToString("l" + bodySetAddress.IdCliente) + ",\r\n ,\"TipoDireccion\": " + JsonConvert.ToString("l" + bodySetAddress.TipoDireccion) + ",\r\n ,\"Direccion\":  " + JsonConvert.ToString("l" + bodySetAddress?.Direccion) + ",\r\n {\"Nombre\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.Nombre) + ",\r\n , \"Apellido\":" + JsonConvert.ToString("l" + bodySetAddress.Direccion.Apellido) + ",\r\n ,\"Pais\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.Pais) + ",\r\n ,\"Distrito\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.Distrito) + ",\r\n ,\"Ciudad\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.Ciudad) + ",\r\n ,\"CodigoPostal\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.CodigoPostal) + ",\r\n ,\"Direccion\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.Direccion) + ",\r\n ,\"Numero\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.Numero) + ",\r\n ,\"ConsentimientoTerceros\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.ConsentimientoTerceros.ToString()) + ",\r\n ,\"ConsentimientoPerfil\": " + JsonConvert.ToString("l" + bodySetAddress.Direccion.ConsentimientoPerfil.ToString()) + ",\r\n ,\"ConsentimientoMarketing\":" + JsonConvert.ToString("l" + bodySetAddress.Direccion.ConsentimientoMarketing.ToString()) + ",\r\n }}}";
+            // As with addAddress, every value is escaped and quoted; the three consent booleans
+            // go out as JSON true/false. bodySetAddress.Direccion must be non-null.
+            var body = "{\"IdCliente\": " + JsonConvert.ToString(bodySetAddress.IdCliente) + ",\r\n \"TipoDireccion\": " + JsonConvert.ToString(bodySetAddress.TipoDireccion) + ",\r\n \"Direccion\":  {\"Nombre\": " + JsonConvert.ToString(bodySetAddress.Direccion.Nombre) + ",\r\n  \"Apellido\":" + JsonConvert.ToString(bodySetAddress.Direccion.Apellido) + ",\r\n \"Pais\": " + JsonConvert.ToString(bodySetAddress.Direccion.Pais) + ",\r\n \"Distrito\": " + JsonConvert.ToString(bodySetAddress.Direccion.Distrito) + ",\r\n \"Ciudad\": " + JsonConvert.ToString(bodySetAddress.Direccion.Ciudad) + ",\r\n \"CodigoPostal\": " + JsonConvert.ToString(bodySetAddress.Direccion.CodigoPostal) + ",\r\n \"Direccion\": " + JsonConvert.ToString(bodySetAddress.Direccion.Direccion) + ",\r\n \"Numero\": " + JsonConvert.ToString(bodySetAddress.Direccion.Numero) + ",\r\n \"ConsentimientoTerceros\": " + JsonConvert.ToString(bodySetAddress.Direccion.ConsentimientoTerceros) + ",\r\n \"ConsentimientoPerfil\": " + JsonConvert.ToString(bodySetAddress.Direccion.ConsentimientoPerfil) + ",\r\n \"ConsentimientoMarketing\":" + JsonConvert.ToString(bodySetAddress.Direccion.ConsentimientoMarketing) + "\r\n }}";
             var requestBody = JsonConvert.DeserializeObject<SetAddressBody>(body);
 
             return requestBody;
