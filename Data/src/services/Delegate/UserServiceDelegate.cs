@@ -545,6 +545,8 @@ namespace Data.services.Delegate {
         /// </summary>
         public async Task<ServiceResponse> CreateNewAccount(NewAccountRequest request)
         {
+            ServiceResponse serviceResponse = new ServiceResponse();
+
             try
             {
                 if (GetNetworkStatus())
@@ -590,7 +592,7 @@ namespace Data.services.Delegate {
                             // repeated.
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             retryingAfterUnauthorized.Value = true;
-                            await CreateNewAccount(request);
+                            serviceResponse = await CreateNewAccount(request);
                         }
                         else
                         {
@@ -617,6 +619,8 @@ namespace Data.services.Delegate {
         /// </summary>
         public async Task<ServiceResponse> CreateNewSocialAccount(NewSocialAccountRequest request)
         {
+            ServiceResponse serviceResponse = new ServiceResponse();
+
             try
             {
                 if (GetNetworkStatus())
@@ -656,7 +660,7 @@ namespace Data.services.Delegate {
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             retryingAfterUnauthorized.Value = true;
-                            await CreateNewSocialAccount(request);
+                            serviceResponse = await CreateNewSocialAccount(request);
                         }
                         else
                         {
@@ -950,6 +954,8 @@ namespace Data.services.Delegate {
         /// </summary>
         public async Task<ServiceResponse> GetProfile(GetProfileRequest request)
         {
+            ServiceResponse serviceResponse = new ServiceResponse();
+
             try
             {
                 if (GetNetworkStatus())
@@ -989,7 +995,7 @@ namespace Data.services.Delegate {
                         {
                             ServiceDataManager.tokensServices[Instance.GetType()] = string.Empty;
                             retryingAfterUnauthorized.Value = true;
-                            await GetProfile(request);
+                            serviceResponse = await GetProfile(request);
                         }
                         else
                         {
