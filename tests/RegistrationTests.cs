@@ -106,6 +106,23 @@ namespace Tests
         }
 
         [Fact]
+        public void CreatingTheAccountOfflineSaysSoAndLetsTheUserTryAgain()
+        {
+            using (new AppHarness())
+            {
+                PersonStepOne("52123456", "laura.diaz@correo.test", "3157650000");
+                Device.Type("txtNameRegFast", "Laura");
+                Device.Type("txtLastNameRegFast", "Díaz");
+                Device.Network = false;
+                PersonStepTwo("Nueva2024*");
+
+                Assert.Equal(CommonsConstantsCO.MESSAGE_DIALOG_WITHOUTCONNECTION, Dialog());
+                Tap("btnAcceptActionDismiss");
+                Assert.True(Device.GetView("btnRegFast2Next").Enabled);
+            }
+        }
+
+        [Fact]
         public void AnEmailThatHasAnAccountShowsTheAlreadyRegisteredDialogAndLeadsToTheLogIn()
         {
             using (new AppHarness())

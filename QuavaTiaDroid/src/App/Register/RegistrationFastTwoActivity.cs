@@ -678,8 +678,8 @@ namespace QuavaTia.Droid.App.Register
 
 
 
-                    // When there is no connection, no registration step runs and the loading
-                    // dialog and disabled button are left as they are.
+                    // When there is no connection, no registration step runs: the loading dialog
+                    // is closed, the button re-enabled and the no-connection message shown.
                     if (CrossConnectivity.Current.IsConnected)
                     {
                         // A customer already known from the first step is registered directly and
@@ -723,6 +723,12 @@ namespace QuavaTia.Droid.App.Register
                         {
                             NormalRegistration(registerDocumento);
                         }
+                    }
+                    else
+                    {
+                        LoadingDialog.CloseDialogoLoading();
+                        btnRegFast2Next.Enabled = true;
+                        MessageActionDismissDialog.ViewDialog(this, CommonsConstantsCO.MESSAGE_DIALOG_WITHOUTCONNECTION);
                     }
                 }
             }
