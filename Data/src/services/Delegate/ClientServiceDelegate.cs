@@ -251,7 +251,7 @@ namespace Data.services.Delegate {
                             var code = objectRetrieveResponse["Body"]["CodigoResultado"].ToString();
 
                             if (code.Equals("0")) {
-                                var retrieveResult = JsonConvert.DeserializeObject<LocalityByMunicipalityRequest>(httpContent);
+                                var retrieveResult = JsonConvert.DeserializeObject<LocalityByMunicipalityResponse>(httpContent);
 
                                 serviceResponse.Message = requestClientRetrieve.StatusCode.ToString();
                                 serviceResponse.ResponseBody = retrieveResult;
