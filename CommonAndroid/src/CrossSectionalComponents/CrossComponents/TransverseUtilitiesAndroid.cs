@@ -670,9 +670,8 @@ namespace Common_Android.CrossSectionalComponents.CrossComponents
                 if (!phone.StartsWith("+"))
                 {
                 
-                    // Adds the digits "12" with no "+", so the result is not in the form
-                    // ValidatePhonesCL expects.
-                    phone = 12.ToString() + phone;
+                    // Adds Chile's dial code, the form ValidatePhonesCL expects.
+                    phone = "+56" + phone;
                 
                 }
             }
