@@ -75,8 +75,6 @@ namespace Data.services.Delegate {
         private const string userRetrieveUrl = "https://api-prod.userportal.example/user/retrieve";
         private const string userUpdateUrl = "https://api-prod.userportal.example/user/update";
 
-        ServiceResponse serviceResponse;
-
         /// <summary>
         /// Private, so code outside this class cannot create an instance with new. The methods
         /// reach the shared instance through Instance.
